@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class Tile113 : Tile
+{
+	public Tile113()
+	{
+		
+	}
+	
+	public override int GetTileID()
+	{
+		return 113;
+	}
+	
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return Tile.flatTileAngle;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+		float tileTop = tilePos.y + tileHeight / 2;
+		
+		float skaterY = collisionPoint.position.y; 
+		float heightDiff = tileTop - skaterY;
+		
+		float halfTileWidth = (tileWidth / 2) + Tile.collisionBuffer;
+		
+		// Uses the same snap rule as the other flat tiles.
+		if(heightDiff > halfTileWidth || forceSnapTo)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - halfTileWidth), skaterTransform.position.z);
+			return true;
+		}
+		return false;
+	}
+	
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		tileX = tilePos.x;
+		tileY = tilePos.y;
+		
+		float tileLeft = tilePos.x - tileWidth / 2;
+		
+		float skaterX = collisionPoint.position.x;
+		float skaterY = collisionPoint.position.y; 
+		
+		// The slam window runs from one third to three quarters of the width and lies below a
+		// quarter of the tile height above the centre.
+		if(skaterX > tileLeft + (tileWidth / 3))
+		{
+			if(skaterX < tileLeft + (tileWidth / 4) * 3)
+			{
+				if(skaterY < tileY + (tileHeight / 4))
+				{	
+					return true;
+				}
+			}
+		}
+		return false;
+		
+	}
+	
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class Tile114 : Tile
+{
+	public Tile114()
+	{
+		
+	}
+	
+	public override int GetTileID()
+	{
+		return 114;
+	}
+	
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return Tile.flatTileAngle;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+		float tileTop = tilePos.y + tileHeight / 2;
+		
+		float skaterY = collisionPoint.position.y; 
+		float heightDiff = tileTop - skaterY;
+		
+		float halfTileWidth = (tileWidth / 2) + Tile.collisionBuffer;
+		
+		// Uses the same snap rule as the other flat tiles.
+		if(heightDiff > halfTileWidth || forceSnapTo)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - halfTileWidth), skaterTransform.position.z);
+			return true;
+		}
+		return false;
+	}
+	
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		tileX = tilePos.x;
+		tileY = tilePos.y;
+		
+		float tileLeft = tilePos.x - tileWidth / 2;
+		
+		float skaterX = collisionPoint.position.x;
+		float skaterY = collisionPoint.position.y; 
+		
+		// The slam zone is the same as Tile111's: past the first sixth, below a third of the
+		// height.
+		if(skaterX > tileLeft + (tileWidth / 6))
+		{
+			if(skaterY < tileY + (tileHeight / 3))
+			{	
+				return true;
+			}
+		}
+		return false;
+	}
+	
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class Tile119 : Tile
+{
+	public Tile119()
+	{
+		
+	}
+	
+	public override int GetTileID()
+	{
+		return 119;
+	}
+	
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return Tile.flatTileAngle;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+		float tileTop = tilePos.y + tileHeight / 2;
+		
+		float skaterY = collisionPoint.position.y; 
+		float heightDiff = tileTop - skaterY;
+		
+		float halfTileWidth = (tileWidth / 2) + Tile.collisionBuffer;
+		
+		if(heightDiff > halfTileWidth || forceSnapTo)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - halfTileWidth), skaterTransform.position.z);
+			return true;
+		}
+		return false;
+	}
+	
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		tileX = tilePos.x;
+		tileY = tilePos.y;
+		
+		float tileLeft = tilePos.x - tileWidth / 2;
+		
+		float skaterX = collisionPoint.position.x;
+		float skaterY = collisionPoint.position.y; 
+		
+		// A slam depends only on height here; any x within the tile counts.
+		if(skaterY < tileY + (tileHeight / 4))
+		{	
+			return true;
+		}
+		return false;
+		
+	}
+	
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Tile that never lands the skater itself; hits on its right sixth slam.
+/// </summary>
+public class Tile23 : Tile {
+	
+	public Tile23() : base() {}
+	public override int GetTileID() {
+		return 23;
+	}
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		//possible slam
+		
+		float originaltileX = (tilePos.x - tileWidth/2);
+		float originaltileY = (tilePos.y + tileWidth/2);
+
+		float moddedTileX = collisionPoint.position.x;
+		float distanceFromBottom = (moddedTileX - originaltileX);
+		float moddedTileY = collisionPoint.position.y;
+		float transformDistanceFromTop = originaltileY - moddedTileY;
+	
+		float shiftMark = tileWidth/6 + Tile.collisionBuffer + Tile.slamBuffer;		
+		
+		// Only x decides the slam: beyond five sixths of the width, e.g. beyond 5 on a width-6
+		// tile.
+		if(distanceFromBottom > tileWidth - tileWidth/6)
+		{
+			return true;	
+		}
+		else
+		{
+			return false;	
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Flat-topped tile whose surface is half a tile width below its top.
+/// </summary>
+public class Tile26 : Tile {
+
+	public Tile26() : base() {}
+	public override int GetTileID() {
+		return 26;
+	}
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return Tile.flatTileAngle;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+		
+	
+		float originaltileTop = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileTop-yTransformTop);
+		
+		// Landing depth is half the width plus the buffer, so the tile height takes no part in it.
+		float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+		
+		if(offset > halfWidth || forceSnapTo == true)
+		{
+			// Snap lifts or lowers the skater to sit exactly at that depth.
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+			return true;
+		}
+		else
+		{
+			return false;
+		}
+		
+	}
+}

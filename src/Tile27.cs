@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// Flat-topped tile like Tile26, whose right half also counts as a slam.
+/// </summary>
+public class Tile27 : Tile {
+	
+	public Tile27() : base() {}
+	public override int GetTileID() {
+		return 27;
+	}
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return Tile.flatTileAngle;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+		
+	
+		float originaltileTop = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileTop-yTransformTop);
+		
+		float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+		
+		// Lands when the point is deeper than half the width plus the buffer, or when the snap is
+		// forced.
+		if(offset > halfWidth || forceSnapTo == true)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+			return true;
+		}
+		else
+		{
+			return false;
+		}
+		
+	}
+	
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		//possible slam
+		
+		float originaltileX = (tilePos.x - tileWidth/2);
+		// This uses the width, not the height, for the top; only x decides the result below.
+		float originaltileY = (tilePos.y + tileWidth/2);
+
+		float moddedTileX = collisionPoint.position.x;
+		float distanceFromBottom = (moddedTileX - originaltileX);
+		float moddedTileY = collisionPoint.position.y;
+		float transformDistanceFromTop = originaltileY - moddedTileY;
+		
+		// Slam is decided by x alone: any point right of the tile centre.
+		if(distanceFromBottom > tileWidth/2)
+		{
+			return true;	
+		}
+		else
+		{
+			return false;	
+		}
+	}
+}

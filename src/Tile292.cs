@@ -1,0 +1,87 @@
+using UnityEngine;
+
+/// <summary>
+/// Thin grind surface at the tile top. Grinding counts only past the first seventh of the width.
+/// </summary>
+public class Tile292 : Tile {
+	
+	public Tile292() : base() {}
+	public override int GetTileID() {
+		return 292;
+	}
+	public override bool IsGrind(Transform collisionPoint)
+	{
+		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);		
+		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;
+	
+
+		// Near the left edge a contact is not a grind. On a width-7 tile it needs x beyond 1.
+		if(moddedDistanceFromBottom > tileWidth/7)
+		{
+			return true;
+		}
+		return false;
+	}
+	
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return Tile.flatTileAngle;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+	
+		
+		
+		float originaltileTop = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileTop-yTransformTop);
+		
+		// Landing depth is independent of width and height: just the buffer plus the grind depth
+		// below the top.
+		float halfWidth =  0 + Tile.collisionBuffer + Tile.grindDepth;
+		
+		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		  
+		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;
+
+
+		if(offset > halfWidth || forceSnapTo == true)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+			return true;
+		}
+		else
+		{
+			return false;
+		}
+		
+	}
+	
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		//possible slam
+		float originaltileTop = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileTop-yTransformTop);
+		
+		float depthOffset = 0;
+		
+		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		  
+		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;
+
+		float halfWidth =  0 + Tile.slamBuffer+Tile.collisionBuffer;
+		
+		// Any point deeper than the slam and collision buffers below the top slams, at any x.
+		if(offset > halfWidth)
+		{
+			return true;	
+		}
+		else
+		{
+			return false;	
+		}
+	}
+	
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Tile72 behaviour, but flat with a shallow grind-depth surface at the top like Tile292.
+/// </summary>
+public class Tile293 : Tile72 {
+		
+	public Tile293() : base() {}
+	public override int GetTileID() {
+		return 293;
+	}
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return Tile.flatTileAngle;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+	
+		
+		
+		float originaltileTop = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileTop-yTransformTop);
+		
+		// Depth below the top uses only the buffer and grind depth.
+		float halfWidth =  0 + Tile.collisionBuffer + Tile.grindDepth;
+		
+		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		  
+		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+
+
+		if(offset > halfWidth || forceSnapTo == true)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+			return true;
+		}
+		else
+		{
+			return false;
+		}
+		
+	}
+}

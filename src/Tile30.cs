@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Like Tile28 but without the half-height term, so the right edge sits at the tile top.
+/// </summary>
+public class Tile30 : Tile {
+	
+	public Tile30() : base() {}
+	public override int GetTileID() {
+		return 30;
+	}
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return -26;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{	
+		float originaltileX = (tilePos.x - tileWidth/2);
+		float originaltileY = (tilePos.y + tileHeight/2);
+		
+		float moddedTileX = collisionPoint.position.x;
+		float moddedTileY = collisionPoint.position.y;
+		
+		float distanceFromBottom = tileWidth-(moddedTileX - originaltileX);
+		float transformDistanceFromTop = originaltileY - moddedTileY;
+		
+		// Depth is half the distance from the right edge. For width 2 at the left edge it is 1.
+		float offset = distanceFromBottom/2;
+		float offsetBuffer = Tile.collisionBuffer;
+		if(transformDistanceFromTop >= offset+offsetBuffer || forceSnapTo == true)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( transformDistanceFromTop - (offset+offsetBuffer)), skaterTransform.position.z);
+			return true;
+		}
+		else
+		{
+			return false;
+		}
+		
+	}
+}

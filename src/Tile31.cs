@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Mirror of Tile30: its surface is at the tile top at the left edge and deepens rightward at a
+/// fixed 26 degrees.
+/// </summary>
+public class Tile31 : Tile {
+	
+	public Tile31() : base() {}
+	public override int GetTileID() {
+		return 31;
+	}
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return 26;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{	
+		float originaltileX = (tilePos.x - tileWidth/2);
+		float originaltileY = (tilePos.y + tileHeight/2);
+		
+		float moddedTileX = collisionPoint.position.x;
+		float moddedTileY = collisionPoint.position.y;
+		
+		float distanceFromBottom = (moddedTileX - originaltileX);
+		float transformDistanceFromTop = originaltileY - moddedTileY;
+		
+		// For width 2 the depth at the right edge is 1.
+		float offset = distanceFromBottom/2;
+		float offsetBuffer = Tile.collisionBuffer;
+		if(transformDistanceFromTop >= offset+offsetBuffer || forceSnapTo == true)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( transformDistanceFromTop - (offset+offsetBuffer)), skaterTransform.position.z);
+			return true;
+		}
+		else
+		{
+			return false;
+		}
+		
+	}
+}

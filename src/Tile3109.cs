@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Only slams, and only when the point is in the middle third of the width, at any height.
+/// </summary>
+public class Tile3109 : Tile {
+	
+	public Tile3109() : base() {}
+	public override int GetTileID() {
+		return 3109;
+	}
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		//possible slam
+		float originaltileTop = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileTop-yTransformTop);
+		
+		float depthOffset = tileWidth/2;
+		
+		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		  
+		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;			
+		
+		float halfWidth = tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
+		// Only x matters: for width 3 the slam band is between 1 and 2.
+		if(moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2)
+		{	
+			return true;	
+		}
+			return false;
+		
+	}
+
+}

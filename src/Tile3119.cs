@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Slams on points deeper than a third of the width plus the buffer, inside the middle three
+/// fifths.
+/// </summary>
+public class Tile3119 : Tile {
+	
+	public Tile3119() : base() {}
+	public override int GetTileID() {
+		return 3119;
+	}
+	
+		public override bool CheckSlam(Transform collisionPoint)
+	{
+		//possible slam
+		float originaltileTop = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileTop-yTransformTop);
+		
+		float depthOffset = tileWidth/3;
+		
+		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		  
+		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+		
+		float halfWidth =  depthOffset+Tile.collisionBuffer;
+		if(offset > halfWidth)
+		{
+			// For width 5 the band is between 1 and 4.
+			if(moddedDistanceFromBottom > tileWidth/5 && moddedDistanceFromBottom < tileWidth/5*4)
+			{	
+					return true;
+			}
+				return false;
+			
+				
+		}
+		else
+		{
+			return false;	
+		}
+	}
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+
+/// <summary>
+/// Flat surface at half-width depth, solid only left of the tile centre.
+/// </summary>
+public class Tile3120 : Tile {
+	
+	public Tile3120() : base() {}
+	public override int GetTileID() {
+		return 3120;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{	
+		float originaltileY = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float xTransform = collisionPoint.position.x;
+		
+		float offset = (originaltileY-yTransformTop);
+		
+		float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+		
+		// A forced snap still needs the x test below; right of the centre this returns false even
+		// when forced.
+		if(offset > halfWidth || forceSnapTo == true)
+		{
+			if(xTransform < tilePos.x)
+			{
+				skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+				return true;
+			}
+		}	
+		
+		return false;
+		
+		
+	}
+	
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		float originaltileTop = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileTop-yTransformTop);
+		
+		float halfWidth =   tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
+		
+		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		  
+		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+		
+		// Any point in the middle third slams, at any height.
+		if(moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2)
+		{	
+				return true;
+		}
+		
+		// Otherwise a depth within the middle third also slams, but only left of two thirds of the
+		// width.
+		if(offset > tileWidth/3 && offset < tileWidth/3*2 && moddedDistanceFromBottom < tileWidth/3*2)
+		{
+			return true;	
+		}
+		else
+		{
+			return false;	
+		}
+	}
+}

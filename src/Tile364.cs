@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// Flat surface at half-width depth; slams only in the middle third when the point is deep enough.
+/// </summary>
+public class Tile364 : Tile {
+	
+	public Tile364() : base() {}
+	public override int GetTileID() {
+		return 364;
+	}
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+		float originaltileY = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileY-yTransformTop);
+		
+		float halfWidth =  tileWidth/2;
+		
+		// Lands when the point is deeper than half the width plus the buffer, or when the snap is
+		// forced.
+		if(offset > halfWidth+Tile.collisionBuffer || forceSnapTo == true)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-(halfWidth+Tile.collisionBuffer)), skaterTransform.position.z);
+			return true;
+		}
+		else
+		{
+			return false;
+		}
+	}
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		//possible slam
+		
+		float originaltileY = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileY-yTransformTop);
+		
+		float halfWidth =  tileWidth/2;
+		
+		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		  
+		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+		
+		// Slam depth uses the height, while landing depth uses the width.
+		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
+		
+		//make sure that shift is kosher
+			if(moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2 && offset > shiftMark)
+			{	
+				return true;	
+			}
+			else
+			{
+				return false;	
+			}
+	}
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// Like Tile364, but a slam in the middle third ignores depth.
+/// </summary>
+public class Tile365 : Tile {
+	
+	public Tile365() : base() {}
+	public override int GetTileID() {
+		return 365;
+	}
+		public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+		float originaltileY = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileY-yTransformTop);
+		
+		float halfWidth =  tileWidth/2;
+		
+		// Lands when the point is deeper than half the width plus the buffer, or when the snap is
+		// forced.
+		if(offset > halfWidth+Tile.collisionBuffer || forceSnapTo == true)
+		{
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-(halfWidth+Tile.collisionBuffer)), skaterTransform.position.z);
+			return true;
+		}
+		else
+		{
+			return false;
+		}
+	}
+	
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		//possible slam
+		
+		float originaltileY = tilePos.y + tileHeight/2;
+		float yTransformTop = collisionPoint.position.y;
+		float offset = (originaltileY-yTransformTop);
+		
+		float halfWidth =  tileWidth/2;
+		
+		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		  
+		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+		
+		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
+		
+			// Any x in the middle third slams, even above the surface.
+			if(moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2)
+			{	
+				return true;	
+			}
+			else
+			{
+				return false;	
+			}
+	}
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Flat surface landable only on its right third; slams in the middle third.
+/// </summary>
+public class Tile366 : Tile {
+	
+	public Tile366() : base() {}
+	public override int GetTileID() {
+		return 366;
+	}
+	
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return Tile.flatTileAngle;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+			float originaltileX = (tilePos.x - tileWidth/2);
+			float originaltileY = (tilePos.y + tileHeight/2);
+		
+			float yTransformTop = collisionPoint.position.y;
+			float offset = (originaltileY-yTransformTop);
+		
+			float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+			
+			float moddedDistanceFromBottom = collisionPoint.position.x-originaltileX;
+			
+			if(offset > halfWidth || forceSnapTo == true)
+			{
+				// A forced snap still needs x past two thirds; otherwise the result is false.
+				if(moddedDistanceFromBottom > tileWidth/3*2)
+				{
+					skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+					return true;
+				}
+			}
+		
+			return false;
+		
+	}
+	
+	public override bool CheckSlam(Transform collisionPoint)
+	{
+		float originaltileX = (tilePos.x - tileWidth/2);
+			float originaltileY = (tilePos.y + tileHeight/2);
+		
+			float yTransformTop = collisionPoint.position.y;
+			float offset = (originaltileY-yTransformTop);
+		
+			float halfWidth =  tileWidth/2 + Tile.collisionBuffer + Tile.slamBuffer;
+			
+			float moddedDistanceFromBottom = collisionPoint.position.x-originaltileX;
+			
+			// Slams need extra depth (the slam buffer) beyond the landing depth, inside the middle
+			// third.
+			if(offset > halfWidth && (moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2))
+			{
+				return true;
+			}
+		
+		return false;
+		
+	}
+}

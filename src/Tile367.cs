@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Flat surface landable only left of two thirds of the width, even when the snap is forced.
+/// </summary>
+public class Tile367 : Tile {
+	
+	public Tile367() : base() {}
+	public override int GetTileID() {
+		return 367;
+	}
+	
+	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
+	{
+		return Tile.flatTileAngle;
+	}
+	
+	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
+	{
+			float originaltileX = (tilePos.x - tileWidth/2);
+			float originaltileY = (tilePos.y + tileHeight/2);
+		
+			float yTransformTop = collisionPoint.position.y;
+			float offset = (originaltileY-yTransformTop);
+		
+			float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+			
+			float moddedDistanceFromBottom = collisionPoint.position.x-originaltileX;
+			
+			if(offset > halfWidth || forceSnapTo == true)
+			{
+				// For width 3 landing needs x below 2.
+				if(moddedDistanceFromBottom < tileWidth/3*2)
+				{
+					skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+					return true;
+				}
+			}
+		
+			return false;
+		
+	}
+}

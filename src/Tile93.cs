@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class Tile93 : Tile
+{
+	
+	
+	public override int GetTileID()
+	{
+		return 93;
+	}
+	
+	
+	public override float GetSlopeAtCollisionPoint( Transform referencePoint )
+	{
+		return flatTileAngle;
+	}
+	
+	
+	public override bool CheckCollision( Transform skaterTransform, Transform collisionPoint, bool forceSnapTo )
+	{
+		// Input data
+		float x = tilePos.x - tileWidth / 2.0f;
+		float y = tilePos.y + tileHeight / 2.0f;
+		
+		float skaterY = collisionPoint.position.y;
+		float skaterX = collisionPoint.position.x;
+		
+		
+		// Step 1: finding vertex Y difference
+		// (Applies to skater entirely)
+		float yDiff = y - skaterY;
+		// The skater is left alone unless it sits more than half a tile width plus the buffer
+		// below the top edge; forceSnapTo skips this check.
+		float yStuff = tileWidth / 2.0f + collisionBuffer;
+		if ( ( yDiff <= yStuff) && !forceSnapTo )
+		{
+			return false;
+		}
+		
+		
+		// Step 2: finding vertex X difference
+		// (Applies to skaters whose vertical lands
+		// them in the desired range)
+		float xDiff = skaterX - x;
+		// Skaters three quarters of a tile width or more right of the left edge are not snapped.
+		float xStuff = tileWidth*0.75f;
+		
+		if ( xDiff >= xStuff )
+		{
+			return false;
+		}
+			// Moves the skater up by the excess depth, so it ends exactly half a width plus buffer
+			// below the top.
+			skaterTransform.position =
+				new Vector3( skaterTransform.position.x, skaterTransform.position.y + ( yDiff - yStuff ), skaterTransform.position.z );
+			return true;
+	}
+	
+	public override bool IsVehicle( Transform theSkater )
+	{
+		return true;
+	}
+}
