@@ -1,18 +1,8 @@
 using UnityEngine;
+using static GlobalSettings;
 
 public partial class SkaterControl : MonoBehaviour
 {
-	/// <summary>
-	/// Identifies which screen corner SetTransformRelativeToCorner anchors a GUI transform to.
-	/// </summary>
-	public enum GUICorner
-	{
-		CORNER_TOP_LEFT,
-		CORNER_TOP_RIGHT,
-		CORNER_BOTTOM_LEFT,
-		CORNER_BOTTOM_RIGHT
-	};
-
 	/// <summary>
 	/// Static, so it is shared by every SkaterControl instance and outlives scene reloads.
 	/// </summary>
@@ -865,40 +855,6 @@ public partial class SkaterControl : MonoBehaviour
 
 		return gameObject;
     }
-	
-	/// <summary>
-	/// Places a transform at a camera corner, inset by the padding values. The transform keeps its
-	/// own z. The padding is added in world units after the corner is converted to world space.
-	/// </summary>
-	private void SetTransformRelativeToCorner( GUICorner theCorner, float xPaddingScreenPixels, float yPaddingScreenPixels, Transform theTransform, Camera theCamera )
-	{
-        Vector3 tempChildPos = new Vector3( 0.0f, 0.0f, 0.0f);
-        Vector3 overlayPos = tempChildPos;
-        // The original z is saved so the near clip plane depth does not replace it.
-        float tempPosZ = theTransform.position.z;
-		if ( theCorner == GUICorner.CORNER_TOP_LEFT  )
-        {
-            overlayPos = theCamera.ScreenToWorldPoint(new Vector3(0.0f, theCamera.pixelHeight, theCamera.nearClipPlane));
-			overlayPos = new Vector3( overlayPos.x + xPaddingScreenPixels, overlayPos.y - yPaddingScreenPixels, overlayPos.z );
-        }
-        else if ( theCorner == GUICorner.CORNER_TOP_RIGHT )
-        {
-            overlayPos = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, theCamera.pixelHeight, theCamera.nearClipPlane));
-			overlayPos = new Vector3( overlayPos.x - xPaddingScreenPixels, overlayPos.y - yPaddingScreenPixels, overlayPos.z );
-        }
-		else if ( theCorner == GUICorner.CORNER_BOTTOM_LEFT  )
-        {
-            overlayPos = theCamera.ViewportToWorldPoint(new Vector3(0.0f, 0.0f, theCamera.nearClipPlane));
-			overlayPos = new Vector3( overlayPos.x + xPaddingScreenPixels, overlayPos.y + yPaddingScreenPixels, overlayPos.z );
-        }
-        else if ( theCorner == GUICorner.CORNER_BOTTOM_RIGHT )
-        {
-            overlayPos = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, 0.0f, theCamera.nearClipPlane));
-			overlayPos = new Vector3( overlayPos.x - xPaddingScreenPixels, overlayPos.y + yPaddingScreenPixels, overlayPos.z );
-        }
-        tempChildPos = new Vector3(overlayPos.x, overlayPos.y, tempPosZ);		
-		theTransform.position = tempChildPos;
-	}
 	
 	/// <summary>
 	/// Hides every sprite built by CreateGeneratedSprites.

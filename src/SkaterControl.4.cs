@@ -1,6 +1,5 @@
 using UnityEngine;
 using Prime31;
-using Uniject;
 
 public partial class SkaterControl : MonoBehaviour {
 

@@ -1,0 +1,14 @@
+// The start: the game from its splash, saved progress in ./game.prefs, commands from a file or standard input.
+using System;
+using System.IO;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Scenes.Start(Path.GetFullPath("game.prefs"));
+		TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
+		var commands = new Commands();
+		for (string line; (line = input.ReadLine()) != null; ) commands.Run(line);
+	}
+}
