@@ -542,10 +542,12 @@ public class LevelSetup : MonoBehaviour {
 								GlobalSettings.rhsWheelList[boulderCount-1] = wheelRHS;
 							} else if(locationInt==3) {
 								((Transform)temp).GetComponent<Renderer>().material = carBlackMaterial;
-								// Location 3 cars are always black, and their wheels are not
-								// linked to a Car component here.
+								// Location 3 cars are always black.
 								Transform wheelLHS = (Transform)Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
 								Transform wheelRHS = (Transform)Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
+								Car c = (Car)((Transform)temp).GetComponent(typeof(Car));
+								c.lhsWheel = wheelLHS;
+								c.rhsWheel = wheelRHS;
 								GlobalSettings.lhsWheelList[boulderCount-1] = wheelLHS;
 								GlobalSettings.rhsWheelList[boulderCount-1] = wheelRHS;
 							} 

@@ -934,8 +934,8 @@ public partial class SkaterControl : MonoBehaviour
 		
 		// UP	
 		meshRef = CreateQuadMesh("GEN_PUSH_UP", new Vector3(centerX-18f, centerY-14f, -1f), 14.0f*overallScale, 8.5f*overallScale, inGameGuiAtlasMaterial, guiButtonPushUpCoords, 512.0f, 512.0f);
-		// The push, trick and joystick sprites are placed with the GlobalSettings version of
-		// corner placement. The other sprites use this class's version.
+		// The push, trick and joystick sprites are placed with the GlobalSettings corner placement,
+		// as are the other sprites.
 		GlobalSettings.SetTransformRelativeToCorner( GlobalSettings.GUICorner.CORNER_BOTTOM_LEFT, 8.0f, 5.0f, meshRef.transform, mainCameraActualCamera );
 		meshRef.transform.parent = inGameGuiParent;
 		GUI_buttonPushUpTransform = meshRef.transform;
