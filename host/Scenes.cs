@@ -131,12 +131,14 @@ public static class Scenes
 			else if (pair.Key.StartsWith("GUI_") || pair.Key == "loadingIcon" || pair.Key == "pushButtonNew" || pair.Key.StartsWith("ingameMenu"))
 				pair.Value.transform.parent = gui;
 		// The rider: hazards are hit by rays from its points along +z, so it stands in front of them (z -0.6).
+		// Its points span the box that SkaterControl samples around it: a third of its size each way,
+		// centred half a tile up.
 		Transform rider = made["theSkater"].transform;
 		Object.Destroy(rider.GetComponent<Collider>());
 		rider.position = new Vector3(rider.position.x, rider.position.y, -2);
 		Point(rider, "MidPoint", 0, 0);
 		Point(rider, "LeftPoint", -GlobalSettings.skaterWidth / 3, 0);
-		Point(rider, "HeadPoint", 0, GlobalSettings.skaterHeight);
+		Point(rider, "HeadPoint", 0, GlobalSettings.tileWidth / 2 + GlobalSettings.skaterHeight / 3);
 	}
 
 	static void EndGame()
@@ -181,7 +183,12 @@ public static class Scenes
 		{
 			if (type == typeof(Transform)) go = Obj(name, camFor(name)).gameObject;
 			else (made[name] = go = new GameObject(name)).AddComponent(type == typeof(GameObject) ? typeof(AudioSource) : type);
-			if (Prefabs.TryGetValue(name, out Type script)) Fill((MonoBehaviour)go.AddComponent(script), _ => null);
+			if (Prefabs.TryGetValue(name, out Type script))
+			{
+				Fill((MonoBehaviour)go.AddComponent(script), _ => null);
+				// A hazard a tile across (a car, with a wheel at each end, two and a half), one unit deep.
+				go.GetComponent<BoxCollider>().size = new Vector3(GlobalSettings.tileWidth * (name == "carMaster" ? 2.5f : 1), GlobalSettings.tileHeight, 1);
+			}
 		}
 		return type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.GetComponent(type);
 	}
@@ -215,15 +222,15 @@ public static class Scenes
 
 	static Transform At(Transform t, Camera cam, float x, float y, float z)
 	{
-		t.position = cam.transform.position + new Vector3(x, y, 0);
-		t.position = new Vector3(t.position.x, t.position.y, z);
+		Vector3 c = cam.transform.position;
+		t.position = new Vector3(c.x + x, c.y + y, z);
 		return t;
 	}
 
 	static void Size(Transform t, float size)
 	{
 		BoxCollider box = t.GetComponent<BoxCollider>();
-		if (box != null) box.size = new Vector3(size, size, size);
+		if (box != null) box.size = new Vector3(size, size, 1);
 	}
 
 	static Camera Cam(string name, float x, float y, float size)

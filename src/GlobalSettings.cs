@@ -28,13 +28,14 @@ public static class GlobalSettings
 	public static float skaterHeight = 8f;
 
 	// Tile ids with a meaning of their own. Each must map to a tile class that fits it: tokens,
-	// stars, birds, ghouls, pitchforks, the camp fire and the finish and checkpoint markers are open
-	// cells (base Tile); 101 boosts; 102 to 104 are flat ground (Tile1) under the obstacles, drawn
+	// stars, birds, ghouls, pitchforks, the camp fire and the finish marker are open cells (base
+	// Tile); checkpoints are flat ground (Tile1), as the rider restarts on the checkpoint's own cell;
+	// 101 boosts; 102 to 104 are flat ground (Tile1) under the obstacles, drawn
 	// as tile 1; 109 slams at location 3 (Tile3109) under the flaming pipe; 110 is a barrel that
 	// slams in its middle (Tile32).
 	public static int finishTileID = 22;
-	public static int checkpointTileID1 = 37;
-	public static int checkpointTileID2 = 45;
+	public static int checkpointTileID1 = 46;
+	public static int checkpointTileID2 = 47;
 	public static int collectTokenID = 99;
 	public static int starTokenID = 100;
 	public static int arrowBoostID = 101;

@@ -1,0 +1,58 @@
+// The tests' shared start: each test runs the game as the host joins it, on a fresh engine and its own saved
+// progress, and reads back what the game shows.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	protected readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".prefs");
+	protected readonly StringWriter log = new StringWriter();
+	protected readonly Commands input = new Commands();
+
+	// Starts (or restarts) the game at that scene, as a new run of the program on the same saved progress:
+	// the game's and the plug-ins' static state goes back to how a fresh process has it.
+	protected void Start(int scene = 0)
+	{
+		foreach (Type t in typeof(GlobalSettings).Assembly.GetTypes().Concat(typeof(Prime31.GoogleIAB).Assembly.GetTypes()))
+		{
+			if (t.Namespace == "UnityEngine" || t.ContainsGenericParameters) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
+			t.TypeInitializer?.Invoke(null, null);
+		}
+		Engine.Log = log;
+		Scenes.Start(prefs, scene);
+	}
+
+	// Host commands, one a line, as `dotnet run --project host` takes them.
+	protected void Do(params string[] lines)
+	{
+		foreach (string line in lines) input.Run(line);
+	}
+
+	protected static int Scene => Application.loadedLevel;
+
+	protected static T Script<T>() where T : Component =>
+		Engine.Objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+
+	protected static Transform Obj(string name) => Commands.Find(name);
+
+	// The text of the named TextMesh (shown or not).
+	protected static string Text(string name) => Obj(name).GetComponent<TextMesh>().text;
+
+	// The texts that `show` prints.
+	protected static string Shown => string.Join("\n", Commands.Texts());
+
+	public void Dispose()
+	{
+		Engine.Log = Console.Out;
+		PlayerPrefs.Save();
+		File.Delete(prefs);
+	}
+}
