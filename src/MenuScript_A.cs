@@ -141,7 +141,7 @@ public class MenuScript_A : MonoBehaviour {
 	private int 					callCount = 1;
 #endregion
 #region singular common variables 
-	private bool 					notDragging = true;
+	private bool 					notDragging = false;
 	private bool 					keysEnabled = false;
 	private float					buttonPressedTimer = 0.0f;
 	private int 					currentButtonID = 0;

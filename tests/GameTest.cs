@@ -24,7 +24,13 @@ public abstract class GameTest : IDisposable
 			if (t.Namespace == "UnityEngine" || t.ContainsGenericParameters) continue;
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
-			t.TypeInitializer?.Invoke(null, null);
+			// Invoking a type initializer through reflection is a no-op once it has run; a call from IL runs it again.
+			if (t.TypeInitializer == null) continue;
+			var init = new System.Reflection.Emit.DynamicMethod("init", null, Type.EmptyTypes, t, true);
+			System.Reflection.Emit.ILGenerator il = init.GetILGenerator();
+			il.Emit(System.Reflection.Emit.OpCodes.Call, t.TypeInitializer);
+			il.Emit(System.Reflection.Emit.OpCodes.Ret);
+			init.Invoke(null, null);
 		}
 		Engine.Log = log;
 		Scenes.Start(prefs, scene);
