@@ -1,44 +1,285 @@
+// Jobs 10 to 13 (finishing a level, game over, pause, race mode) and the rules of the end-of-level,
+// game-over and pause menus and of races that they rest on.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class GameFlowTests : GameTest
 {
-	static object F(string name) => typeof(SkaterControl).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Script<SkaterControl>());
-
-	[Fact]
-	public void ProbeRace()
+	// Feeds the job's input file to the game; at the file's n-th `show` runs checks[n].
+	void Play(string job, params Action[] checks)
 	{
-		Start();
-		Do(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "jobs", "13-race.txt")));
-		var w = new StringWriter();
-		for (int i = 0; i < 400; i++) { if (Scene == 4) { w.WriteLine("scene4 at " + i); break; } Do("wait 1"); }
-		File.WriteAllText("/tmp/proberace.txt", w.ToString() + log);
+		int n = 0;
+		foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "jobs", job)))
+		{
+			Do(line);
+			if (line.Trim() == "show" && n < checks.Length) checks[n++]();
+		}
+		Assert.Equal(checks.Length, n);
 	}
 
-	[Theory]
-	[InlineData(0, 1, true, 980)] [InlineData(0, 1, true, 1000)] [InlineData(0, 1, true, 1020)] [InlineData(0, 1, true, 1040)] [InlineData(0, 1, true, 1060)] [InlineData(0, 1, true, 1075)]
-	[InlineData(1, 2, false, 1100)] [InlineData(1, 2, false, 1140)] [InlineData(1, 2, false, 1160)] [InlineData(1, 2, false, 1180)] [InlineData(1, 2, false, 1200)]
-	public void Probe(int loc, int lvl, bool race, int tapAt)
+	static T Get<T>(string field) =>
+		(T)typeof(SkaterControl).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Script<SkaterControl>());
+
+	static bool Seen(string name) => Obj(name) != null && Obj(name).GetComponent<Renderer>().isVisible;
+
+	static float RiderX => Obj("theSkater").position.x;
+
+	// A custom track of `width` cells: flat ground on row 1 over filler that slams, row 0 free above
+	// it; each (row, column, id) puts a tile there. The rider starts over column 4 and finishes off
+	// the right edge.
+	static string Track(int width, params (int row, int col, int id)[] cells)
 	{
-		Start(4);
-		GlobalSettings.levelSelectCurrentLocationNumber = race ? 1 : loc; GlobalSettings.levelSelectCurrentLevelNumber = lvl; GlobalSettings.raceMode = race;
+		int[,] map = new int[4, width];
+		for (int x = 0; x < width; x++) { map[1, x] = 1; map[2, x] = 15; map[3, x] = 9; }
+		foreach (var c in cells) map[c.row, c.col] = c.id;
+		return string.Join("\n", Enumerable.Range(0, 4).Select(y => string.Join(",", Enumerable.Range(0, width).Select(x => map[y, x])))) + "\n";
+	}
+
+	// From the splash (which registers the ad handlers while ads are on) into the game on level 1-1,
+	// or race 1, with the track saved as the game's custom level in place of its map.
+	void Ride(string track, bool race = false)
+	{
+		Do("wait 1");
+		GlobalSettings.raceMode = race;
 		GlobalSettings.SaveLevelSelectUserData();
-		var w = new StringWriter();
-		int prevMv = -1;
-		for (int i = 0; i < 6000; i++)
+		PlayerPrefs.SetString("customGrind", track);
+		Application.LoadLevel(GlobalSettings.SCENE_INGAME);
+		Do("wait 1");
+	}
+
+	// Runs frames until the end-game popup is up.
+	void UntilMenu()
+	{
+		for (int i = 0; i < 3000 && !Get<bool>("showEndgameMenu"); i++) Do("wait 1");
+		Assert.True(Get<bool>("showEndgameMenu"));
+	}
+
+	[Fact]
+	public void Job10_FinishingALevelShowsScoreHighScoreAndAchievementsAndSavesProgress()
+	{
+		Start();
+		string score = null;
+		Play("10-finish.txt",
+			() =>
+			{
+				Assert.Equal("LEVEL 1-1 COMPLETE!", Text("popupTitle"));
+				score = Text("popupTextScore");
+				Assert.NotEqual("0", score);
+				Assert.Equal("0", Text("popupTextHighScore"));
+				Assert.True(Seen("popupLevelCompleteNoSlamsAchievement"));
+				Assert.True(Seen("popupButtonNext") && Seen("popupButtonReplay") && Seen("popupButtonMainMenu"));
+			},
+			() => Assert.Equal(score, Text("popupTextHighScore")),
+			() => Assert.Equal("LEVEL: 1-2", Text("GUI_levelInfoSmaller")));
+		Start();
+		Do("wait 250");
+		Assert.Equal(2, GlobalSettings.numberOfLevelsUnlocked[0]);
+		Assert.Equal(1, GlobalSettings.numberOfLevelsCompleted[0]);
+		Assert.Equal(int.Parse(score), GlobalSettings.GetHighScoreForLocationAndLevel(1, 1));
+		Assert.True(GlobalSettings.HasAchievement(1, 1, GlobalSettings.ACHIEVE_TYPE_LIVES));
+	}
+
+	[Fact]
+	public void Job11_NoLivesLeftShowsTheGameOverMenuAndARewardedVideoContinues()
+	{
+		Start();
+		Play("11-game-over.txt",
+			() =>
+			{
+				Assert.Equal("GAME OVER", Text("popupTitle"));
+				Assert.Equal(0, GlobalSettings.levelSelectNumberOfLives);
+				Assert.True(Seen("popupButtonContinueVideo") && Seen("popupButtonReplay") && Seen("popupButtonMainMenu"));
+				Assert.DoesNotContain("rewarded video", log.ToString());
+			},
+			() =>
+			{
+				Assert.Contains("rewarded video shown", log.ToString());
+				Assert.False(Seen("popupTitle"));
+				Assert.Equal("3", Text("GUI_lives3DText"));
+				Assert.Equal("LEVEL: 4-2", Text("GUI_levelInfoSmaller"));
+			});
+	}
+
+	[Fact]
+	public void Job12_PauseMenuStopsTheRideTurnsSoundOffAndOnResumesReplaysAndLeaves()
+	{
+		Start();
+		float x = 0;
+		Play("12-pause.txt",
+			() =>
+			{
+				Assert.Equal("GAME PAUSED", Text("popupTitle"));
+				Assert.True(Seen("popupButtonResume") && Seen("popupButtonSoundOn") && Seen("popupButtonReplay") && Seen("popupButtonMainMenu"));
+				x = RiderX;
+			},
+			() =>
+			{
+				Assert.False(GlobalSettings.soundEnabled);
+				Assert.Equal(0, PlayerPrefs.GetInt("soundEnabled", 1));
+				Assert.True(Seen("popupButtonSoundOff") && !Seen("popupButtonSoundOn"));
+				Assert.Equal(x, RiderX);
+			},
+			() => Assert.True(GlobalSettings.soundEnabled && PlayerPrefs.GetInt("soundEnabled", 0) == 1 && Seen("popupButtonSoundOn")),
+			() =>
+			{
+				Assert.Equal("GAME PAUSED", Text("popupTitle"));
+				Assert.True(RiderX > x);
+			},
+			() =>
+			{
+				Assert.False(Seen("popupTitle"));
+				Assert.Equal(32, RiderX);
+			},
+			() => Assert.Equal(GlobalSettings.SCENE_MENU_B, Scene));
+	}
+
+	[Fact]
+	public void Job13_RaceIsRecordedAsAGhostThatRacesTheNextRun()
+	{
+		Start();
+		string time = null;
+		Play("13-race.txt",
+			() =>
+			{
+				Assert.Equal("RACE 1 WON!", Text("popupTitle"));
+				time = Text("popupTextScore");
+				Assert.Equal("N/A", Text("popupTextHighScore"));
+				Assert.True(Seen("popupRaceFlag1") && Seen("popupRaceFlag2") && Seen("popupRaceFlag3"));
+			},
+			() =>
+			{
+				float ghost = Obj("theGhostSkater").position.x;
+				Assert.InRange(ghost - RiderX, 1, 100);
+			},
+			() =>
+			{
+				Assert.Equal("RACE 1 LOST", Text("popupTitle"));
+				Assert.True(float.Parse(Text("popupTextScore")) > float.Parse(time));
+				Assert.Equal(time, Text("popupTextHighScore"));
+			},
+			() => Assert.Contains("raceButtonNumber_MASTER(Clone): 2", Shown));
+		Start();
+		GlobalSettings.LoadLevelSelectUserData();
+		GlobalSettings.LoadRaceTimes();
+		GlobalSettings.LoadRaceFlags();
+		Assert.Equal(float.Parse(time), GlobalSettings.raceTimes[0]);
+		Assert.Equal(3, GlobalSettings.raceFlags[0]);
+		Assert.Equal(2, GlobalSettings.numberOfRacesUnlocked);
+		Assert.True(GlobalSettings.LoadGhost(1, 1));
+	}
+
+	// Finishing without a slam earns the no-slams achievement; five tokens the all-tokens one; a level
+	// score of 10000 (the level's score to beat; a star is worth 200) the high-score one. The popup
+	// shows each one earned, and they are saved.
+	[Theory]
+	[InlineData(5, 0, true, false)]
+	[InlineData(4, 0, false, false)]
+	[InlineData(0, 50, false, true)]
+	public void FinishingEarnsTheLevelsAchievements(int tokens, int stars, bool allTokens, bool highScore)
+	{
+		Start();
+		Ride(Track(64, Enumerable.Range(8, tokens).Select(x => (0, x, 99)).Concat(Enumerable.Range(8, stars).Select(x => (0, x, 100))).ToArray()));
+		UntilMenu();
+		Do("wait 200");
+		Assert.Equal((stars * 200).ToString(), Text("popupTextScore"));
+		Assert.True(Seen("popupLevelCompleteNoSlamsAchievement"));
+		Assert.Equal(allTokens, Seen("popupLevelCompleteAllTokensAchievement"));
+		Assert.Equal(highScore, Seen("popupLevelCompleteHighScoreAchievement"));
+		Start();
+		GlobalSettings.LoadAchievements();
+		Assert.True(GlobalSettings.HasAchievement(1, 1, GlobalSettings.ACHIEVE_TYPE_LIVES));
+		Assert.Equal(allTokens, GlobalSettings.HasAchievement(1, 1, GlobalSettings.ACHIEVE_TYPE_TOKENS));
+		Assert.Equal(highScore, GlobalSettings.HasAchievement(1, 1, GlobalSettings.ACHIEVE_TYPE_SCORE));
+	}
+
+	// The game-over menu after the third slam: continue after a rewarded video (which AdHelper reports
+	// the frame after it is shown) or at once once ads were bought off; try again; main menu.
+	[Theory]
+	[InlineData("popupButtonContinueVideo", false)]
+	[InlineData("popupButtonContinue", true)]
+	[InlineData("popupButtonReplay", false)]
+	[InlineData("popupButtonMainMenu", false)]
+	public void GameOverMenu(string button, bool adsBought)
+	{
+		Start();
+		if (adsBought)
 		{
-			if (i == tapAt) Do("tap GEN_TRICK_UP"); else Do("wait 1");
-			if (Scene != 4) { w.WriteLine("scene " + Scene); break; }
-			Transform s = Script<SkaterControl>().theSkater;
-			int mv = (int)F("currentMoveType");
-			if (mv == 4 && prevMv != 4) w.WriteLine($"SLAM {i} x={s.position.x:F1} y={s.position.y:F1} lives={GlobalSettings.levelSelectNumberOfLives}");
-			prevMv = mv;
-			if (i % 200 == 0) w.WriteLine($"{i} x={s.position.x:F1} y={s.position.y:F1} st={F("currentGameState")} mv={mv} lives={GlobalSettings.levelSelectNumberOfLives} t={F("timeElapsed")}");
-			if ((bool)F("showEndgameMenu")) { w.WriteLine(i + " MENU\n" + Shown); break; }
+			Do("wait 250");
+			Prime31.GoogleIABManager.TestPurchaseSucceeds(GlobalSettings.productIDNoAds);
+			Start();
 		}
-		File.WriteAllText($"/tmp/probe_{loc}_{lvl}_{race}_{tapAt}.txt", w.ToString() + "\n----\n" + log);
+		Ride(Track(16, (1, 7, 15)));
+		UntilMenu();
+		Assert.Equal("GAME OVER", Text("popupTitle"));
+		Assert.Equal(0, GlobalSettings.levelSelectNumberOfLives);
+		Assert.Equal(!adsBought, Seen("popupButtonContinueVideo"));
+		Assert.Equal(adsBought, Seen("popupButtonContinue"));
+		Do("tap " + button);
+		for (int i = 0; i < 30 && !log.ToString().Contains("rewarded video") && Scene == GlobalSettings.SCENE_INGAME && Get<bool>("showEndgameMenu"); i++)
+			Do("wait 1");
+		if (button == "popupButtonContinueVideo")
+		{
+			// The video is shown; the game goes on only when it reports itself watched.
+			Assert.Equal(0, GlobalSettings.levelSelectNumberOfLives);
+			Do("wait 1");
+		}
+		else
+			Assert.DoesNotContain("rewarded video", log.ToString());
+		Do("wait 2");
+		Assert.Equal(button == "popupButtonMainMenu" ? GlobalSettings.SCENE_MENU_B : GlobalSettings.SCENE_INGAME, Scene);
+		if (Scene == GlobalSettings.SCENE_INGAME)
+		{
+			Assert.False(Get<bool>("showEndgameMenu"));
+			Assert.Equal(3, GlobalSettings.levelSelectNumberOfLives);
+			Assert.Equal("3", Text("GUI_lives3DText"));
+		}
+	}
+
+	// A race against a saved ghost that takes the rider's time (8.93 s on this track) plus ghostLead:
+	// won while the ghost is still riding, with three flags for a lead over the time to beat (4 s), two
+	// over half of it, else one; flags are saved only when more than before; a win opens the next race.
+	[Theory]
+	[InlineData(6f, 0, "RACE 1 WON!", 3)]
+	[InlineData(3f, 0, "RACE 1 WON!", 2)]
+	[InlineData(1f, 2, "RACE 1 WON!", 2)]
+	[InlineData(-3f, 0, "RACE 1 LOST", 0)]
+	public void RaceAgainstTheGhost(float ghostLead, int flagsBefore, string title, int flags)
+	{
+		Start();
+		GlobalSettings.raceFlags[0] = flagsBefore;
+		GlobalSettings.SaveRaceFlags();
+		GlobalSettings.recordGhostPositions[1] = new Vector3(188, -8.7f, 0);
+		GlobalSettings.recordGhostTimeSlices[1] = 8.93f + ghostLead;
+		GlobalSettings.ghostFrameCount = 2;
+		GlobalSettings.SaveGhost(1);
+		Ride(Track(24), true);
+		UntilMenu();
+		Do("wait 200");
+		Assert.Equal(title, Text("popupTitle"));
+		Assert.Equal("8.933", Text("popupTextScore"));
+		Assert.Equal(flags, new[] { "popupRaceFlag1", "popupRaceFlag2", "popupRaceFlag3" }.Count(Seen));
+		Start();
+		GlobalSettings.LoadRaceFlags();
+		GlobalSettings.LoadLevelSelectUserData();
+		Assert.Equal(flags, GlobalSettings.raceFlags[0]);
+		Assert.Equal(title == "RACE 1 LOST" ? 1 : 2, GlobalSettings.numberOfRacesUnlocked);
+	}
+
+	// Leaving from the pause menu: its main-menu button, or the back key while the menu is up.
+	[Theory]
+	[InlineData("tap popupButtonMainMenu")]
+	[InlineData("key Escape")]
+	public void LeavingThePausedGameOpensTheLevelSelect(string leave)
+	{
+		Start();
+		Ride(Track(16));
+		Do("wait 100", "key Escape", "wait 5");
+		Assert.Equal("GAME PAUSED", Text("popupTitle"));
+		Do(leave, "wait 20");
+		Assert.Equal(GlobalSettings.SCENE_MENU_B, Scene);
 	}
 }

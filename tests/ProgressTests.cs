@@ -25,7 +25,7 @@ public class ProgressTests : GameTest
 	static int Count(string name) =>
 		Engine.Objects.Count(o => o.name == name && o.GetComponent<Renderer>() != null && o.GetComponent<Renderer>().isVisible);
 
-	// Plays level loc-lvl until the rider reaches its finish, which ends it as the finish tile does.
+	// Opens level loc-lvl in the game and ends it through OnReachedFinish, as the rider's passing its end does.
 	void Finish(int loc, int lvl)
 	{
 		GlobalSettings.levelSelectCurrentLocationNumber = loc;
@@ -69,12 +69,13 @@ public class ProgressTests : GameTest
 	[Fact]
 	public void Job07_RacePagesOpenAsFarAsUnlockedWithFlagsAndARaceLoadsItsLevel()
 	{
-		// Progress of an earlier session: 17 races open, race 1 won with three flags, race 16 with one.
+		// Progress of an earlier session: 17 races open, races 1, 2 and 16 won with three, two and one flags.
 		Start();
 		GlobalSettings.timesPlayed = 1;
 		GlobalSettings.SaveTimesPlayed();
 		GlobalSettings.SaveNumberOfRacesUnlocked(17);
 		GlobalSettings.raceFlags[0] = 3;
+		GlobalSettings.raceFlags[1] = 2;
 		GlobalSettings.raceFlags[15] = 1;
 		GlobalSettings.SaveRaceFlags();
 		Start();
@@ -84,7 +85,7 @@ public class ProgressTests : GameTest
 			Assert.Equal(15, Count("raceButton_MASTER(Clone)"));
 			Assert.Equal(0, Count("raceButtonLocked_MASTER(Clone)"));
 			Assert.Contains("raceButtonNumber_MASTER(Clone): 15", Shown);
-			Assert.Equal(new[] { 1, 1, 1 }, new[] { Count("achievementFlag1Master(Clone)"), Count("achievementFlag2Master(Clone)"), Count("achievementFlag3Master(Clone)") });
+			Assert.Equal(new[] { 2, 2, 1 }, new[] { Count("achievementFlag1Master(Clone)"), Count("achievementFlag2Master(Clone)"), Count("achievementFlag3Master(Clone)") });
 		};
 		Play("07-races.txt",
 			page1,
@@ -124,7 +125,7 @@ public class ProgressTests : GameTest
 	[Fact]
 	public void Job15_SavedProgressSurvivesARestart()
 	{
-		// Race 5 won in an earlier session: its time and ghost are saved.
+		// Race 5 won in an earlier session (the auto rider wins it): its time and ghost are saved.
 		Start();
 		GlobalSettings.SaveNumberOfRacesUnlocked(5);
 		GlobalSettings.SaveMenuCurrentPanel(5);
@@ -135,20 +136,22 @@ public class ProgressTests : GameTest
 		int ghostFrames = GlobalSettings.ghostFrameCount;
 
 		Start();
-		int score = 0;
+		int score = 0, achieved = 0, lives = 0;
 		Play("15-saved-progress.txt", () =>
 		{
 			Assert.Contains("COMPLETE", Text("popupTitle"));
 			score = GlobalSettings.GetTotalScore();
+			achieved = GlobalSettings.GetTotalAchievementsPercentageForLocation(1);
+			lives = GlobalSettings.levelSelectNumberOfLives;
 		});
-		Assert.True(score > 0);
+		Assert.True(score > 0 && achieved > 0 && lives > GlobalSettings.initNumberOfLives);
 
 		Start();
 		Do("wait 220", "tap mainMenuPlayButton", "wait 15");
 		Assert.Contains("debugText: TOTAL SCORE:" + score, Shown);
 		Assert.Equal("1/15", Text("locationMenuPanelLevelsUnlocked1"));
-		Assert.Equal("4%", Text("locationMenuPanelAchievements1"));
-		Assert.Equal(4, GlobalSettings.levelSelectNumberOfLives);
+		Assert.Equal(achieved + "%", Text("locationMenuPanelAchievements1"));
+		Assert.Equal(lives, GlobalSettings.levelSelectNumberOfLives);
 		Assert.Equal(score, GlobalSettings.GetHighScoreForLocationAndLevel(1, 1));
 		Assert.False(GlobalSettings.soundEnabled || GlobalSettings.screamEnabled);
 		Assert.False(GlobalSettings.soundMenuMusic.GetComponent<AudioSource>().isPlaying);
