@@ -18,8 +18,10 @@ public class Commands
 				break;
 			case "tap":
 				Transform t = Find(w[1], w.Length > 2 ? int.Parse(w[2]) : 1);
+				Vector2 at = t == null ? new Vector2(-1, -1) : Engine.ScreenPoint(t);
 				if (t == null) Engine.Log.WriteLine("no object " + w[1]);
-				else Tap(Engine.ScreenPoint(t));
+				else if (at.x < 0 || at.x > Screen.width || at.y < 0 || at.y > Screen.height) Engine.Log.WriteLine(w[1] + " is not on screen");
+				else Tap(at);
 				break;
 			case "touch":
 				Engine.Press(new Vector2(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)));

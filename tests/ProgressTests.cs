@@ -134,6 +134,7 @@ public class ProgressTests : GameTest
 		Assert.Equal("RACE 5 WON!", Text("popupTitle"));
 		float raceTime = GlobalSettings.raceTimes[4];
 		int ghostFrames = GlobalSettings.ghostFrameCount;
+		GlobalSettings.SaveMenuCurrentPanel(1);
 
 		Start();
 		int score = 0, achieved = 0, lives = 0;
