@@ -9,22 +9,8 @@ using Xunit;
 
 public class GameFlowTests : GameTest
 {
-	// Feeds the job's input file to the game; at the file's n-th `show` runs checks[n].
-	void Play(string job, params Action[] checks)
-	{
-		int n = 0;
-		foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "jobs", job)))
-		{
-			Do(line);
-			if (line.Trim() == "show" && n < checks.Length) checks[n++]();
-		}
-		Assert.Equal(checks.Length, n);
-	}
-
 	static T Get<T>(string field) =>
 		(T)typeof(SkaterControl).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Script<SkaterControl>());
-
-	static bool Seen(string name) => Obj(name) != null && Obj(name).GetComponent<Renderer>().isVisible;
 
 	static float RiderX => Obj("theSkater").position.x;
 

@@ -52,6 +52,24 @@ public abstract class GameTest : IDisposable
 	// The text of the named TextMesh (shown or not).
 	protected static string Text(string name) => Obj(name).GetComponent<TextMesh>().text;
 
+	// The lines of a job's host input file (tests/jobs).
+	protected static string[] JobLines(string file) => File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "jobs", file));
+
+	// Feeds the job's input file to the game; at the file's n-th `show` runs checks[n].
+	protected void Play(string job, params Action[] checks)
+	{
+		int n = 0;
+		foreach (string line in JobLines(job))
+		{
+			Do(line);
+			if (line.Trim() == "show" && n < checks.Length) checks[n++]();
+		}
+		Assert.Equal(checks.Length, n);
+	}
+
+	// Whether an enabled camera shows the named object.
+	protected static bool Seen(string name) => Obj(name) != null && Obj(name).GetComponent<Renderer>().isVisible;
+
 	// The texts that `show` prints.
 	protected static string Shown => string.Join("\n", Commands.Texts());
 

@@ -13,7 +13,7 @@ public class MenuTests : GameTest
 	List<string> Job(string file, params string[] watch)
 	{
 		var shots = new List<string>();
-		foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "jobs", file)))
+		foreach (string line in JobLines(file))
 		{
 			Do(line);
 			if (line.Trim() == "show")
@@ -21,8 +21,6 @@ public class MenuTests : GameTest
 		}
 		return shots;
 	}
-
-	static bool Seen(string name) => Obj(name) != null && Obj(name).GetComponent<Renderer>().isVisible;
 
 	static bool MusicPlaying => GlobalSettings.soundMenuMusic.GetComponent<AudioSource>().isPlaying;
 

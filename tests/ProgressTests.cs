@@ -9,18 +9,6 @@ using Xunit;
 
 public class ProgressTests : GameTest
 {
-	// Feeds the job's input file to the game; at the file's n-th `show` runs checks[n].
-	void Play(string job, params Action[] checks)
-	{
-		int n = 0;
-		foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "jobs", job)))
-		{
-			Do(line);
-			if (line.Trim() == "show" && n < checks.Length) checks[n++]();
-		}
-		Assert.Equal(checks.Length, n);
-	}
-
 	// Objects of that name that a camera shows.
 	static int Count(string name) =>
 		Engine.Objects.Count(o => o.name == name && o.GetComponent<Renderer>() != null && o.GetComponent<Renderer>().isVisible);

@@ -31,13 +31,11 @@ public class RideTests : GameTest
 		for (int i = 0; i < n && !done(); i++) Do("wait 1");
 	}
 
-	string[] Job(string file) => File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "jobs", file));
-
 	[Fact]
 	public void Job08_RidingALevel()
 	{
 		Start();
-		Do(Job("08-ride.txt"));
+		Do(JobLines("08-ride.txt"));
 		// The level file became the track.
 		string[] rows = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Levels/Location1/Level1.txt")).Split('\n').TakeWhile(r => r.Trim() != "").ToArray();
 		int[,] map = Script<LevelSetup>().levelMap;
@@ -58,7 +56,7 @@ public class RideTests : GameTest
 		Vector3 start = Vector3.zero;
 		bool movedTooSoon = false, rolled = false;
 		// The file's commands, its waits a frame at a time, to watch the boulder.
-		foreach (string line in Job("09-hazards.txt").SelectMany(l => l.StartsWith("wait") ? Enumerable.Repeat("wait 1", int.Parse(l.Substring(5))) : new[] { l }))
+		foreach (string line in JobLines("09-hazards.txt").SelectMany(l => l.StartsWith("wait") ? Enumerable.Repeat("wait 1", int.Parse(l.Substring(5))) : new[] { l }))
 		{
 			Do(line);
 			Transform boulder = Scene == GlobalSettings.SCENE_INGAME ? Obj("boulderMaster(Clone)") : null;
