@@ -166,7 +166,7 @@ public static class GlobalSettings
 	public const string youtubeLink = "http://game.example/video";
 	public const string stickSurferLink = "http://game.example/moregames";
 	public const string snowboarderFreeLink = "http://game.example/free";
-	public const string reviewLink = "http://market.android.com/details?id=com.examplestudio.stickbmx";
+	public const string reviewLink = "http://game.example/review";
 
 	public const int DEVICE_IPAD = 1024;
 	static float lastInterstitialTime = -interstitialDelay;

@@ -103,7 +103,7 @@ public class ProgressTests : GameTest
 			() =>
 			{
 				Assert.Equal(GlobalSettings.SCENE_ENDGAME, Scene);
-				Assert.Contains("textBody: Stickman BMX", Shown);
+				Assert.Contains("Keep Riding...", Text("textBody"));
 				start = Obj("textBody").position.y;
 			},
 			() => Assert.True(Obj("textBody").position.y > start + 1),
