@@ -1,4 +1,4 @@
-// A plain stand-in for the Prime31 Play Games sign-in plug-in: it signs the player in when asked prints and records what it is asked to show, and records the achievements reported.
+// A plain stand-in for the Prime31 Play Games sign-in plug-in: it signs the player in when asked, prints and records what it is asked to show, and records the achievements reported.
 using System;
 using System.Collections.Generic;
 
