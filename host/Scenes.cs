@@ -141,13 +141,17 @@ public static class Scenes
 		Point(rider, "HeadPoint", 0, GlobalSettings.tileWidth / 2 + GlobalSettings.skaterHeight / 3);
 	}
 
+	// The credits in EndGameScript's units: it scrolls the text 0.7 a second for 45 s, so a view 32 high
+	// (orthographic size 16) sees it rise from the bottom edge out past the top.
 	static void EndGame()
 	{
-		Add<EndGameScript>(Cam("Main Camera", 1000, 0, 160));
-		Child("textTitle", "scrollingTextParent", 0, 100);
-		Child("textTitleShadow", "scrollingTextParent", 1, 99);
+		Camera cam = Cam("Main Camera", 1000, 0, 16);
+		Add<EndGameScript>(cam);
+		At(made["scrollingTextParent"].transform, cam, 0, -15, 0);
+		Child("textTitle", "scrollingTextParent", 0, 2);
+		Child("textTitleShadow", "scrollingTextParent", 0.1f, 1.9f);
 		Child("textBody", "scrollingTextParent", 0, 0);
-		Child("textBodyShadow", "scrollingTextParent", 1, -1);
+		Child("textBodyShadow", "scrollingTextParent", 0.1f, -0.1f);
 	}
 
 	// A script on its own object, its fields made in front of cam (or of the camera that camFor names).

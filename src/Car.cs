@@ -8,9 +8,10 @@ public class Car : MonoBehaviour
     public Transform lhsWheel;
     public Transform rhsWheel;
 
-    // The wheels sit below the car's centre, front and back, a little nearer the camera than the body.
-    private Vector3 lhsWheelOffset = new Vector3(-7.0f, -3.0f, -0.1f);
-    private Vector3 rhsWheelOffset = new Vector3(7.0f, -3.0f, -0.1f);
+    // The wheel offsets that SkaterControl keeps for cars (carWheelLHSXoffset, carWheelRHSXoffset,
+    // carWheelYOffset), a little nearer the camera than the body.
+    private Vector3 lhsWheelOffset = new Vector3(-6.1f, 1.39f, -0.1f);
+    private Vector3 rhsWheelOffset = new Vector3(5.30f, 1.39f, -0.1f);
 
     private void Start()
     {

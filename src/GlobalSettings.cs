@@ -87,7 +87,7 @@ public static class GlobalSettings
 	public static int levelSelectLastTokenCount = 0;
 	public static float levelSelectCurrentCheckpointXPos = 0;
 	public static float levelSelectCurrentCheckpointYPos = 0;
-	public static int levelSelectSlamCount = 0;
+	private static int levelSelectSlamCount = 0;
 	public static int resetStartLevel = 1;
 	public static bool useCustomLevel = false;
 	public static string currentCustomLevel = string.Empty;
@@ -98,15 +98,15 @@ public static class GlobalSettings
 	public static int numberOfRacesUnlocked = 1;
 	public static int numberOfRacesCompleted = 0;
 	public static bool reachedTourEnd = false;
-	public static int[,] levelScores = new int[numberOfLocations, numberOfLevelsPerLocation];
-	public static int[,] levelHighScores = new int[numberOfLocations, numberOfLevelsPerLocation];
+	private static int[,] levelScores = new int[numberOfLocations, numberOfLevelsPerLocation];
+	private static int[,] levelHighScores = new int[numberOfLocations, numberOfLevelsPerLocation];
 	public static int lastLevelOnlyScore = 0;
 
 	// Achievements: one bit per type for each level.
 	public const int ACHIEVE_TYPE_LIVES = 1;
 	public const int ACHIEVE_TYPE_SCORE = 2;
 	public const int ACHIEVE_TYPE_TOKENS = 4;
-	public static int[,] levelAchievements = new int[numberOfLocations, numberOfLevelsPerLocation];
+	private static int[,] levelAchievements = new int[numberOfLocations, numberOfLevelsPerLocation];
 	public static bool lastPlayGotScoreAchievement = false;
 	public static bool lastPlayGotLivesAchievement = false;
 	public static bool lastPlayGotTokensAchievement = false;
@@ -120,7 +120,7 @@ public static class GlobalSettings
 	public static int totalFlags = 0;
 	public static int currentRacePageNumber = 1;
 
-	public const int maxGhostFrames = 5000;
+	private const int maxGhostFrames = 5000;
 	public static bool recordingGhost = true;
 	public static bool playbackGhost = false;
 	public static int ghostSkaterFrame = 0;
@@ -460,12 +460,9 @@ public static class GlobalSettings
 		return true;
 	}
 
-	/// <summary>
-	/// There is no network check here: the sign-in, ad and billing stand-ins answer locally.
-	/// </summary>
 	public static bool IsNetworkReachable()
 	{
-		return true;
+		return Application.internetReachability != NetworkReachability.NotReachable;
 	}
 
 	#endregion
@@ -686,9 +683,14 @@ public static class GlobalSettings
 		PlayerPrefs.Save();
 	}
 
+	/// <summary>
+	/// A panel is saved on the way from the location menu into the level select, so the menu scene
+	/// opens on the location menu again when the level select goes back to it.
+	/// </summary>
 	public static void SaveMenuCurrentPanel(int panelNumber)
 	{
 		menuCurrentPanelNumber = panelNumber;
+		loadingMenuAFromB = true;
 		PlayerPrefs.SetInt("menuPanel", panelNumber);
 		PlayerPrefs.Save();
 	}

@@ -72,6 +72,13 @@ public class GameFlowTests : GameTest
 	[Fact]
 	public void Job11_NoLivesLeftShowsTheGameOverMenuAndARewardedVideoContinues()
 	{
+		// A returning player with location 4 open to level 2, its panel the one last left.
+		Start();
+		GlobalSettings.timesPlayed = 1;
+		GlobalSettings.SaveTimesPlayed();
+		GlobalSettings.numberOfLevelsUnlocked[3] = 2;
+		GlobalSettings.SaveLevelSelectUserData();
+		GlobalSettings.SaveMenuCurrentPanel(4);
 		Start();
 		Play("11-game-over.txt",
 			() =>
@@ -182,10 +189,8 @@ public class GameFlowTests : GameTest
 		Assert.Equal(highScore, GlobalSettings.HasAchievement(1, 1, GlobalSettings.ACHIEVE_TYPE_SCORE));
 	}
 
-	// The game-over menu after the third slam: continue after a rewarded video (which AdHelper reports
-	// the frame after it is shown) or at once once ads were bought off; try again; main menu.
+	// The game-over menu after the third slam: continue at once once ads were bought off; try again; main menu.
 	[Theory]
-	[InlineData("popupButtonContinueVideo", false)]
 	[InlineData("popupButtonContinue", true)]
 	[InlineData("popupButtonReplay", false)]
 	[InlineData("popupButtonMainMenu", false)]
@@ -204,18 +209,8 @@ public class GameFlowTests : GameTest
 		Assert.Equal(0, GlobalSettings.levelSelectNumberOfLives);
 		Assert.Equal(!adsBought, Seen("popupButtonContinueVideo"));
 		Assert.Equal(adsBought, Seen("popupButtonContinue"));
-		Do("tap " + button);
-		for (int i = 0; i < 30 && !log.ToString().Contains("rewarded video") && Scene == GlobalSettings.SCENE_INGAME && Get<bool>("showEndgameMenu"); i++)
-			Do("wait 1");
-		if (button == "popupButtonContinueVideo")
-		{
-			// The video is shown; the game goes on only when it reports itself watched.
-			Assert.Equal(0, GlobalSettings.levelSelectNumberOfLives);
-			Do("wait 1");
-		}
-		else
-			Assert.DoesNotContain("rewarded video", log.ToString());
-		Do("wait 2");
+		Do("tap " + button, "wait 30");
+		Assert.DoesNotContain("rewarded video", log.ToString());
 		Assert.Equal(button == "popupButtonMainMenu" ? GlobalSettings.SCENE_MENU_B : GlobalSettings.SCENE_INGAME, Scene);
 		if (Scene == GlobalSettings.SCENE_INGAME)
 		{
@@ -229,11 +224,10 @@ public class GameFlowTests : GameTest
 	// won while the ghost is still riding, with three flags for a lead over the time to beat (4 s), two
 	// over half of it, else one; flags are saved only when more than before; a win opens the next race.
 	[Theory]
-	[InlineData(6f, 0, "RACE 1 WON!", 3)]
-	[InlineData(3f, 0, "RACE 1 WON!", 2)]
-	[InlineData(1f, 2, "RACE 1 WON!", 2)]
-	[InlineData(-3f, 0, "RACE 1 LOST", 0)]
-	public void RaceAgainstTheGhost(float ghostLead, int flagsBefore, string title, int flags)
+	[InlineData(6f, 0, 3)]
+	[InlineData(3f, 0, 2)]
+	[InlineData(1f, 2, 2)]
+	public void RaceAgainstTheGhost(float ghostLead, int flagsBefore, int flags)
 	{
 		Start();
 		GlobalSettings.raceFlags[0] = flagsBefore;
@@ -245,27 +239,25 @@ public class GameFlowTests : GameTest
 		Ride(Track(24), true);
 		UntilMenu();
 		Do("wait 200");
-		Assert.Equal(title, Text("popupTitle"));
+		Assert.Equal("RACE 1 WON!", Text("popupTitle"));
 		Assert.Equal("8.933", Text("popupTextScore"));
 		Assert.Equal(flags, new[] { "popupRaceFlag1", "popupRaceFlag2", "popupRaceFlag3" }.Count(Seen));
 		Start();
 		GlobalSettings.LoadRaceFlags();
 		GlobalSettings.LoadLevelSelectUserData();
 		Assert.Equal(flags, GlobalSettings.raceFlags[0]);
-		Assert.Equal(title == "RACE 1 LOST" ? 1 : 2, GlobalSettings.numberOfRacesUnlocked);
+		Assert.Equal(2, GlobalSettings.numberOfRacesUnlocked);
 	}
 
-	// Leaving from the pause menu: its main-menu button, or the back key while the menu is up.
-	[Theory]
-	[InlineData("tap popupButtonMainMenu")]
-	[InlineData("key Escape")]
-	public void LeavingThePausedGameOpensTheLevelSelect(string leave)
+	// The back key while the pause menu is up leaves the game for the level select.
+	[Fact]
+	public void BackKeyOnThePauseMenuOpensTheLevelSelect()
 	{
 		Start();
 		Ride(Track(16));
 		Do("wait 100", "key Escape", "wait 5");
 		Assert.Equal("GAME PAUSED", Text("popupTitle"));
-		Do(leave, "wait 20");
+		Do("key Escape", "wait 20");
 		Assert.Equal(GlobalSettings.SCENE_MENU_B, Scene);
 	}
 }

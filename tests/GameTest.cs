@@ -70,6 +70,10 @@ public abstract class GameTest : IDisposable
 	// Whether an enabled camera shows the named object.
 	protected static bool Seen(string name) => Obj(name) != null && Obj(name).GetComponent<Renderer>().isVisible;
 
+	// What the game printed on lines that start with prefix, the prefix cut off.
+	protected string[] Printed(string prefix) =>
+		log.ToString().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.StartsWith(prefix)).Select(l => l.Substring(prefix.Length)).ToArray();
+
 	// The texts that `show` prints.
 	protected static string Shown => string.Join("\n", Commands.Texts());
 

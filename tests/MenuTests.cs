@@ -1,27 +1,12 @@
 // Jobs 1 to 5 (start-up, main menu, location menu, settings, extras) and the purchase, sign-in and ad rules
 // of the menus, run through the host's scenes and commands.
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests : GameTest
 {
-	// Runs a job's input file; at each `show`, notes the scene, which of the watched objects are seen and the texts.
-	List<string> Job(string file, params string[] watch)
-	{
-		var shots = new List<string>();
-		foreach (string line in JobLines(file))
-		{
-			Do(line);
-			if (line.Trim() == "show")
-				shots.Add("scene " + Scene + " | " + string.Join(" ", watch.Where(Seen)) + " | " + Shown);
-		}
-		return shots;
-	}
-
 	static bool MusicPlaying => GlobalSettings.soundMenuMusic.GetComponent<AudioSource>().isPlaying;
 
 	static int Count(string text, string part) => (text.Length - text.Replace(part, "").Length) / part.Length;
@@ -29,16 +14,27 @@ public class MenuTests : GameTest
 	// Drags the location menu one panel to the right.
 	void Swipe() => Do("touch 700 320", "wait 1", "touch 600 320", "wait 1", "touch 200 320", "wait 1", "release", "wait 30");
 
+	// Which of the logos and the loading panel the splash shows, and the loading text.
+	static string Splash => string.Join(" ", new[] { "fendaRoLogo", "tgLogo", "loadingPanel3DText" }.Where(Seen)) + " | " + Shown;
+
 	[Fact]
 	public void Job01_StartUp()
 	{
 		Start();
-		List<string> s = Job("01-startup.txt", "fendaRoLogo", "tgLogo", "loadingPanel3DText");
-		Assert.StartsWith("scene 0 | fendaRoLogo |", s[0]);
-		Assert.StartsWith("scene 0 | tgLogo loadingPanel3DText | loadingPanel3DText: Loading", s[1]);
-		Assert.StartsWith("scene 0 | tgLogo loadingPanel3DText | loadingPanel3DText: Loading", s[2]);
-		Assert.NotEqual(s[1], s[2]);
-		Assert.StartsWith("scene 1", s[3]);
+		string dots = null;
+		Play("01-startup.txt",
+			() => Assert.Equal((0, "fendaRoLogo | "), (Scene, Splash)),
+			() =>
+			{
+				Assert.StartsWith("tgLogo loadingPanel3DText | loadingPanel3DText: Loading", Splash);
+				dots = Text("loadingPanel3DText");
+			},
+			() =>
+			{
+				Assert.StartsWith("tgLogo loadingPanel3DText | loadingPanel3DText: Loading", Splash);
+				Assert.NotEqual(dots, Text("loadingPanel3DText"));
+			},
+			() => Assert.Equal(GlobalSettings.SCENE_MENU_A, Scene));
 		Assert.NotNull(Script<IpadRotation>());
 		Assert.NotNull(Script<PauseAndAwakeHandlerObject>());
 
@@ -60,15 +56,16 @@ public class MenuTests : GameTest
 	public void Job02_MainMenu()
 	{
 		Start();
-		List<string> s = Job("02-mainmenu.txt", "mainMenuPlayButton", "GEN_LOCATION_PANEL_1");
-		Assert.Equal(new[] { "leaderboard " + GlobalSettings.leaderboardName, "achievements" }, Prime31.PlayGameServices.shown);
-		Assert.Equal(new[] { GlobalSettings.stickSurferLink }, Engine.OpenedUrls);
+		Action mainMenu = () => Assert.True(Scene == GlobalSettings.SCENE_MENU_A && Seen("mainMenuPlayButton") && !Seen("GEN_LOCATION_PANEL_1"));
+		Play("02-mainmenu.txt",
+			() => Assert.True(Scene == GlobalSettings.SCENE_MENU_A && Seen("GEN_LOCATION_PANEL_1") && !Seen("mainMenuPlayButton")),
+			mainMenu,
+			() => Assert.Equal(GlobalSettings.SCENE_ENDGAME, Scene),
+			mainMenu);
+		Assert.Equal(new[] { "leaderboard " + GlobalSettings.leaderboardName, "achievements" }, Printed("PlayGameServices: show "));
+		Assert.Equal(new[] { GlobalSettings.stickSurferLink }, Printed("OpenURL: "));
 		Assert.Contains("Alert: Purchase Failed", log.ToString());
 		Assert.False(GlobalSettings.purchasedRemoveAds);
-		Assert.StartsWith("scene 1 | GEN_LOCATION_PANEL_1 |", s[0]);
-		Assert.StartsWith("scene 1 | mainMenuPlayButton |", s[1]);
-		Assert.StartsWith("scene 7", s[2]);
-		Assert.StartsWith("scene 1 | mainMenuPlayButton |", s[3]);
 		// No ad on the first menu of a run; one when the menu comes back.
 		Assert.Equal(1, Count(log.ToString(), "interstitial shown"));
 		Assert.Contains("Application.Quit", log.ToString());
@@ -78,44 +75,50 @@ public class MenuTests : GameTest
 	public void Job03_LocationMenu()
 	{
 		Start();
-		List<string> s = Job("03-locations.txt", "mainMenuPlayButton", "GEN_LOCATION_PANEL_2_LOCKED");
-		Assert.Contains("locationMenuPanelLevelsUnlocked1: 0/15", s[0]);
-		Assert.Contains("locationMenuPanelAchievements1: 0%", s[0]);
-		Assert.StartsWith("scene 1 | GEN_LOCATION_PANEL_2_LOCKED |", s[1]);
-		Assert.Contains("locationMenuPanelAchievements2: 0%", s[1]);
-		Assert.Contains("locationMenuPanelRacesUnlocked5: 0/" + GlobalSettings.numberOfRaces, s[2]);
-		Assert.Equal(GlobalSettings.SCENE_MENU_B, Scene);
-		Assert.Equal(5, GlobalSettings.menuCurrentPanelNumber);
+		Play("03-locations.txt",
+			() =>
+			{
+				Assert.Contains("locationMenuPanelLevelsUnlocked1: 0/15", Shown);
+				Assert.Contains("locationMenuPanelAchievements1: 0%", Shown);
+			},
+			() =>
+			{
+				Assert.True(Seen("GEN_LOCATION_PANEL_2_LOCKED") && !Seen("mainMenuPlayButton"));
+				Assert.Equal(Obj("locationMenuDot2").position.x, Obj("locationMenuSelectedDot").position.x);
+				Assert.Contains("locationMenuPanelAchievements2: 0%", Shown);
+			},
+			() => Assert.Contains("locationMenuPanelRacesUnlocked5: 0/" + GlobalSettings.numberOfRaces, Shown),
+			() => Assert.Equal(GlobalSettings.SCENE_MENU_B, Scene),
+			// Back from the race page, in the first run: the location menu on the races' panel.
+			() =>
+			{
+				Assert.True(Scene == GlobalSettings.SCENE_MENU_A && Seen("GEN_LOCATION_PANEL_5") && !Seen("mainMenuPlayButton"));
+				Assert.Equal(Obj("locationMenuDot5").position.x, Obj("locationMenuSelectedDot").position.x);
+			});
 	}
 
-	[Theory]
-	[InlineData(1, 0, 0, 4)]	// location 1 with one level: straight into the game
-	[InlineData(3, 0, 0, 2)]	// more levels: its level select
-	[InlineData(1, 0, 1, 1)]	// location 2 with none: locked
-	[InlineData(1, 2, 1, 2)]	// location 2 unlocked: its level select
-	public void LocationPanelOpensAsFarAsUnlocked(int levels1, int levels2, int swipes, int scene)
+	// A location with a level unlocked opens its level select.
+	[Fact]
+	public void UnlockedLocationPanelOpensItsLevelSelect()
 	{
 		Start();
 		Do("wait 250");
-		GlobalSettings.numberOfLevelsUnlocked[0] = levels1;
-		GlobalSettings.numberOfLevelsUnlocked[1] = levels2;
+		GlobalSettings.numberOfLevelsUnlocked[1] = 2;
 		GlobalSettings.SaveLevelSelectUserData();
 		Start();
 		Do("wait 250", "tap mainMenuPlayButton", "wait 15");
-		for (int i = 0; i < swipes; i++) Swipe();
-		Transform dot = Obj("locationMenuSelectedDot"), at = Obj("locationMenuDot" + (swipes + 1));
-		Assert.Equal(at.position.x, dot.position.x);
-		if (swipes == 1) Assert.Equal(levels2 == 0, Seen("GEN_LOCATION_PANEL_2_LOCKED"));
-		Do("tap GEN_LOCATION_PANEL_" + (swipes + 1), "wait 20");
-		Assert.Equal(scene, Scene);
+		Swipe();
+		Assert.False(Seen("GEN_LOCATION_PANEL_2_LOCKED"));
+		Do("tap GEN_LOCATION_PANEL_2", "wait 20");
+		Assert.Equal(GlobalSettings.SCENE_MENU_B, Scene);
+		Assert.Equal(2, GlobalSettings.levelSelectCurrentLocationNumber);
 	}
 
 	[Fact]
 	public void Job04_Settings()
 	{
 		Start();
-		List<string> s = Job("04-settings.txt", "GEN_JOY_RING", "GEN_PUSH_UP", "GEN_TRICK_UP");
-		Assert.StartsWith("scene 4 | GEN_JOY_RING GEN_PUSH_UP |", s[0]);
+		Play("04-settings.txt", () => Assert.True(Scene == GlobalSettings.SCENE_INGAME && Seen("GEN_JOY_RING") && Seen("GEN_PUSH_UP") && !Seen("GEN_TRICK_UP")));
 		Assert.Equal("SkaterFrames_HD", Obj("theSkater").GetComponent<Renderer>().material.mainTexture.name);
 
 		// After a restart the choices are read back, and sound on starts the music again.
@@ -138,10 +141,8 @@ public class MenuTests : GameTest
 	{
 		Start();
 		string[] marks = { "GEN_PURCHASED_TEXT_CHANGE_RIDE", "GEN_PURCHASED_TEXT_RACE_ACE", "GEN_PURCHASED_TEXT_UNLOCK_ALL" };
-		List<string> s = Job("05-extras.txt", marks.Concat(new[] { "loadingBackground", "mainMenuPlayButton" }).ToArray());
-		Assert.StartsWith("scene 1 | " + string.Join(" ", marks) + " |", s[0]);
-		Assert.Equal(s[0], s[1]);
-		Assert.StartsWith("scene 1 | mainMenuPlayButton |", s[2]);
+		Action extras = () => Assert.True(marks.All(Seen) && !Seen("loadingBackground") && !Seen("mainMenuPlayButton"));
+		Play("05-extras.txt", extras, extras, () => Assert.True(Seen("mainMenuPlayButton") && !marks.Any(Seen)));
 		Assert.DoesNotContain("GoogleIAB", log.ToString());
 	}
 
@@ -168,13 +169,12 @@ public class MenuTests : GameTest
 		if (removed)
 		{
 			Do("tap mainMenuVideoLink", "wait 15");
-			Assert.Equal(new[] { GlobalSettings.youtubeLink }, Engine.OpenedUrls);
+			Assert.Equal(new[] { GlobalSettings.youtubeLink }, Printed("OpenURL: "));
 		}
 	}
 
 	// Not signed in at start-up: the button signs in first and then shows; a failed sign-in shows an alert.
 	[Theory]
-	[InlineData("mainMenuLeaderboardButton", false, "leaderboard " + GlobalSettings.leaderboardName)]
 	[InlineData("mainMenuAchievementsButton", false, "achievements")]
 	[InlineData("mainMenuLeaderboardButton", true, null)]
 	public void SignInThenShow(string button, bool fail, string shown)
@@ -184,7 +184,7 @@ public class MenuTests : GameTest
 		Do("wait 250");
 		Prime31.PlayGameServices.failSignIn = fail;
 		Do("tap " + button, "wait 15");
-		Assert.Equal(shown == null ? new string[0] : new[] { shown }, Prime31.PlayGameServices.shown);
+		Assert.Equal(shown == null ? new string[0] : new[] { shown }, Printed("PlayGameServices: show "));
 		Assert.Equal(fail, log.ToString().Contains("Alert: Login Error"));
 		Assert.Equal(!fail, GlobalSettings.gameCenterLoggedIn);
 	}

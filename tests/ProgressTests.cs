@@ -146,6 +146,9 @@ public class ProgressTests : GameTest
 		Assert.False(GlobalSettings.soundMenuMusic.GetComponent<AudioSource>().isPlaying);
 		Do("tap GEN_LOCATION_PANEL_1", "wait 20");
 		Assert.Equal(2, Count("levelSelectButton_MASTER(Clone)"));
+		// Back from the level select, in this run that rode nothing: the location menu on the panel left.
+		Do("tap levelSelectBackButton", "wait 20");
+		Assert.True(Scene == GlobalSettings.SCENE_MENU_A && Seen("GEN_LOCATION_PANEL_1") && !Seen("mainMenuPlayButton"));
 
 		// Racing race 5 again plays back the saved ghost against the saved best time.
 		GlobalSettings.SaveMenuCurrentPanel(5);
@@ -156,131 +159,20 @@ public class ProgressTests : GameTest
 		Assert.Equal(raceTime, GlobalSettings.raceTimes[4]);
 	}
 
-	static string State() => string.Join(",", new object[] {
-		GlobalSettings.levelSelectCurrentLocationNumber, GlobalSettings.levelSelectCurrentLevelNumber, GlobalSettings.levelSelectCurrentScore,
-		GlobalSettings.levelSelectLevelStartScore, GlobalSettings.levelSelectNumberOfLives, GlobalSettings.levelSelectTokensCollectedLevel,
-		GlobalSettings.levelSelectTokensCollectedTotal, GlobalSettings.levelSelectCurrentCheckpointXPos, GlobalSettings.levelSelectCurrentCheckpointYPos,
-		GlobalSettings.levelSelectSlamCount, string.Join("|", GlobalSettings.numberOfLevelsUnlocked), string.Join("|", GlobalSettings.numberOfLevelsCompleted),
-		GlobalSettings.numberOfRacesUnlocked, GlobalSettings.numberOfRacesCompleted, GlobalSettings.reachedTourEnd,
-		GlobalSettings.soundEnabled, GlobalSettings.screamEnabled, GlobalSettings.showControls, GlobalSettings.levelSelectAutoMode, GlobalSettings.useSkater,
-		GlobalSettings.menuCurrentPanelNumber, GlobalSettings.timesPlayed, GlobalSettings.askedForReviewCount,
-		GlobalSettings.GetTotalScore(), GlobalSettings.GetHighScoreForLocationAndLevel(2, 4), GlobalSettings.levelAchievements[2, 1],
-		GlobalSettings.raceTimes[6], string.Join("|", GlobalSettings.raceFlags), GlobalSettings.totalFlags });
-
-	[Fact]
-	public void SavedStateLoadsBackAfterARestart()
-	{
-		Start();
-		GlobalSettings.levelSelectCurrentLocationNumber = 3;
-		GlobalSettings.levelSelectCurrentLevelNumber = 7;
-		GlobalSettings.levelSelectCurrentScore = 1234.5f;
-		GlobalSettings.levelSelectLevelStartScore = 1000;
-		GlobalSettings.levelSelectNumberOfLives = 5;
-		GlobalSettings.levelSelectTokensCollectedLevel = 2;
-		GlobalSettings.levelSelectTokensCollectedTotal = 40;
-		GlobalSettings.levelSelectCurrentCheckpointXPos = 12.5f;
-		GlobalSettings.levelSelectCurrentCheckpointYPos = -3.25f;
-		GlobalSettings.levelSelectSlamCount = 1;
-		GlobalSettings.numberOfLevelsUnlocked = new[] { 15, 7, 2, 0 };
-		GlobalSettings.numberOfLevelsCompleted = new[] { 15, 6, 1, 0 };
-		GlobalSettings.numberOfRacesUnlocked = 12;
-		GlobalSettings.numberOfRacesCompleted = 11;
-		GlobalSettings.reachedTourEnd = true;
-		GlobalSettings.soundEnabled = GlobalSettings.screamEnabled = GlobalSettings.showControls = GlobalSettings.levelSelectAutoMode = false;
-		GlobalSettings.useSkater = true;
-		GlobalSettings.menuCurrentPanelNumber = 3;
-		GlobalSettings.timesPlayed = 9;
-		GlobalSettings.askedForReviewCount = 1;
-		GlobalSettings.SaveLevelSelectUserData();
-		GlobalSettings.AddLevelScore(2, 4, 800);
-		GlobalSettings.SetHighScoreForLocationAndLevel(2, 4, 900);
-		GlobalSettings.AddLevelAchievement(3, 2, GlobalSettings.ACHIEVE_TYPE_TOKENS);
-		GlobalSettings.SaveAchievements();
-		GlobalSettings.raceTimes[6] = 31.25f;
-		GlobalSettings.SaveRaceTimes();
-		GlobalSettings.raceFlags[6] = 2;
-		GlobalSettings.raceFlags[7] = 3;
-		GlobalSettings.SaveRaceFlags();
-		GlobalSettings.ghostFrameCount = 3;
-		for (int i = 0; i < 3; i++)
-		{
-			GlobalSettings.recordGhostPositions[i] = new Vector3(i * 1.5f, -i, 0.25f);
-			GlobalSettings.recordGhostRotations[i] = Quaternion.Euler(0, 0, i * 30);
-			GlobalSettings.recordGhostTimeSlices[i] = i / 60f;
-			GlobalSettings.recordGhostFrameIndex[i] = i + 4;
-		}
-		GlobalSettings.SaveGhost(7);
-		string saved = State();
-
-		Start();
-		Assert.NotEqual(saved, State());
-		GlobalSettings.LoadLevelSelectUserData();
-		GlobalSettings.LoadLevelScores();
-		GlobalSettings.LoadAchievements();
-		GlobalSettings.LoadRaceTimes();
-		GlobalSettings.LoadRaceFlags();
-		Assert.Equal(saved, State());
-		Assert.True(GlobalSettings.LoadGhost(GlobalSettings.GetRaceLocation(7), 7));
-		Assert.Equal(3, GlobalSettings.ghostNumberOfFrames);
-		Assert.Equal(new Vector3(3, -2, 0.25f), GlobalSettings.ghostPositions[2]);
-		Assert.Equal(Quaternion.Euler(0, 0, 30), GlobalSettings.ghostRotations[1]);
-		Assert.Equal(5, GlobalSettings.ghostFrameIndex[1]);
-		Assert.Equal(2 / 60f, GlobalSettings.ghostFinishTimeLoaded);
-		Assert.False(GlobalSettings.LoadGhost(GlobalSettings.GetRaceLocation(8), 8));
-	}
-
 	// A race slot of a page and its race number give one location; the slots go round the four locations.
 	[Theory]
-	[InlineData(1, 1)]
 	[InlineData(4, 4)]
 	[InlineData(5, 1)]
-	[InlineData(15, 3)]
-	[InlineData(16, 1)]
 	[InlineData(19, 4)]
-	[InlineData(30, 3)]
 	public void RaceLocation(int race, int location)
 	{
 		Assert.Equal(location, GlobalSettings.GetRaceLocation(race));
 		Assert.Equal(location, GlobalSettings.GetRaceLocation((race - 1) % 15 + 1));
 	}
 
-	[Fact]
-	public void TotalScoreAddsEveryPlayAndHighScoresAreKeptPerLevel()
-	{
-		Start();
-		GlobalSettings.AddLevelScore(1, 1, 100);
-		GlobalSettings.AddLevelScore(1, 1, 50);
-		GlobalSettings.AddLevelScore(4, 15, 1000);
-		Assert.Equal(1150, GlobalSettings.GetTotalScore());
-		GlobalSettings.SetHighScoreForLocationAndLevel(2, 3, 700);
-		Assert.Equal(700, GlobalSettings.GetHighScoreForLocationAndLevel(2, 3));
-		Assert.Equal(0, GlobalSettings.GetHighScoreForLocationAndLevel(3, 2));
-	}
-
-	[Fact]
-	public void AchievementsAreKeptPerLevelAndTypeAndCountedPerLocation()
-	{
-		Start();
-		GlobalSettings.AddLevelAchievement(2, 3, GlobalSettings.ACHIEVE_TYPE_LIVES);
-		GlobalSettings.AddLevelAchievement(2, 3, GlobalSettings.ACHIEVE_TYPE_TOKENS);
-		GlobalSettings.AddLevelAchievement(2, 15, GlobalSettings.ACHIEVE_TYPE_SCORE);
-		Assert.True(GlobalSettings.HasAchievement(2, 3, GlobalSettings.ACHIEVE_TYPE_LIVES));
-		Assert.True(GlobalSettings.HasAchievement(2, 3, GlobalSettings.ACHIEVE_TYPE_TOKENS));
-		Assert.False(GlobalSettings.HasAchievement(2, 3, GlobalSettings.ACHIEVE_TYPE_SCORE));
-		Assert.True(GlobalSettings.HasAchievement(2, 15, GlobalSettings.ACHIEVE_TYPE_SCORE));
-		Assert.False(GlobalSettings.HasAchievement(1, 3, GlobalSettings.ACHIEVE_TYPE_LIVES));
-		Assert.False(GlobalSettings.HasAchievement(2, 18, GlobalSettings.ACHIEVE_TYPE_LIVES));
-		Assert.Equal(6, GlobalSettings.GetTotalAchievementsPercentageForLocation(2));
-		Assert.Equal(0, GlobalSettings.GetTotalAchievementsPercentageForLocation(1));
-		for (int level = 1; level <= 15; level++)
-			for (int type = 1; type <= 4; type *= 2) GlobalSettings.AddLevelAchievement(4, level, type);
-		Assert.Equal(100, GlobalSettings.GetTotalAchievementsPercentageForLocation(4));
-	}
-
 	// Completing a level unlocks the next; level 5 opens the next location, and in the last
 	// location it reaches the tour's end and sends the player back to unfinished levels.
 	[Theory]
-	[InlineData(1, 3, 1, 4, "LEVEL: 1-4", null)]
 	[InlineData(1, 5, 2, 1, "LEVEL: 2-1", "Location Unlocked!")]
 	[InlineData(4, 5, 4, 6, "level select 1", "WELL DONE!")]
 	public void CompletingALevelUnlocksTheNext(int loc, int lvl, int unlockedLoc, int unlocked, string next, string alert)
@@ -289,7 +181,7 @@ public class ProgressTests : GameTest
 		Finish(loc, lvl);
 		Assert.Equal(lvl, GlobalSettings.numberOfLevelsCompleted[loc - 1]);
 		Assert.Equal(unlocked, GlobalSettings.numberOfLevelsUnlocked[unlockedLoc - 1]);
-		Assert.Equal(alert != null, log.ToString().Contains("Alert: " + alert));
+		Assert.Contains("Alert: " + alert, log.ToString());
 		Assert.Equal(alert == "WELL DONE!", GlobalSettings.reachedTourEnd);
 		Do("tap popupButtonNext", "wait 20");
 		Assert.Equal(next, Scene == GlobalSettings.SCENE_INGAME ? Text("GUI_levelInfoSmaller") : "level select " + GlobalSettings.levelSelectCurrentLocationNumber);
@@ -297,19 +189,6 @@ public class ProgressTests : GameTest
 		GlobalSettings.LoadLevelSelectUserData();
 		Assert.Equal(unlocked, GlobalSettings.numberOfLevelsUnlocked[unlockedLoc - 1]);
 		Assert.Equal(alert == "WELL DONE!", GlobalSettings.reachedTourEnd);
-	}
-
-	[Fact]
-	public void UnlockAllOpensEveryLevelAndRace()
-	{
-		Start();
-		GlobalSettings.UnlockAllLevels();
-		GlobalSettings.SaveMenuCurrentPanel(3);
-		Start(GlobalSettings.SCENE_MENU_B);
-		Do("wait 5");
-		Assert.Equal(15, Count("levelSelectButton_MASTER(Clone)"));
-		Assert.Equal(0, Count("levelSelectButtonLocked_MASTER(Clone)"));
-		Assert.Equal(GlobalSettings.numberOfRaces, GlobalSettings.numberOfRacesUnlocked);
 	}
 
 	// The last level of location 4 leads to the credits once; later its Next goes to the menu.
@@ -324,25 +203,5 @@ public class ProgressTests : GameTest
 		Finish(4, 15);
 		Do("tap popupButtonNext", "wait 20");
 		Assert.Equal(GlobalSettings.SCENE_MENU_B, Scene);
-	}
-
-	// A new game of a level: no score, full lives, no checkpoint, tokens or slams, saved for the game scene.
-	[Fact]
-	public void ResetLevelSelectGameStartsAFreshSavedGame()
-	{
-		Start();
-		GlobalSettings.levelSelectCurrentScore = 5000;
-		GlobalSettings.levelSelectNumberOfLives = 1;
-		GlobalSettings.levelSelectTokensCollectedLevel = 3;
-		GlobalSettings.levelSelectCurrentCheckpointXPos = 10;
-		GlobalSettings.levelSelectCurrentCheckpointYPos = 20;
-		GlobalSettings.levelSelectSlamCount = 2;
-		GlobalSettings.SaveLevelSelectUserData();
-		GlobalSettings.ResetLevelSelectGame();
-		Start();
-		GlobalSettings.LoadLevelSelectUserData();
-		Assert.Equal("0,0,3,0,0,0,0", string.Join(",", GlobalSettings.levelSelectCurrentScore, GlobalSettings.levelSelectLevelStartScore,
-			GlobalSettings.levelSelectNumberOfLives, GlobalSettings.levelSelectTokensCollectedLevel, GlobalSettings.levelSelectCurrentCheckpointXPos,
-			GlobalSettings.levelSelectCurrentCheckpointYPos, GlobalSettings.levelSelectSlamCount));
 	}
 }

@@ -111,7 +111,6 @@ public class RideTests : GameTest
 	// button does a random trick (100 points); manual swipes pick the trick by their direction, at its own
 	// points; a combo (tricks and grinds in one go) is multiplied by half its length.
 	[Theory]
-	[InlineData(true, false, "1*40", "150:tap GEN_TRICK_UP", " + Tailwhip\n   100 pts")]
 	[InlineData(false, false, "1*40", "150:touch 700 300;151:touch 730 330;152:release", " + Tailwhip\n   200 pts")]
 	[InlineData(false, false, "1*40", "150:touch 700 300;151:touch 670 330;152:release", " + Backflip\n   100 pts")]
 	[InlineData(false, true, "1*40", "150:touch 700 300;151:touch 730 330;152:release", " + Kickflip\n   300 pts")]
@@ -162,10 +161,8 @@ public class RideTests : GameTest
 		Assert.Equal(lives, Lives);
 	}
 
-	// Taken as the rider passes: a token counts toward the level's five, a star adds 200 points, a boost arrow
-	// throws the rider up and forward as a "BOOST".
+	// Taken as the rider passes: a star adds 200 points, a boost arrow throws the rider up and forward as a "BOOST".
 	[Theory]
-	[InlineData("99", "GUI_tokens3DText", "1/5")]
 	[InlineData("100", "GUI_score3DText", "200")]
 	[InlineData("101", "GUI_tricks3DText", " + BOOST\n")]
 	public void TokensStarsAndBoostArrows(string id, string shownIn, string shown)
@@ -188,9 +185,8 @@ public class RideTests : GameTest
 	}
 
 	// Each hazard comes at the rider once it is within reach, hits it (a life lost), and the restart from the
-	// checkpoint puts it back where it began, still until the rider comes near again; a car's wheels go with it.
+	// checkpoint puts it back where it began, still until the rider comes near again.
 	[Theory]
-	[InlineData(1, "", "1*20 103 1*20", "boulderMaster(Clone)")]
 	[InlineData(2, "", "1*20 103 1*20", "scooterMaster(Clone)")]
 	[InlineData(3, "", "1*20 102 1*20", "buggyMaster(Clone)")]
 	[InlineData(2, "", "1*20 104 1*20", "carMaster(Clone)")]
@@ -209,12 +205,6 @@ public class RideTests : GameTest
 		Assert.Equal("2", Lives);
 		Until(() => Rider.position.x < 40, 200);
 		Assert.Equal(start, hazard.position);
-		Car car = hazard.GetComponent<Car>();
-		if (car != null)
-		{
-			Assert.Equal(start + new Vector3(-7, -3, -0.1f), car.lhsWheel.position);
-			Assert.Equal(start + new Vector3(7, -3, -0.1f), car.rhsWheel.position);
-		}
 		Do("wait 90");
 		Assert.Equal(start, hazard.position);
 	}

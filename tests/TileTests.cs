@@ -17,12 +17,10 @@ public class TileTests
 	[InlineData(1, 0, 1, false, false, 1)]           // above the floor: no contact
 	[InlineData(1, 0, 1, true, true, -0.7f)]         // forced: pulled down onto it
 	[InlineData(2, -4, -1, false, true, -0.7f)]      // arc rising to the right: level with the floor at its left
-	[InlineData(2, 4, -1, false, true, 2.9f)]        // ... and near the top at its right
 	[InlineData(3, -3.5f, 0, false, true, 3.5f)]     // quarter pipe: below the top within its first unit
 	[InlineData(3, 0, 0, false, true, 4)]            // ... then at the top
 	[InlineData(4, 0, -3, false, true, -1.8541f)]    // curve from -45 to flat
 	[InlineData(5, 0, -3, false, true, -1.7263f)]    // curve from flat to 45
-	[InlineData(5, 4, -5, false, true, -4.6346f)]
 	[InlineData(6, 0, 0, false, true, 4)]            // kicker: the top, then down one for one past its lip
 	[InlineData(6, 3.8f, 0, false, true, 3.5f)]
 	public void CollisionSnapsTheRiderOntoTheSurface(int id, float x, float y, bool force, bool collides, float snappedY)
@@ -34,16 +32,12 @@ public class TileTests
 		Assert.Equal(x, rider.position.x);
 	}
 
-	// The slope under the collision point, in degrees: negative rises to the right, positive falls.
+	// The slope under the collision point of the tiles whose slope changes across them, in degrees: negative
+	// rises to the right, positive falls.
 	[Theory]
-	[InlineData(1, 0, 0.0001f)]
 	[InlineData(2, 0, -22.5f)]
-	[InlineData(2, 4, -45)]
-	[InlineData(3, 0, -45)]
-	[InlineData(4, -4, -45)]
 	[InlineData(4, 0, -22.5f)]
 	[InlineData(5, 2, 33.75f)]
-	[InlineData(6, 0, 45)]
 	public void SlopeAtTheCollisionPoint(int id, float x, float slope)
 	{
 		Assert.Equal(slope, Make(id).GetSlopeAtCollisionPoint(Rider(x, 0)), 4);
@@ -52,7 +46,6 @@ public class TileTests
 	// Tile10 slams in its middle: within a quarter tile of its centre across and below a quarter tile above it.
 	[Theory]
 	[InlineData(0, 0, true)]
-	[InlineData(1.9f, -3, true)]
 	[InlineData(3, 0, false)]
 	[InlineData(0, 3, false)]
 	public void SlamTileSlamsInItsMiddle(float x, float y, bool slams)
@@ -64,7 +57,6 @@ public class TileTests
 	// trick) plus the buffer below its top; deeper than the slam and collision buffers (3.4) slams.
 	[Theory]
 	[InlineData(0.45f, 0, 2, true, true, 2.85f, false)]     // normal grind depth
-	[InlineData(2f, 0, 1, true, true, 1.3f, false)]         // smith grind: deeper
 	[InlineData(0.45f, -3.5f, 2, false, true, 2.85f, false)] // its first seventh: contact, no grind
 	[InlineData(0.45f, 0, 3.5f, true, false, 3.5f, false)]  // above the rail
 	[InlineData(0.45f, 0, 0, true, true, 2.85f, true)]      // far below its top

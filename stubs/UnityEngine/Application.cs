@@ -1,4 +1,4 @@
-// A plain stand-in for Unity's Application, AsyncOperation, Time, SystemInfo, Debug, PlayerPrefs (kept in a
+// A plain stand-in for Unity's Application, NetworkReachability, AsyncOperation, Time, SystemInfo, Debug, PlayerPrefs (kept in a
 // text file), Resources (read from the Resources folder beside the running assembly) and TextAsset.
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,8 @@ namespace UnityEngine
 		public static bool isEditor => false;
 		public static int targetFrameRate { get; set; } = -1;
 		public static int loadedLevel { get; internal set; }
+		public static NetworkReachability internetReachability =>
+			System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 
 		public static void LoadLevel(int index) => World.pendingLevel = index;
 		public static AsyncOperation LoadLevelAsync(int index)
@@ -23,7 +25,6 @@ namespace UnityEngine
 
 		public static void OpenURL(string url)
 		{
-			Engine.OpenedUrls.Add(url);
 			Engine.Log.WriteLine("OpenURL: " + url);
 		}
 
@@ -33,6 +34,8 @@ namespace UnityEngine
 			Engine.Log.WriteLine("Application.Quit");
 		}
 	}
+
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public class AsyncOperation { }
 
@@ -118,7 +121,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteKey(string key) => changed |= values.Remove(key);
 		public static void DeleteAll() { values.Clear(); changed = true; }
 	}
 

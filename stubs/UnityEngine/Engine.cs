@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public static System.Action<int> SceneBuilder;
 		public static TextWriter Log = System.Console.Out;
-		public static List<string> OpenedUrls = new List<string>();
 		public static IEnumerable<GameObject> Objects => World.objects.ToList();
 
 		public static void LoadScene(int index) => World.LoadScene(index);
@@ -34,19 +33,11 @@ namespace UnityEngine
 			Screen.orientation = ScreenOrientation.LandscapeLeft;
 			Resources.Clear();
 			Random.rng = new System.Random(0);
-			OpenedUrls.Clear();
 		}
 
 		public static void Press(Vector2 screenPos) => Input.Press(screenPos);
 		public static void Release() => Input.Release();
 		public static void Key(KeyCode key) => Input.Key(key);
-
-		public static void Pause(bool paused)
-		{
-			foreach (MonoBehaviour m in World.objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()))
-				if (!m.destroyed && m.awoken) m.Send("OnApplicationPause", paused);
-			if (paused) PlayerPrefs.Save();
-		}
 
 		// Where t shows on screen, through the enabled camera whose view holds it (else Camera.main).
 		public static Vector2 ScreenPoint(Transform t)

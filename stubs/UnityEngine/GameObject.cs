@@ -27,13 +27,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public bool activeSelf => activeFlag;
 		public bool activeInHierarchy => activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public void SetActive(bool value)
-		{
-			activeFlag = value;
-			World.Refresh(this);
-		}
 
 		public Component AddComponent(Type type)
 		{

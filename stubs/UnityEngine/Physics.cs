@@ -73,10 +73,9 @@ namespace UnityEngine
 
 	public class MeshCollider : Collider
 	{
-		public Mesh sharedMesh;
 		internal override bool LocalBox(out Vector3 min, out Vector3 max)
 		{
-			Mesh m = sharedMesh ?? gameObject.GetComponent<MeshFilter>()?.mesh;
+			Mesh m = gameObject.GetComponent<MeshFilter>()?.mesh;
 			min = max = Vector3.zero;
 			return m != null && m.Bounds(out min, out max);
 		}

@@ -129,12 +129,7 @@ namespace UnityEngine
 		public string text = "";
 	}
 
-	// Placed as in Unity: the transform's x and y are the viewport position, pixelInset the rectangle around it.
-	public class GUITexture : GUIElement
-	{
-		public Rect pixelInset;
-		internal override Rect ScreenRect() => new Rect(transform.position.x * Screen.width + pixelInset.x, transform.position.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
-	}
+	public class GUITexture : GUIElement { }
 
 	public class ParticleEmitter : Component
 	{
