@@ -19,11 +19,14 @@ public static class GlobalSettings
 	public static bool ipadVersion = false;
 
 	/// <summary>
-	/// World units. The camera shows 40 units high (orthographic size 20), five tiles; the top
-	/// speed of about 55 units a second moves less than half a tile in the longest frame.
+	/// World units. The camera shows 40 units high (orthographic size 20), about four tiles; the top
+	/// speed of about 55 units a second moves less than half a tile in the longest frame. LevelSetup
+	/// sets each obstacle up by a share of tileHeight and SkaterControl samples the ground a fixed
+	/// distance below it: at 10.4 a boulder (1/1.6) or scooter (1/1.3) starts where it rests, and the
+	/// chaser buggy (1/2.3, sampled 3.5 below) samples its own cell, not the row under it.
 	/// </summary>
-	public static float tileWidth = 8f;
-	public static float tileHeight = 8f;
+	public static float tileWidth = 10.4f;
+	public static float tileHeight = 10.4f;
 	public static float skaterWidth = 8f;
 	public static float skaterHeight = 8f;
 

@@ -86,7 +86,7 @@ public class GameFlowTests : GameTest
 				Assert.Contains("rewarded video shown", log.ToString());
 				Assert.False(Seen("popupTitle"));
 				Assert.Equal("3", Text("GUI_lives3DText"));
-				Assert.Equal("LEVEL: 4-2", Text("GUI_levelInfoSmaller"));
+				Assert.Equal("LEVEL: 1-2", Text("GUI_levelInfoSmaller"));
 			});
 	}
 
@@ -225,7 +225,7 @@ public class GameFlowTests : GameTest
 		}
 	}
 
-	// A race against a saved ghost that takes the rider's time (8.93 s on this track) plus ghostLead:
+	// A race against a saved ghost that takes the rider's time (12.07 s on this track) plus ghostLead:
 	// won while the ghost is still riding, with three flags for a lead over the time to beat (4 s), two
 	// over half of it, else one; flags are saved only when more than before; a win opens the next race.
 	[Theory]
@@ -238,15 +238,15 @@ public class GameFlowTests : GameTest
 		Start();
 		GlobalSettings.raceFlags[0] = flagsBefore;
 		GlobalSettings.SaveRaceFlags();
-		GlobalSettings.recordGhostPositions[1] = new Vector3(188, -8.7f, 0);
-		GlobalSettings.recordGhostTimeSlices[1] = 8.93f + ghostLead;
+		GlobalSettings.recordGhostPositions[1] = new Vector3(244.4f, -11.1f, 0);
+		GlobalSettings.recordGhostTimeSlices[1] = 12.07f + ghostLead;
 		GlobalSettings.ghostFrameCount = 2;
 		GlobalSettings.SaveGhost(1);
 		Ride(Track(24), true);
 		UntilMenu();
 		Do("wait 200");
 		Assert.Equal(title, Text("popupTitle"));
-		Assert.Equal("8.933", Text("popupTextScore"));
+		Assert.Equal("12.067", Text("popupTextScore"));
 		Assert.Equal(flags, new[] { "popupRaceFlag1", "popupRaceFlag2", "popupRaceFlag3" }.Count(Seen));
 		Start();
 		GlobalSettings.LoadRaceFlags();

@@ -1,7 +1,7 @@
 // Riding a level (job 8) and its moving hazards (job 9), and the rules that riding rests on, in the game scene.
 // The rule tests ride tracks of their own: a custom track saved as the game keeps one ("customGrind", which
-// LevelSetup.GetLevel puts in place of the level's map). The rider starts at x 32 (column 4) on row 1, rolls
-// off after about 90 frames and rides its MidPoint 4.7 below a flat cell's top (y -8.7 on row 1).
+// LevelSetup.GetLevel puts in place of the level's map). The rider starts at x 32 (column 3) on row 1, rolls
+// off after about 90 frames and rides its MidPoint 5.9 below a flat cell's top (y -11.1 on row 1).
 using System;
 using System.IO;
 using System.Linq;
@@ -75,25 +75,25 @@ public class RideTests : GameTest
 
 	// The rider follows each kind of tile: on the tile's surface, turned to its slope, and rides on unhurt.
 	[Theory]
-	[InlineData("1*30", "15*30", 0, -8.7f)]                                 // flat
-	[InlineData("1*10 29", "15*10 40 31 1*20", 26, -10.7f)]                // slope down
-	[InlineData("1*10 30", "15*11 1*19", -26, -6.7f)]                      // ramp up, then a jump down
-	[InlineData("1*10 5", "15*10 1*21", 22.5f, -9.76f)]                    // curve over the edge
-	[InlineData("1*7 73 70*4 72 1*20", "15*30", 0, -5.15f)]                // rail: a grind
+	[InlineData("1*30", "15*30", 0, -11.1f)]                                // flat
+	[InlineData("1*10 29", "15*10 40 31 1*20", 26, -13.85f)]               // slope down
+	[InlineData("1*10 30", "15*11 1*19", -26, -8.48f)]                     // ramp up, then a jump down
+	[InlineData("1*10 5", "15*10 1*21", 22.5f, -12.48f)]                   // curve over the edge
+	[InlineData("1*7 73 70*4 72 1*20", "15*30", 0, -6.35f)]                // rail: a grind
 	public void RiderFollowsTheGround(string row1, string row2, float slope, float y)
 	{
 		Play(1, "", row1, row2, "15*30");
-		Until(() => Rider.position.x >= 80);
+		Until(() => Rider.position.x >= 104);
 		Assert.Equal(y, Rider.position.y, 1);
 		Assert.InRange((Rider.rotation.eulerAngles.z + slope + 540) % 360 - 180, -2, 2);
-		Until(() => Rider.position.x >= 180);
+		Until(() => Rider.position.x >= 234);
 		Assert.Equal("3", Lives);
 	}
 
 	// A slam costs a life and, after two seconds, puts the rider back at the last checkpoint (else the start).
 	[Theory]
 	[InlineData("1*12 15 1*10", 32, -5.9f)]        // a wall, no checkpoint passed
-	[InlineData("1*8 46 1*3 15 1*10", 64, -4.7f)]  // a checkpoint, then the wall
+	[InlineData("1*8 46 1*3 15 1*10", 83.2f, -7.1f)] // a checkpoint, then the wall
 	[InlineData("1*12 110 1*10", 32, -5.9f)]       // a flaming barrel
 	public void SlamCostsALifeAndReturnsToTheCheckpoint(string row1, float x, float y)
 	{
@@ -115,7 +115,7 @@ public class RideTests : GameTest
 	[InlineData(false, false, "1*40", "150:touch 700 300;151:touch 730 330;152:release", " + Tailwhip\n   200 pts")]
 	[InlineData(false, false, "1*40", "150:touch 700 300;151:touch 670 330;152:release", " + Backflip\n   100 pts")]
 	[InlineData(false, true, "1*40", "150:touch 700 300;151:touch 730 330;152:release", " + Kickflip\n   300 pts")]
-	[InlineData(true, false, "1*8 73 70*10 72 1*10", "180:tap GEN_TRICK_UP;240:tap GEN_TRICK_UP",
+	[InlineData(true, false, "1*8 73 70*7 72 1*10", "210:tap GEN_TRICK_UP;270:tap GEN_TRICK_UP",
 		" + Tailwhip\n + Peg Grind\n + No-Hands\n + Peg Grind\n   350 pts")]
 	public void TricksScoreOnLanding(bool auto, bool skater, string row1, string input, string text)
 	{
@@ -171,7 +171,7 @@ public class RideTests : GameTest
 	public void TokensStarsAndBoostArrows(string id, string shownIn, string shown)
 	{
 		Play(1, ".*10 " + id, "1*30", "15*30");
-		Until(() => Rider.position.x >= 90);
+		Until(() => Rider.position.x >= 117);
 		Assert.Equal(shown, Text(shownIn));
 	}
 
@@ -193,6 +193,7 @@ public class RideTests : GameTest
 	[InlineData(1, "", "1*20 103 1*20", "boulderMaster(Clone)")]
 	[InlineData(2, "", "1*20 103 1*20", "scooterMaster(Clone)")]
 	[InlineData(3, "", "1*20 102 1*20", "buggyMaster(Clone)")]
+	[InlineData(3, "", "1*20 103 1*20", "buggyMaster(Clone)")]          // the chaser buggy, on the ground
 	[InlineData(2, "", "1*20 104 1*20", "carMaster(Clone)")]
 	[InlineData(2, ".*19 105", "1*41", "birdMaster(Clone)")]
 	[InlineData(4, ".*19 106", "1*41", "ghoulMaster(Clone)")]

@@ -1,5 +1,5 @@
-// The tile rules through the real Tile classes: a tile centred at the origin (GlobalSettings' 8 x 8 tiles: top
-// at y 4, left edge at x -4) and the rider as a plain object, its own collision point as MidPoint is in the game.
+// The tile rules through the real Tile classes: a tile centred at the origin (GlobalSettings' 10.4 x 10.4 tiles: top
+// at y 5.2, left edge at x -5.2) and the rider as a plain object, its own collision point as MidPoint is in the game.
 using System;
 using UnityEngine;
 using Xunit;
@@ -16,15 +16,15 @@ public class TileTests
 	[InlineData(1, 0, -2, false, true, -0.7f)]       // flat: half a tile below the top
 	[InlineData(1, 0, 1, false, false, 1)]           // above the floor: no contact
 	[InlineData(1, 0, 1, true, true, -0.7f)]         // forced: pulled down onto it
-	[InlineData(2, -4, -1, false, true, -0.7f)]      // arc rising to the right: level with the floor at its left
-	[InlineData(2, 4, -1, false, true, 2.9f)]        // ... and near the top at its right
-	[InlineData(3, -3.5f, 0, false, true, 3.5f)]     // quarter pipe: below the top within its first unit
-	[InlineData(3, 0, 0, false, true, 4)]            // ... then at the top
-	[InlineData(4, 0, -3, false, true, -1.8541f)]    // curve from -45 to flat
-	[InlineData(5, 0, -3, false, true, -1.7263f)]    // curve from flat to 45
-	[InlineData(5, 4, -5, false, true, -4.6346f)]
-	[InlineData(6, 0, 0, false, true, 4)]            // kicker: the top, then down one for one past its lip
-	[InlineData(6, 3.8f, 0, false, true, 3.5f)]
+	[InlineData(2, -5.2f, -1, false, true, -0.7f)]   // arc rising to the right: level with the floor at its left
+	[InlineData(2, 5.2f, -1, false, true, 3.98f)]    // ... and near the top at its right
+	[InlineData(3, -4.7f, 0, false, true, 4.7f)]     // quarter pipe: below the top within its first unit
+	[InlineData(3, 0, 0, false, true, 5.2f)]         // ... then at the top
+	[InlineData(4, 0, -3, false, true, -2.2003f)]    // curve from -45 to flat
+	[InlineData(5, 0, -3, false, true, -2.0342f)]    // curve from flat to 45
+	[InlineData(5, 4, -5, false, true, -4.6253f)]
+	[InlineData(6, 0, 0, false, true, 5.2f)]         // kicker: the top, then down one for one past its lip
+	[InlineData(6, 5, 0, false, true, 4.7f)]
 	public void CollisionSnapsTheRiderOntoTheSurface(int id, float x, float y, bool force, bool collides, float snappedY)
 	{
 		Tile tile = Make(id);
@@ -38,11 +38,11 @@ public class TileTests
 	[Theory]
 	[InlineData(1, 0, 0.0001f)]
 	[InlineData(2, 0, -22.5f)]
-	[InlineData(2, 4, -45)]
+	[InlineData(2, 5.2f, -45)]
 	[InlineData(3, 0, -45)]
-	[InlineData(4, -4, -45)]
+	[InlineData(4, -5.2f, -45)]
 	[InlineData(4, 0, -22.5f)]
-	[InlineData(5, 2, 33.75f)]
+	[InlineData(5, 2.6f, 33.75f)]
 	[InlineData(6, 0, 45)]
 	public void SlopeAtTheCollisionPoint(int id, float x, float slope)
 	{
@@ -63,11 +63,11 @@ public class TileTests
 	// Tile292, a rail: it grinds past its first seventh; the rider rides Tile.grindDepth (set by the grind
 	// trick) plus the buffer below its top; deeper than the slam and collision buffers (3.4) slams.
 	[Theory]
-	[InlineData(0.45f, 0, 2, true, true, 2.85f, false)]     // normal grind depth
-	[InlineData(2f, 0, 1, true, true, 1.3f, false)]         // smith grind: deeper
-	[InlineData(0.45f, -3.5f, 2, false, true, 2.85f, false)] // its first seventh: contact, no grind
-	[InlineData(0.45f, 0, 3.5f, true, false, 3.5f, false)]  // above the rail
-	[InlineData(0.45f, 0, 0, true, true, 2.85f, true)]      // far below its top
+	[InlineData(0.45f, 0, 2, true, true, 4.05f, false)]     // normal grind depth
+	[InlineData(2f, 0, 2, true, true, 2.5f, false)]         // smith grind: deeper
+	[InlineData(0.45f, -4.7f, 2, false, true, 4.05f, false)] // its first seventh: contact, no grind
+	[InlineData(0.45f, 0, 4.5f, true, false, 4.5f, false)]  // above the rail
+	[InlineData(0.45f, 0, 0, true, true, 4.05f, true)]      // far below its top
 	public void GrindTileHoldsTheRiderAtTheGrindDepth(float depth, float x, float y, bool grinds, bool collides, float snappedY, bool slams)
 	{
 		Tile.grindDepth = depth;
