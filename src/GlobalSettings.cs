@@ -73,7 +73,14 @@ public static class GlobalSettings
 	public static int racePanelNumber = 5;
 	public static int initNumberOfLives = 3;
 
-	public static int[,] levelScoresToBeat = new int[numberOfLocations, numberOfLevelsPerLocation];
+	// A level's score to beat, for its high-score achievement: what a rider doing tricks through it
+	// reaches, more than the jumps over its hazards alone score. [location - 1, level - 1].
+	public static int[,] levelScoresToBeat = {
+		{ 600, 650, 700, 750, 750, 900, 800, 850, 1000, 1050, 1000, 1000, 1150, 1200, 1150 },
+		{ 650, 850, 750, 800, 900, 950, 850, 850, 1000, 1050, 1050, 1350, 1250, 1150, 1050 },
+		{ 650, 800, 700, 750, 850, 850, 1050, 900, 950, 950, 1050, 1150, 1100, 1250, 1100 },
+		{ 700, 800, 800, 850, 800, 850, 850, 1050, 1050, 1000, 1000, 950, 1050, 1150, 1050 }
+	};
 	public static int[,] levelScoresToBeatLITE = new int[numberOfLocations, numberOfLevelsPerLocation_LITE];
 	public static float[] raceTimesToBeat = new float[numberOfRaces];
 
@@ -184,8 +191,6 @@ public static class GlobalSettings
 		}
 		for(int loc = 0; loc < numberOfLocations; loc++)
 		{
-			for(int lvl = 0; lvl < numberOfLevelsPerLocation; lvl++)
-				levelScoresToBeat[loc, lvl] = 10000;
 			for(int lvl = 0; lvl < numberOfLevelsPerLocation_LITE; lvl++)
 				levelScoresToBeatLITE[loc, lvl] = 10000;
 		}
