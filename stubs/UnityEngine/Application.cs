@@ -1,5 +1,6 @@
-// A plain stand-in for Unity's Application, NetworkReachability, AsyncOperation, Time, SystemInfo, Debug, PlayerPrefs (kept in a
-// text file), Resources (read from the Resources folder beside the running assembly) and TextAsset.
+// A plain stand-in for Unity's Application, NetworkReachability, AsyncOperation, Time, SystemInfo, Debug,
+// PlayerPrefs (kept in a text file), Resources (read from the Resources folder beside the running assembly) and
+// TextAsset.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -63,7 +64,7 @@ namespace UnityEngine
 		static bool changed;
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
-		// Like a player, the keys are written on Save, on pause and when the program ends.
+		// Like a player, the keys are written on Save, on quit and when the program ends.
 		static PlayerPrefs()
 		{
 			Open(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));

@@ -1,4 +1,4 @@
-// Not a Unity API: the host's handle on the engine stand-in (scene loads, frames, input, pause, reset).
+// Not a Unity API: the host's handle on the engine stand-in (scene loads, frames, input, reset).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
