@@ -58,9 +58,10 @@ public static class Scenes
 		Camera cam = Cam("Main Camera", 1000, 0, 160);
 		Add<StartSceneScript>(cam);
 		Child("loadingPanel3DText", "loadingPanelParent", 0, 0);
-		// The second script's loading panel is the splash's own; its logo is its own object, since it sends
-		// that logo off screen every frame, which would hide the second splash logo.
-		Obj("secondSplashLogo", cam);
+		// The second script's loading panel is the splash's own; its logo is its own object, off stage as
+		// the splash's later parts, since it sends that logo off screen every frame, which would hide the
+		// second splash logo.
+		Obj("secondSplashLogo", null);
 		made["tgLogo"] = made["secondSplashLogo"];
 		Add<StartSceneSecondScript>(cam).transform.position = new Vector3(1000, 0, 0);
 		Child("loadingPanelProgressPic", "loadingPanelParent", 0, -40);

@@ -4,7 +4,8 @@ using System.Globalization;
 
 /// <summary>
 /// The game's static settings, rules and saved progress, shared by every scene. Each Save... method
-/// writes its values to PlayerPrefs under its own keys and the matching Load... reads them back.
+/// writes its values to PlayerPrefs under its own keys and the matching Load... reads them back;
+/// SaveMenuCurrentPanel also has the menu scene's next load open on the location menu.
 /// </summary>
 public static class GlobalSettings
 {
@@ -692,8 +693,9 @@ public static class GlobalSettings
 	}
 
 	/// <summary>
-	/// A panel is saved on the way from the location menu into the level select, so the menu scene
-	/// opens on the location menu again when the level select goes back to it.
+	/// The location-menu panel to come back to, saved on each tap into a level select or race page and
+	/// at each level's start and finish: the menu scene, loaded next from another scene, opens on the
+	/// location menu at that panel.
 	/// </summary>
 	public static void SaveMenuCurrentPanel(int panelNumber)
 	{

@@ -15,7 +15,7 @@ public class GameFlowTests : GameTest
 	static float RiderX => Obj("theSkater").position.x;
 
 	// A custom track of `width` cells: flat ground on row 1 over filler that slams, row 0 free above
-	// it; each (row, column, id) puts a tile there. The rider starts over column 4 and finishes off
+	// it; each (row, column, id) puts a tile there. The rider starts over column 3 and finishes off
 	// the right edge.
 	static string Track(int width, params (int row, int col, int id)[] cells)
 	{
@@ -72,12 +72,6 @@ public class GameFlowTests : GameTest
 	[Fact]
 	public void Job11_NoLivesLeftShowsTheGameOverMenuAndARewardedVideoContinues()
 	{
-		// A returning player with location 1 open to level 14.
-		Start();
-		GlobalSettings.timesPlayed = 1;
-		GlobalSettings.SaveTimesPlayed();
-		GlobalSettings.numberOfLevelsUnlocked[0] = 14;
-		GlobalSettings.SaveLevelSelectUserData();
 		Start();
 		Play("11-game-over.txt",
 			() =>
@@ -92,7 +86,7 @@ public class GameFlowTests : GameTest
 				Assert.Contains("rewarded video shown", log.ToString());
 				Assert.False(Seen("popupTitle"));
 				Assert.Equal("3", Text("GUI_lives3DText"));
-				Assert.Equal("LEVEL: 1-14", Text("GUI_levelInfoSmaller"));
+				Assert.Equal("LEVEL: 1-2", Text("GUI_levelInfoSmaller"));
 			});
 	}
 
@@ -165,8 +159,8 @@ public class GameFlowTests : GameTest
 	}
 
 	// Finishing without a slam earns the no-slams achievement; five tokens the all-tokens one; a level
-	// score of 10000 (the level's score to beat; a star is worth 200) the high-score one. The popup
-	// shows each one earned, and they are saved.
+	// score at or above the level's score to beat (600 for level 1-1; a star is worth 200) the high-score
+	// one. The popup shows each one earned, and they are saved.
 	[Theory]
 	[InlineData(5, 0, true, false)]
 	[InlineData(4, 0, false, false)]

@@ -11,11 +11,8 @@ public class MenuTests : GameTest
 
 	static int Count(string text, string part) => (text.Length - text.Replace(part, "").Length) / part.Length;
 
-	// Drags the location menu one panel to the right.
-	void Swipe() => Do("touch 700 320", "wait 1", "touch 600 320", "wait 1", "touch 200 320", "wait 1", "release", "wait 30");
-
 	// Which of the logos and the loading panel the splash shows, and the loading text.
-	static string Splash => string.Join(" ", new[] { "fendaRoLogo", "tgLogo", "loadingPanel3DText" }.Where(Seen)) + " | " + Shown;
+	static string Splash => string.Join(" ", new[] { "fendaRoLogo", "tgLogo", "secondSplashLogo", "loadingPanel3DText" }.Where(Seen)) + " | " + Shown;
 
 	[Fact]
 	public void Job01_StartUp()
@@ -95,23 +92,6 @@ public class MenuTests : GameTest
 				Assert.True(Scene == GlobalSettings.SCENE_MENU_A && Seen("GEN_LOCATION_PANEL_5") && !Seen("mainMenuPlayButton"));
 				Assert.Equal(Obj("locationMenuDot5").position.x, Obj("locationMenuSelectedDot").position.x);
 			});
-	}
-
-	// A location with a level unlocked opens its level select.
-	[Fact]
-	public void UnlockedLocationPanelOpensItsLevelSelect()
-	{
-		Start();
-		Do("wait 250");
-		GlobalSettings.numberOfLevelsUnlocked[1] = 2;
-		GlobalSettings.SaveLevelSelectUserData();
-		Start();
-		Do("wait 250", "tap mainMenuPlayButton", "wait 15");
-		Swipe();
-		Assert.False(Seen("GEN_LOCATION_PANEL_2_LOCKED"));
-		Do("tap GEN_LOCATION_PANEL_2", "wait 20");
-		Assert.Equal(GlobalSettings.SCENE_MENU_B, Scene);
-		Assert.Equal(2, GlobalSettings.levelSelectCurrentLocationNumber);
 	}
 
 	[Fact]

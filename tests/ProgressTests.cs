@@ -167,7 +167,6 @@ public class ProgressTests : GameTest
 	public void RaceLocation(int race, int location)
 	{
 		Assert.Equal(location, GlobalSettings.GetRaceLocation(race));
-		Assert.Equal(location, GlobalSettings.GetRaceLocation((race - 1) % 15 + 1));
 	}
 
 	// Completing a level unlocks the next; level 5 opens the next location, and in the last

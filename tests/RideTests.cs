@@ -107,6 +107,18 @@ public class RideTests : GameTest
 		Assert.Equal(x, GlobalSettings.levelSelectCurrentCheckpointXPos);
 	}
 
+	// The no-slams achievement goes with a slam after the first checkpoint, so each level's first checkpoint lies
+	// on the flat ground it starts on, before anything the rider meets.
+	[Fact]
+	public void EveryLevelStartsWithACheckpoint()
+	{
+		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources/Levels"), "*.txt", SearchOption.AllDirectories))
+		{
+			string[] ground = File.ReadAllLines(file)[1].Split(',');
+			Assert.InRange(Array.FindIndex(ground, c => c == "46" || c == "47"), 0, Array.FindIndex(ground, c => c != "1" && c != "46" && c != "47"));
+		}
+	}
+
 	// A trick scores on landing: its name, then the points, in the trick text, and the score. Auto mode's trick
 	// button does a random trick (100 points); manual swipes pick the trick by their direction, at its own
 	// points; a combo (tricks and grinds in one go) is multiplied by half its length.
@@ -165,7 +177,7 @@ public class RideTests : GameTest
 	[Theory]
 	[InlineData("100", "GUI_score3DText", "200")]
 	[InlineData("101", "GUI_tricks3DText", " + BOOST\n")]
-	public void TokensStarsAndBoostArrows(string id, string shownIn, string shown)
+	public void StarsAndBoostArrows(string id, string shownIn, string shown)
 	{
 		Play(1, ".*10 " + id, "1*30", "15*30");
 		Until(() => Rider.position.x >= 117);

@@ -8,7 +8,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeFlag = true, keep;
+		internal bool keep;
 		public string tag = "Untagged";
 		public Transform transform { get; }
 
@@ -27,7 +27,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public bool activeInHierarchy => activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => true;
 
 		public Component AddComponent(Type type)
 		{

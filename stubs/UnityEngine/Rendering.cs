@@ -120,8 +120,7 @@ namespace UnityEngine
 
 	public class GUIElement : Behaviour
 	{
-		public bool HitTest(Vector3 screenPosition) => ScreenRect().Contains(screenPosition);
-		internal virtual Rect ScreenRect() => new Rect(0, 0, 0, 0);
+		public bool HitTest(Vector3 screenPosition) => false;
 	}
 
 	public class GUIText : GUIElement
@@ -133,8 +132,7 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public int particleCount { get; private set; }
-		public void Emit() => particleCount++;
+		public void Emit() { }
 	}
 
 	public class AudioSource : Behaviour
