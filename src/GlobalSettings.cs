@@ -77,10 +77,10 @@ public static class GlobalSettings
 	// A level's score to beat, for its high-score achievement: what a rider doing tricks through it
 	// reaches, more than the jumps over its hazards alone score. [location - 1, level - 1].
 	public static int[,] levelScoresToBeat = {
-		{ 600, 650, 700, 750, 750, 900, 800, 850, 1000, 1050, 1000, 1000, 1150, 1200, 1150 },
-		{ 650, 850, 750, 800, 900, 950, 850, 850, 1000, 1050, 1050, 1350, 1250, 1150, 1050 },
-		{ 650, 800, 700, 750, 850, 850, 1050, 900, 950, 950, 1050, 1150, 1100, 1250, 1100 },
-		{ 700, 800, 800, 850, 800, 850, 850, 1050, 1050, 1000, 1000, 950, 1050, 1150, 1050 }
+		{ 600, 650, 700, 800, 750, 900, 800, 850, 1000, 1050, 1050, 1050, 1150, 1200, 1150 },
+		{ 650, 850, 750, 800, 900, 950, 850, 900, 1000, 1050, 1050, 1350, 1250, 1150, 1100 },
+		{ 650, 800, 700, 800, 850, 850, 1050, 900, 950, 1000, 1100, 1150, 1100, 1250, 1150 },
+		{ 700, 800, 800, 850, 800, 850, 850, 1050, 1050, 1000, 1000, 1050, 1050, 1150, 1100 }
 	};
 	public static int[,] levelScoresToBeatLITE = new int[numberOfLocations, numberOfLevelsPerLocation_LITE];
 	public static float[] raceTimesToBeat = new float[numberOfRaces];
