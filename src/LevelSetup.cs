@@ -159,7 +159,10 @@ public class LevelSetup : MonoBehaviour {
 	/// </summary>
 	private void BuildMesh()
 	{
-		obj = new GameObject();
+		// Each segment hangs under the MapMesh object that Initialise makes, so destroying that one
+		// object takes every segment with it. The local obj hides the field, as in LoadMapSegment.
+		GameObject obj = new GameObject();
+		obj.transform.parent = this.obj.transform;
 		obj.AddComponent(typeof(MeshRenderer));
 		obj.GetComponent<Renderer>().sharedMaterial = tileMaterial; 
 		obj.GetComponent<Renderer>().sharedMaterial.mainTexture.filterMode = FilterMode.Bilinear;
@@ -229,18 +232,17 @@ public class LevelSetup : MonoBehaviour {
 		tilesHigh = levelMap.GetLength(0);
 		int ROW_COUNT = 4;
 		int COL_COUNT = 2;
-		// Splits the grid into 4 column bands by 2 row bands, one mesh each. Integer division
-		// drops the remainder: 202 columns give bands of 50, so columns 200 and 201 are never
-		// built.
+		// Splits the grid into 4 column bands by 2 row bands, one mesh each. The last band of each
+		// takes the remainder of the integer division: 202 columns give bands of 50, 50, 50 and 52.
 		int COL_WIDTH = (tilesWide / ROW_COUNT);	// NUMBER OF METERS PER SCENE
 		int COL_HEIGHT = (tilesHigh / COL_COUNT);	// NUMBER OF METERS PER SCENE
 		
 		for(int c = 0; c < COL_COUNT; c++) {
 			for(int r = 0; r < ROW_COUNT; r++) {
 				int tileXStart = COL_WIDTH*r;
-				int tileXEnd = tileXStart + COL_WIDTH;
+				int tileXEnd = (r == ROW_COUNT-1) ? tilesWide : tileXStart + COL_WIDTH;
 				int tileYStart = COL_HEIGHT*c;
-				int tileYEnd = tileYStart + COL_HEIGHT;
+				int tileYEnd = (c == COL_COUNT-1) ? tilesHigh : tileYStart + COL_HEIGHT;
 				LoadMapSegment(tileXStart, tileYStart, tileXEnd, tileYEnd);
 			}
 		}
@@ -535,11 +537,11 @@ public class LevelSetup : MonoBehaviour {
 								Car c = (Car)((Transform)temp).GetComponent(typeof(Car));
 								c.lhsWheel = wheelLHS;
 								c.rhsWheel = wheelRHS;
-								// Wheel slots use boulderCount-1, which counts bird, slow and
-								// boulder tiles in this segment only. More than 50 of them in one
-								// segment throws IndexOutOfRangeException.
-								GlobalSettings.lhsWheelList[boulderCount-1] = wheelLHS;
-								GlobalSettings.rhsWheelList[boulderCount-1] = wheelRHS;
+								// Wheel slots use the car's index in boulderList, which holds the
+								// bird, slow and boulder obstacles of every segment. More than 50
+								// of them throws IndexOutOfRangeException.
+								GlobalSettings.lhsWheelList[GlobalSettings.boulderList.Count-1] = wheelLHS;
+								GlobalSettings.rhsWheelList[GlobalSettings.boulderList.Count-1] = wheelRHS;
 							} else if(locationInt==3) {
 								((Transform)temp).GetComponent<Renderer>().material = carBlackMaterial;
 								// Location 3 cars are always black.
@@ -548,8 +550,8 @@ public class LevelSetup : MonoBehaviour {
 								Car c = (Car)((Transform)temp).GetComponent(typeof(Car));
 								c.lhsWheel = wheelLHS;
 								c.rhsWheel = wheelRHS;
-								GlobalSettings.lhsWheelList[boulderCount-1] = wheelLHS;
-								GlobalSettings.rhsWheelList[boulderCount-1] = wheelRHS;
+								GlobalSettings.lhsWheelList[GlobalSettings.boulderList.Count-1] = wheelLHS;
+								GlobalSettings.rhsWheelList[GlobalSettings.boulderList.Count-1] = wheelRHS;
 							} 
 						}
 						
@@ -627,12 +629,12 @@ public class LevelSetup : MonoBehaviour {
 			string line = lines[i].Trim();
 			string[] val = line.Split(',');
 			if(!started) {
-				// this no longer checks to see if width is consistent across all rows, so be careful
+				// The first row sets the width; values past it on a later row are dropped.
 				width = val.Length;
          		outMap = new int[rows, width];
 				started = true;
 			}
-			for (int x = 0; x < val.Length; x++)
+			for (int x = 0; x < val.Length && x < width; x++)
 				outMap [i, x] = (System.Int32.Parse(val [x].Trim()));
 		}
 		return outMap;

@@ -927,6 +927,7 @@ public class MenuScript_A : MonoBehaviour {
 						Debug.Log("Did not authenticate from Achivements attempting now");	
 						playerClickedOnAchievements = true;
 						if(!authenticatingThisRound){
+							authenticatingThisRound = true;
 							ShowGUIButton(mainMenuHourglass);
 							Prime31.PlayGameServices.authenticate();
 						}				
@@ -940,6 +941,7 @@ public class MenuScript_A : MonoBehaviour {
 						playerClickedOnLeaderboards = true;
 						if(!authenticatingThisRound){
 							Debug.Log("Actually trying Authenticated + attempting now");	
+							authenticatingThisRound = true;
 							ShowGUIButton(mainMenuHourglass);
 							Prime31.PlayGameServices.authenticate();
 						}		
@@ -1397,6 +1399,7 @@ public class MenuScript_A : MonoBehaviour {
 		mainMenuGetSkaterButton.GetComponent<Renderer>().material.color = buttonReleasedColor;
 		mainMenuOptionsButton.GetComponent<Renderer>().material.color = buttonReleasedColor;
 		mainMenuVideoLink.GetComponent<Renderer>().material.color = buttonReleasedColor;
+		mainMenuNoAds.GetComponent<Renderer>().material.color = buttonReleasedColor;
 		locationMenuBackButton.GetComponent<Renderer>().material.color = buttonReleasedColor;
 		GUI_locationPanel1.GetComponent<Renderer>().material.color = buttonReleasedColor;
 		GUI_locationPanel2.GetComponent<Renderer>().material.color = buttonReleasedColor;

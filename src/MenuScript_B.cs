@@ -929,7 +929,8 @@ public class MenuScript_B : MonoBehaviour {
 		}else{
 			// Lite mode finds the first location with fewer than 2 levels completed. The highlight
 			// index is the location offset plus the completed count. For example, with the offset
-			// at the grid's 4 columns and 1 level done in location 2, it lands on slot 4 + 1 = 5.
+			// of numberOfLevelsPerLocation_LITE (2) and 1 level done in location 2, it lands on
+			// slot 2 + 1 = 3, so the index stays within the grid's slots 0 to 7.
 			if(GlobalSettings.numberOfLevelsCompleted[0] < 2){
 				int numberOfLevelsComplete = GlobalSettings.numberOfLevelsCompleted[0];
 				levelSelectButtonHighlighted.position = new Vector3(levelSelectButtons[numberOfLevelsComplete].position.x - .4F,levelSelectButtons[numberOfLevelsComplete].position.y + .4F, levelSelectButtonHighlighted.position.z);

@@ -116,9 +116,9 @@ public partial class SkaterControl : MonoBehaviour
             if (slopeMod < 0.0f && !inertiaDrivenJump)
 			{
                 // Worked example: slope -30 and moveVector.x 40 give -30 * 40 * -0.01 = 12 extra
-                // upward speed. Mathf.Max makes the result at least maxKickerBoostForce.
+                // upward speed. Mathf.Min caps the result at maxKickerBoostForce.
                 float bonusMod = slopeMod * moveVector.x * -0.01f;
-                bonusMod = Mathf.Max(maxKickerBoostForce, bonusMod);
+                bonusMod = Mathf.Min(maxKickerBoostForce, bonusMod);
                 moveVector.y += bonusMod;
             }
 			else if (slopeMod < 0.0f && inertiaDrivenJump)
@@ -135,7 +135,7 @@ public partial class SkaterControl : MonoBehaviour
 			// Same kicker formula as above, used when the front point has already left the ramp
 			// end but the rear point has not.
 			float bonusMod = slopeMod * moveVector.x * -0.01f;
-			bonusMod = Mathf.Max(maxKickerBoostForce, bonusMod);
+			bonusMod = Mathf.Min(maxKickerBoostForce, bonusMod);
 			moveVector.y += bonusMod;
 		}
 
@@ -584,8 +584,6 @@ public partial class SkaterControl : MonoBehaviour
                     {
                         Tile.grindDepth = Tile.ledgeGrindDepth;
                     }
-					
-					Tile.grindDepth = Tile.ledgeGrindDepth;
 				
 		            if (currTile.IsVehicle(theSkater) && timeSinceCarHorn > carHornDelay)
 		            {

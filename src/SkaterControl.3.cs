@@ -380,7 +380,6 @@ public partial class SkaterControl : MonoBehaviour {
 		tricksTextMesh.transform.GetComponent<Renderer>().material.color = guiTextColor;
 		scoreTextMesh.transform.GetComponent<Renderer>().material.color = guiComboLandedColor;
 		tokensTextMesh.GetComponent<Renderer>().material.color = guiComboLandedColor;
-		tokensTextMesh.text = "0/5";
 		levelInfoText.transform.GetComponent<Renderer>().material.color = Color.white;
 		levelInfoShadowText.transform.GetComponent<Renderer>().material.color = Color.black;
 		levelInfoSmallerText.transform.GetComponent<Renderer>().material.color = new Color(0.97f,0.97f,0.99f,1);

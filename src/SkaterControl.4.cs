@@ -51,7 +51,7 @@ public partial class SkaterControl : MonoBehaviour {
 	}
 	
 	private bool IsInAir() {
-		if (currentMoveType == MOVE_ROLLING || currentMoveType == MOVE_JUMPING || currentMoveType == MOVE_FALLING) {
+		if (currentMoveType == MOVE_JUMPING || currentMoveType == MOVE_FALLING) {
 			return true; 
 		} else { 
 			return false; 
@@ -419,13 +419,13 @@ public partial class SkaterControl : MonoBehaviour {
 						thisFrameGhostRotation = GlobalSettings.ghostRotations[GlobalSettings.playbackGhostFrameCount];
 						SetGhostSkaterFrame(GlobalSettings.ghostFrameIndex[GlobalSettings.playbackGhostFrameCount]);
 						GlobalSettings.playbackGhostFrameCount++;
-						if (GlobalSettings.ghostPositions.Length == GlobalSettings.playbackGhostFrameCount) {
+						if (GlobalSettings.ghostPositions.Length == GlobalSettings.playbackGhostFrameCount && GlobalSettings.playbackGhostFrameCount != GlobalSettings.ghostNumberOfFrames) {
 							break;
 						}
 						else
 						{
 							// Reaching the recorded frame count switches to a final glide toward
-							// the last sample.
+							// the last sample, also when the recording filled the arrays.
 							if (GlobalSettings.playbackGhostFrameCount == GlobalSettings.ghostNumberOfFrames)
 							{
 								ghostLastFramePosition = GlobalSettings.ghostPositions[GlobalSettings.playbackGhostFrameCount - 1];
@@ -529,7 +529,7 @@ public partial class SkaterControl : MonoBehaviour {
 		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/6, theSkater.position.y + hh2);
 		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
 		
-        for (int i = 0; i < 7; i++) {
+        for (int i = 0; i < 8; i++) {
 			// levelMap is indexed [row, column], so y is bounds-checked against dimension 0 and x
 			// against dimension 1 before indexing.
 			if (skaterCorners[i].x < levelSetupScript.levelMap.GetLength(1) && skaterCorners[i].y < levelSetupScript.levelMap.GetLength(0) && skaterCorners[i].x >= 0 && skaterCorners[i].y >= 0) {
@@ -576,7 +576,7 @@ public partial class SkaterControl : MonoBehaviour {
 		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + hh2);
 		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
 		
-        for (int i = 0; i < 7; i++) {
+        for (int i = 0; i < 8; i++) {
 			if (skaterCorners[i].x < levelSetupScript.levelMap.GetLength(1) && skaterCorners[i].y < levelSetupScript.levelMap.GetLength(0) && skaterCorners[i].x >= 0 && skaterCorners[i].y >= 0) {
 				int tile = levelSetupScript.levelMap[(int)skaterCorners[i].y, (int)skaterCorners[i].x];
 				if (tile == GlobalSettings.starTokenID && currentMoveType != MOVE_SLAMMING) {
@@ -602,7 +602,7 @@ public partial class SkaterControl : MonoBehaviour {
 		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + hh2);
 		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
 		
-        for (int i = 0; i < 7; i++) {
+        for (int i = 0; i < 8; i++) {
 			if (skaterCorners[i].x < levelSetupScript.levelMap.GetLength(1) && skaterCorners[i].y < levelSetupScript.levelMap.GetLength(0) && skaterCorners[i].x >= 0 && skaterCorners[i].y >= 0) {
 				int tile = levelSetupScript.levelMap[(int)skaterCorners[i].y, (int)skaterCorners[i].x];
 				if (tile == GlobalSettings.collectTokenID && currentMoveType != MOVE_SLAMMING) {

@@ -271,6 +271,8 @@ public partial class SkaterControl : MonoBehaviour
 				else if(menuItemPressed == INGAME_MENU_ITEM_RESUME)
 				{
 					HideEndgameMenu();
+					// The in-game GUI was parked off screen by ShowEndgameMenu, as in ContinueGame.
+					inGameGuiParent.position = new Vector3(mainCamera.position.x,mainCamera.position.y,inGameGuiParent.position.z);
 				}
 				else if(menuItemPressed == INGAME_MENU_ITEM_TRY_AGAIN)
 				{

@@ -472,13 +472,13 @@ public partial class SkaterControl : MonoBehaviour {
             fillerTrickInWaiting = trickType;
             return;
         }
-        // The trick that opens a combo adds no score here. StartTrickCombo flushes the previous
-        // combo's list and score first.
+        // The trick that opens a combo adds no score here; each later one scores the trick before
+        // it. StartTrickCombo flushes the previous combo's list and score first.
         if(!inTrickCombo){
             StartTrickCombo();
         }
         else{           
-            currentComboScore += CalculateTrickScore(trickType);
+            currentComboScore += CalculateTrickScore(currentScoringTrick);
         }
         currentScoringTrick = trickType;
 
@@ -614,8 +614,8 @@ public partial class SkaterControl : MonoBehaviour {
                 dudLanding = true;
             }
             inTrickCombo = false;
-            // The last trick added is scored here at landing. AddTrickToCombo scores each trick
-            // after the opening one as it arrives.
+            // The last trick added is scored here at landing. AddTrickToCombo scores each earlier
+            // trick as the next one arrives.
             currentComboScore += CalculateTrickScore(currentScoringTrick);               
             tricksTextMesh.transform.GetComponent<Renderer>().material.color = guiComboLandedColor;
             trickDisplayTimer = 0.0f;

@@ -135,11 +135,12 @@ public partial class SkaterControl : MonoBehaviour {
 		int tileType = levelSetupScript.levelMap[currY, currX];
 		if(tileType > 0) {
 			if(tileMappings[tileType] != null) {
-				// tileMappings holds one shared Tile per tile type, so this rewrites that
-				// instance's tilePos on every lookup. The returned Tile describes the cell looked
-				// up most recently, and callers must read its position before the next lookup of
-				// the same type.
-				tileMappings[tileType].tilePos = new Vector3(tileWidth * currX, tileHeight * currY * -1.0f, tileZPos);
+				// tileMappings holds one Tile per tile type; each lookup gets its own Tile of that
+				// type placed at this cell, so cells of one type looked up together (the mid and
+				// rear points, the grind search) each keep their own position.
+				Tile cell = (Tile)System.Activator.CreateInstance(tileMappings[tileType].GetType());
+				cell.tilePos = new Vector3(tileWidth * currX, tileHeight * currY * -1.0f, tileZPos);
+				return cell;
 			}
 			return tileMappings[tileType] as Tile;
 		} else {
@@ -215,7 +216,7 @@ public partial class SkaterControl : MonoBehaviour {
 		
 		rangeTiles[9] = GetTileAtIndex((int)(tileXY.x + 3), (int)(tileXY.y + 2), false);
 		rangeTiles[10] = GetTileAtIndex((int)(tileXY.x + 3), (int)(tileXY.y + 3), false);
-		for(int i = 0; i < rangeTiles.Length; i++) {
+		for(int i = 0; i <= 10; i++) {
 			if(rangeTiles[i] != null && rangeTiles[i].IsGrind(collisionPoint)) {
 				return true;
 			}
@@ -364,7 +365,6 @@ public partial class SkaterControl : MonoBehaviour {
 					}
 				}
 			}
-			Tile.grindDepth = Tile.normalGrindDepth;
 			AddTrickToCombo(trickType);
 			
 			if(IsGrindTrick(trickType)) {

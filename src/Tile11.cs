@@ -43,8 +43,9 @@ public class Tile11 : Tile
 		float skaterX = collisionPoint.position.x;
 		float heightDiffX = skaterX - tileLeft;
 		
-		// Reports a hit in the left quarter but never moves the skater.
-		if(heightDiffY < tileWidth / 4 || forceSnapTo)
+		// Reports a hit in the left quarter, once the point is a quarter tile below the top, but
+		// never moves the skater.
+		if(heightDiffY > tileWidth / 4 || forceSnapTo)
 		{
 			if(heightDiffX < tileWidth / 4)
 			{

@@ -16,9 +16,9 @@ public class Tile2114 : Tile1 {
 		float pointX = collisionPoint.position.x;
 		float pointY = collisionPoint.position.y;
 		
-		// Slam needs the point right of the right edge and below the tile centre by more than the
-		// collision buffer.
-		if(pointX > tileX+tileWidth/2 && pointY < tileY - Tile.collisionBuffer)
+		// Slam needs the point right of the tile centre and below it by more than the collision
+		// buffer.
+		if(pointX > tileX && pointY < tileY - Tile.collisionBuffer)
 		{
 			return true;
 		}

@@ -12,9 +12,8 @@ public class Tile4113 : Tile {
 	}
 
 public override bool CheckSlam(Transform collisionPoint) {
-	// tileX is the centre here, so the tileWidth/4 offsets measure from the centre, not the left
-	// edge.
-	tileX = tilePos.x;
+	// tileX is the left edge here, so the tileWidth/4 offsets mark out the middle half.
+	tileX = tilePos.x - tileWidth/2;
 	tileY = tilePos.y;
 	var skaterX = collisionPoint.position.x;
 	var skaterY = collisionPoint.position.y;

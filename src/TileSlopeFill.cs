@@ -4,8 +4,8 @@ public class TileSlopeFill : Tile
 {
 	/* This tile sits between a slope and a flat tile. */
 	
-	
-	public override int GetTileID() { return 96; }
+	// No level file names this tile, so it keeps the base Tile's -1 rather than Tile96's 96.
+	public override int GetTileID() { return -1; }
 	
 
 	public override float GetTargetRotation()

@@ -110,6 +110,7 @@ public class GameFlowTests : GameTest
 				Assert.Equal(x, RiderX);
 			},
 			() => Assert.True(GlobalSettings.soundEnabled && PlayerPrefs.GetInt("soundEnabled", 0) == 1 && Seen("popupButtonSoundOn")),
+			() => Assert.True(!Seen("popupTitle") && Seen("GUI_lives3DText") && Seen("GUI_score3DText") && Seen("GUI_tokens3DText")),
 			() =>
 			{
 				Assert.Equal("GAME PAUSED", Text("popupTitle"));
@@ -240,6 +241,27 @@ public class GameFlowTests : GameTest
 		GlobalSettings.LoadLevelSelectUserData();
 		Assert.Equal(flags, GlobalSettings.raceFlags[0]);
 		Assert.Equal(2, GlobalSettings.numberOfRacesUnlocked);
+	}
+
+	// A ghost that filled the whole recording (10 s, faster than the rider) glides to its last frame, and the
+	// race ends, lost.
+	[Fact]
+	public void AGhostThatFilledTheRecordingPlaysToItsEnd()
+	{
+		Start();
+		int frames = GlobalSettings.recordGhostPositions.Length;
+		for (int i = 0; i < frames; i++)
+		{
+			GlobalSettings.recordGhostPositions[i] = new Vector3(32 + 212.4f * i / (frames - 1), -11.1f, 0);
+			GlobalSettings.recordGhostTimeSlices[i] = 10f * i / (frames - 1);
+		}
+		GlobalSettings.ghostFrameCount = frames;
+		GlobalSettings.SaveGhost(1);
+		Ride(Track(24), true);
+		UntilMenu();
+		Do("wait 200");
+		Assert.Equal("RACE 1 LOST", Text("popupTitle"));
+		Assert.InRange(Obj("theGhostSkater").position.x, 244.3f, 244.4f);
 	}
 
 	// The back key while the pause menu is up leaves the game for the level select.

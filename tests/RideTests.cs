@@ -120,17 +120,21 @@ public class RideTests : GameTest
 	}
 
 	// A trick scores on landing: its name, then the points, in the trick text, and the score. Auto mode's trick
-	// button does a random trick (100 points); manual swipes pick the trick by their direction, at its own
-	// points; a combo (tricks and grinds in one go) is multiplied by half its length.
+	// button does a random trick (100 points; a peg grind 25); manual swipes pick the trick by their direction,
+	// at its own points; a combo (tricks and grinds in one go) adds each of its tricks and is multiplied by half
+	// its length. On location 2's rail (292, which grinds past each cell's first seventh) the button starts another
+	// grind on the rail; a combo of three ends its text with OUT.
 	[Theory]
-	[InlineData(false, false, "1*40", "150:touch 700 300;151:touch 730 330;152:release", " + Tailwhip\n   200 pts")]
-	[InlineData(false, false, "1*40", "150:touch 700 300;151:touch 670 330;152:release", " + Backflip\n   100 pts")]
-	[InlineData(false, true, "1*40", "150:touch 700 300;151:touch 730 330;152:release", " + Kickflip\n   300 pts")]
-	[InlineData(true, false, "1*8 73 70*7 72 1*10", "210:tap GEN_TRICK_UP;270:tap GEN_TRICK_UP",
-		" + Tailwhip\n + Peg Grind\n + No-Hands\n + Peg Grind\n   350 pts")]
-	public void TricksScoreOnLanding(bool auto, bool skater, string row1, string input, string text)
+	[InlineData(1, false, false, "1*40", "150:touch 700 300;151:touch 730 330;152:release", " + Tailwhip\n   200 pts")]
+	[InlineData(1, false, false, "1*40", "150:touch 700 300;151:touch 670 330;152:release", " + Backflip\n   100 pts")]
+	[InlineData(1, false, true, "1*40", "150:touch 700 300;151:touch 730 330;152:release", " + Kickflip\n   300 pts")]
+	[InlineData(1, true, false, "1*8 73 70*7 72 1*10", "210:tap GEN_TRICK_UP;270:tap GEN_TRICK_UP",
+		" + Tailwhip\n + Peg Grind\n + No-Hands\n + Peg Grind\n   500 pts")]
+	[InlineData(2, true, false, "1*8 73 92*7 72 1*10", "210:tap GEN_TRICK_UP;270:tap GEN_TRICK_UP",
+		"+ Tailwhip\n + Peg Grind\n + Smith Grind OUT.\n   337 pts")]
+	public void TricksScoreOnLanding(int location, bool auto, bool skater, string row1, string input, string text)
 	{
-		Play(1, "", row1, "15*40");
+		Play(location, "", row1, "15*40");
 		GlobalSettings.levelSelectAutoMode = auto;
 		GlobalSettings.useSkater = skater;
 		GlobalSettings.SaveLevelSelectUserData();
@@ -159,6 +163,28 @@ public class RideTests : GameTest
 		Assert.Equal(x, Rider.position.x, 1);
 	}
 
+	// A jump on a kicker (a ramp rising to the right) adds lift by the slope and the rider's speed, at most
+	// maxKickerBoostForce (8): unpushed (speed 18, lift 4.7) the rider rises to y 5.6; pushed twice (speed 53.5,
+	// lift 13.9 capped at 8) to 7.7.
+	[Theory]
+	[InlineData(0, 5.6f)]
+	[InlineData(2, 7.7f)]
+	public void KickerJumpLiftIsCapped(int pushes, float apex)
+	{
+		Play(1, "", "1*14 30 1*30", "15*45");
+		Do("wait 120");
+		for (int i = 0; i < pushes; i++) Do("touch 100 200", "release", "wait 30");
+		Until(() => Rider.position.x > 146.4f);
+		Do("touch 800 300", "release");
+		float top = Rider.position.y;
+		for (int i = 0; i < 120; i++)
+		{
+			Do("wait 1");
+			top = Math.Max(top, Rider.position.y);
+		}
+		Assert.Equal(apex, top, 1);
+	}
+
 	// An extra life every 30000 points: a landing that takes the score past a multiple of 30000 adds one.
 	[Theory]
 	[InlineData(29950, "30050", "4")]
@@ -173,14 +199,16 @@ public class RideTests : GameTest
 		Assert.Equal(lives, Lives);
 	}
 
-	// Taken as the rider passes: a star adds 200 points, a boost arrow throws the rider up and forward as a "BOOST".
+	// Taken as the rider passes: a star adds 200 points, a boost arrow throws the rider up and forward as a "BOOST";
+	// also past the last of the four mesh bands that the track's width (22) does not fill evenly.
 	[Theory]
-	[InlineData("100", "GUI_score3DText", "200")]
-	[InlineData("101", "GUI_tricks3DText", " + BOOST\n")]
-	public void StarsAndBoostArrows(string id, string shownIn, string shown)
+	[InlineData(30, 10, "100", "GUI_score3DText", "200")]
+	[InlineData(30, 10, "101", "GUI_tricks3DText", " + BOOST\n")]
+	[InlineData(22, 20, "100", "GUI_score3DText", "200")]
+	public void StarsAndBoostArrows(int width, int column, string id, string shownIn, string shown)
 	{
-		Play(1, ".*10 " + id, "1*30", "15*30");
-		Until(() => Rider.position.x >= 117);
+		Play(1, ".*" + column + " " + id, "1*" + width, "15*" + width);
+		Until(() => Rider.position.x >= column * 10.4f + 13);
 		Assert.Equal(shown, Text(shownIn));
 	}
 

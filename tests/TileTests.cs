@@ -23,6 +23,8 @@ public class TileTests
 	[InlineData(5, 0, -3, false, true, -2.0342f)]    // curve from flat to 45
 	[InlineData(6, 0, 0, false, true, 5.2f)]         // kicker: the top, then down one for one past its lip
 	[InlineData(6, 5, 0, false, true, 4.7f)]
+	[InlineData(11, -4.7f, 3, false, false, 3)]       // lip over its left quarter: no contact above it
+	[InlineData(11, -4.7f, 0, false, true, 0)]        // ... contact a quarter tile below its top, not moved
 	public void CollisionSnapsTheRiderOntoTheSurface(int id, float x, float y, bool force, bool collides, float snappedY)
 	{
 		Tile tile = Make(id);
@@ -43,14 +45,17 @@ public class TileTests
 		Assert.Equal(slope, Make(id).GetSlopeAtCollisionPoint(Rider(x, 0)), 4);
 	}
 
-	// Tile10 slams in its middle: within a quarter tile of its centre across and below a quarter tile above it.
+	// Tile10 slams in its middle: within a quarter tile of its centre across and below a quarter tile above it;
+	// Tile4113 in the same middle half, below a quarter tile under its centre.
 	[Theory]
-	[InlineData(0, 0, true)]
-	[InlineData(3, 0, false)]
-	[InlineData(0, 3, false)]
-	public void SlamTileSlamsInItsMiddle(float x, float y, bool slams)
+	[InlineData(10, 0, 0, true)]
+	[InlineData(10, 3, 0, false)]
+	[InlineData(10, 0, 3, false)]
+	[InlineData(4113, -1, -3, true)]
+	[InlineData(4113, 4, -3, false)]
+	public void SlamTileSlamsInItsMiddle(int id, float x, float y, bool slams)
 	{
-		Assert.Equal(slams, Make(10).CheckSlam(Rider(x, y)));
+		Assert.Equal(slams, Make(id).CheckSlam(Rider(x, y)));
 	}
 
 	// Tile292, a rail: it grinds past its first seventh; the rider rides Tile.grindDepth (set by the grind
