@@ -263,7 +263,6 @@ public class LevelSetup : MonoBehaviour {
 		tris = new ArrayList();
 		int shroomCount = 0;
 		Transform obj = null;
-		int boulderCount = 0;
 		bool emptyLevel = true;
 				
 		for(int y = tileYStart;y<tileYEnd;y++) {
@@ -396,7 +395,6 @@ public class LevelSetup : MonoBehaviour {
 					}
 					
 					else if(tileNum==GlobalSettings.birdTileID) {
-						boulderCount += 1;
 						if(locationInt==1) {
 						} else if(locationInt==2) {
 							obj = birdMaster;
@@ -424,7 +422,6 @@ public class LevelSetup : MonoBehaviour {
 						}
 					}
 					else if(tileNum==GlobalSettings.boulderTerrainSlowID) {
-						boulderCount += 1;
 						if(locationInt==1) {
 							obj = boulderMaster;
 							posOut.y += tileHeight/1.6f;
@@ -464,7 +461,6 @@ public class LevelSetup : MonoBehaviour {
 						AddTile(pos, tileWidth, tileHeight, GlobalSettings.boulderTerrain1ReplacementID);
 					}
 					else if(tileNum==GlobalSettings.boulderTerrain1ID) {
-						boulderCount += 1;
 						
 						if(locationInt==1) {
 							obj = boulderMaster;
@@ -488,7 +484,6 @@ public class LevelSetup : MonoBehaviour {
 						}
 						AddTile(pos, tileWidth, tileHeight, GlobalSettings.boulderTerrain1ReplacementID);
 					} else if(tileNum==GlobalSettings.boulderTerrain2ID) {	// BOULDER
-						boulderCount += 1;
 						if(locationInt==1) {
 							obj = boulderMaster;
 							posOut.y += tileHeight/1.6f;
