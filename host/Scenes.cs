@@ -192,7 +192,7 @@ public static class Scenes
 			{
 				Fill((MonoBehaviour)go.AddComponent(script), _ => null);
 				// A hazard a tile across (a car, with a wheel at each end, two and a half), one unit deep; the pitchfork
-				// and the ghoul as large as the rects that SkaterControl.7.cs builds around them (8 x 30, 12 x 18).
+				// and the ghoul as large as the rects that SkaterControl.HazardsAndTouchInput.cs builds around them (8 x 30, 12 x 18).
 				go.GetComponent<BoxCollider>().size = name == "pitchForkMaster" ? new Vector3(8, 30, 1) : name == "ghoulMaster" ? new Vector3(12, 18, 1)
 					: new Vector3(GlobalSettings.tileWidth * (name == "carMaster" ? 2.5f : 1), GlobalSettings.tileHeight, 1);
 			}
