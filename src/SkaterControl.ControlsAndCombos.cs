@@ -609,8 +609,8 @@ public partial class SkaterControl : MonoBehaviour {
             // A landing counts as sketchy when the scoring trick's animation is past frame 1 but
             // before its last three frames. Example: a trick with 10 frame indexes is sketchy on
             // frames 2 to 6, and that halves the combo score.
-            int halfFrameIndexSize = trickFrameIndexes[currentScoringTrick].Length - 3;
-            if(currentFrame < halfFrameIndexSize && currentFrame > 1){
+            int lastThreeFramesStart = trickFrameIndexes[currentScoringTrick].Length - 3;
+            if(currentFrame < lastThreeFramesStart && currentFrame > 1){
                 dudLanding = true;
             }
             inTrickCombo = false;
@@ -712,15 +712,15 @@ public partial class SkaterControl : MonoBehaviour {
             scoreTextMesh.text = string.Empty + GlobalSettings.levelSelectCurrentScore;
         }
         // Location and level numbers are 1-based, hence the -1 on both indices.
-        float oldScore = GlobalSettings.levelScoresToBeat[GlobalSettings.levelSelectCurrentLocationNumber - 1, GlobalSettings.levelSelectCurrentLevelNumber - 1];
+        float scoreToBeat = GlobalSettings.levelScoresToBeat[GlobalSettings.levelSelectCurrentLocationNumber - 1, GlobalSettings.levelSelectCurrentLevelNumber - 1];
         if(GlobalSettings.liteMode){
-            oldScore = GlobalSettings.levelScoresToBeatLITE[GlobalSettings.levelSelectCurrentLocationNumber - 1, GlobalSettings.levelSelectCurrentLevelNumber - 1];
+            scoreToBeat = GlobalSettings.levelScoresToBeatLITE[GlobalSettings.levelSelectCurrentLocationNumber - 1, GlobalSettings.levelSelectCurrentLevelNumber - 1];
         }
         float newScore = GlobalSettings.levelSelectCurrentScore;
         // The rating is the fraction of the score to beat, in eighths. Example: 6000 of 10000 is
         // 0.6, which shows star5. A target of 0 gives infinity or NaN, and both fall through to
         // star9.
-        float percentage = newScore / oldScore;
+        float percentage = newScore / scoreToBeat;
         // All nine are hidden first, so exactly one stays visible.
         HideGUIPart(GUI_star1);
         HideGUIPart(GUI_star2);
@@ -861,9 +861,9 @@ public partial class SkaterControl : MonoBehaviour {
     }
 
     private bool CheckButtonHit(Transform buttonCheck){
-        Vector2 wp = Input.mousePosition;
+        Vector2 mousePos = Input.mousePosition;
         RaycastHit touchHit;
-        Ray mouseRay = Camera.main.ScreenPointToRay(wp);
+        Ray mouseRay = Camera.main.ScreenPointToRay(mousePos);
         if(Physics.Raycast(mouseRay, out touchHit)){
             if(((object)touchHit.transform).Equals(buttonCheck)){
                 return true;

@@ -491,11 +491,11 @@ public partial class SkaterControl : MonoBehaviour
         }
         float soundVolFloat = (float)GlobalSettings.soundVolume / 100.0f;
         audioToPlay.GetComponent<AudioSource>().volume = 0;
-        float myValue = (sensitivityThreshold - (distanceToObject));
-        if (myValue > 0)
+        float closeness = (sensitivityThreshold - (distanceToObject));
+        if (closeness > 0)
         {
-            myValue /= sensitivityThreshold;
-            audioToPlay.GetComponent<AudioSource>().volume = (myValue * soundVolFloat);
+            closeness /= sensitivityThreshold;
+            audioToPlay.GetComponent<AudioSource>().volume = (closeness * soundVolFloat);
             // Play is called only when stopped, so the clip is not restarted every frame.
             if (audioToPlay.GetComponent<AudioSource>().isPlaying != true)
             {
@@ -569,14 +569,14 @@ public partial class SkaterControl : MonoBehaviour
     /// </summary>
     bool CheckReachedCheckpoint()
     {
-        Vector2 checkOffset = GetCurrentTileIndex();
+        Vector2 currentTileIndex = GetCurrentTileIndex();
 
         for (int i = 0; i < levelSetupScript.checkPoints.Count; i++)
         {
             Vector2 next = (Vector2)levelSetupScript.checkPoints[i];
 
-            if (checkOffset.x >= next.x && checkOffset.x < (next.x + 2) && checkOffset.y <= next.y &&
-                    checkOffset.y > (next.y - 5))
+            if (currentTileIndex.x >= next.x && currentTileIndex.x < (next.x + 2) && currentTileIndex.y <= next.y &&
+                    currentTileIndex.y > (next.y - 5))
             {
                 Vector2 checkpointPos = GetTilePositionFromXY(next.x, next.y);
 
@@ -603,13 +603,13 @@ public partial class SkaterControl : MonoBehaviour
     /// </summary>
     bool CheckReachedFinish()
     {
-        Vector2 checkOffset = GetCurrentTileIndex();
+        Vector2 currentTileIndex = GetCurrentTileIndex();
 
         for (int i = 0; i < levelSetupScript.finishPoints.Count; i++)
         {
             Vector2 next = (Vector2)levelSetupScript.finishPoints[i];
 
-            if (checkOffset.x > next.x && Mathf.Abs(checkOffset.y - next.y) < 4)
+            if (currentTileIndex.x > next.x && Mathf.Abs(currentTileIndex.y - next.y) < 4)
             {
                 return true;
             }
@@ -891,14 +891,14 @@ public partial class SkaterControl : MonoBehaviour
                                 canDoAnyTrick = true;
                             }
 
-                            Vector3 refKicflipVec = new Vector3(1.0f, 0.0f, 0.0f);
+                            Vector3 referenceForward = new Vector3(1.0f, 0.0f, 0.0f);
                             Vector3 swipeVec = new Vector3(endSwipePos.x - startSwipePos.x, endSwipePos.y - startSwipePos.y, 0);
                             // Vector3.Angle is unsigned (0 to 180 from +x), so up and down are
                             // told apart by swipedNorth. The sectors are up to 25 east, 25 to 65
                             // east diagonal, 65 to 115 vertical, 115 to 155 west diagonal, and
                             // above 155 west. For example, a swipe of (30, 30) is 45 degrees and
                             // north, which gives a kickflip for the skater.
-                            float swipeAngle = Vector3.Angle(refKicflipVec, swipeVec);
+                            float swipeAngle = Vector3.Angle(referenceForward, swipeVec);
                             bool swipedNorth = false;
 
                             if (endSwipePos.y > startSwipePos.y)

@@ -519,15 +519,15 @@ public partial class SkaterControl : MonoBehaviour {
 	/// </summary>
 	private void UpdateDetectBoost()
 	{
-		float hh2 = GlobalSettings.tileWidth / 2;
-		skaterCorners[0] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/6, theSkater.position.y + GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[1] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/6, theSkater.position.y + GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[2] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/6, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[3] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/6, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[4] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/6, theSkater.position.y + hh2);
-		skaterCorners[5] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y + GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/6, theSkater.position.y + hh2);
-		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
+		float halfTileWidth = GlobalSettings.tileWidth / 2;
+		skaterCorners[0] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/6, theSkater.position.y + GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[1] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/6, theSkater.position.y + GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[2] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/6, theSkater.position.y - GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[3] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/6, theSkater.position.y - GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[4] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/6, theSkater.position.y + halfTileWidth);
+		skaterCorners[5] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y + GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/6, theSkater.position.y + halfTileWidth);
+		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - GlobalSettings.skaterHeight/3 + halfTileWidth);
 		
         for (int i = 0; i < 8; i++) {
 			// levelMap is indexed [row, column], so y is bounds-checked against dimension 0 and x
@@ -566,15 +566,15 @@ public partial class SkaterControl : MonoBehaviour {
 
 	private void UpdateDetectStar()
 	{
-		float hh2 = GlobalSettings.tileWidth / 2;
-		skaterCorners[0] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y + GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[1] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[2] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[3] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[4] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y + hh2);
-		skaterCorners[5] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y + GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + hh2);
-		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
+		float halfTileWidth = GlobalSettings.tileWidth / 2;
+		skaterCorners[0] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y + GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[1] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[2] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y - GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[3] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y - GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[4] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y + halfTileWidth);
+		skaterCorners[5] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y + GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + halfTileWidth);
+		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - GlobalSettings.skaterHeight/3 + halfTileWidth);
 		
         for (int i = 0; i < 8; i++) {
 			if (skaterCorners[i].x < levelSetupScript.levelMap.GetLength(1) && skaterCorners[i].y < levelSetupScript.levelMap.GetLength(0) && skaterCorners[i].x >= 0 && skaterCorners[i].y >= 0) {
@@ -592,15 +592,15 @@ public partial class SkaterControl : MonoBehaviour {
 	/// </summary>
 	private void UpdateDetectToken()
 	{
-		float hh2 = GlobalSettings.tileWidth / 2;
-		skaterCorners[0] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y + GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[1] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[2] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[3] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[4] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y + hh2);
-		skaterCorners[5] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y + GlobalSettings.skaterHeight/3 + hh2);
-		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + hh2);
-		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - GlobalSettings.skaterHeight/3 + hh2);
+		float halfTileWidth = GlobalSettings.tileWidth / 2;
+		skaterCorners[0] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y + GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[1] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[2] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y - GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[3] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y - GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[4] = GetTileIndexByCoords(theSkater.position.x - GlobalSettings.skaterWidth/3, theSkater.position.y + halfTileWidth);
+		skaterCorners[5] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y + GlobalSettings.skaterHeight/3 + halfTileWidth);
+		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3, theSkater.position.y + halfTileWidth);
+		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - GlobalSettings.skaterHeight/3 + halfTileWidth);
 		
         for (int i = 0; i < 8; i++) {
 			if (skaterCorners[i].x < levelSetupScript.levelMap.GetLength(1) && skaterCorners[i].y < levelSetupScript.levelMap.GetLength(0) && skaterCorners[i].x >= 0 && skaterCorners[i].y >= 0) {
