@@ -623,8 +623,7 @@ public partial class SkaterControl : MonoBehaviour {
             // because it reads both.
             AddCurrentComboScore();
             RefreshTrickDisplay();
-            string result = ArrayListToString(currentComboList);
-            comboList.Add(result);
+            comboList.Add(ArrayListToString(currentComboList));
             currentComboList.Clear();
             // Cleared only after RefreshTrickDisplay, so the "SKETCHY!!!" line still shows for
             // this landing.
@@ -666,7 +665,7 @@ public partial class SkaterControl : MonoBehaviour {
                 overallComboMultiplier += 1.0f;
             }
         }
-        currentComboScore = (float)(currentComboScore / (overallComboMultiplier + 1.0f));
+        currentComboScore = currentComboScore / (overallComboMultiplier + 1.0f);
         currentComboScore = multiplier * currentComboScore;
         if(multiplier > 1){
             comboBonus = true;
@@ -791,7 +790,7 @@ public partial class SkaterControl : MonoBehaviour {
         // rows. Example: 6 rows with 4 visible gives an offset of 2 * trickRowOffsetAmount.
         // UpdateScrollingTrickText eases toward that offset.
         if(totalRows > textRowsVisible){
-            float offsetFloat = (float)totalRows - (float)textRowsVisible;
+            float offsetFloat = totalRows - textRowsVisible;
             trickDisplayOffsetY = offsetFloat * trickRowOffsetAmount;
         }
         // The combo bonus flags are consumed here, so the bonus is shown only on the first refresh
@@ -853,7 +852,7 @@ public partial class SkaterControl : MonoBehaviour {
         RaycastHit touchHit;
         Ray mouseRay = Camera.main.ScreenPointToRay(touchPos);
         if(Physics.Raycast(mouseRay, out touchHit)){
-            if(((object)touchHit.transform).Equals(buttonCheck)){
+            if(touchHit.transform.Equals(buttonCheck)){
                 return true;
             }
         }
@@ -865,7 +864,7 @@ public partial class SkaterControl : MonoBehaviour {
         RaycastHit touchHit;
         Ray mouseRay = Camera.main.ScreenPointToRay(mousePos);
         if(Physics.Raycast(mouseRay, out touchHit)){
-            if(((object)touchHit.transform).Equals(buttonCheck)){
+            if(touchHit.transform.Equals(buttonCheck)){
                 return true;
             }
         }
@@ -988,8 +987,7 @@ public partial class SkaterControl : MonoBehaviour {
     private void UpdateRotation(Tile currentTile) {
         // Tiles that do not apply rotation to the skater are treated as flat.
         if(currentTile.ApplyRotation(theSkater)){
-            float currRotation = currentTile.GetSlopeAtCollisionPoint(collisionPoint);
-            UpdateRotation(currRotation, currentTile.GetTileID());
+            UpdateRotation(currentTile.GetSlopeAtCollisionPoint(collisionPoint), currentTile.GetTileID());
         }
         else{
             UpdateRotation(0, currentTile.GetTileID());

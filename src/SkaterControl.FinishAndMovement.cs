@@ -660,8 +660,7 @@ public partial class SkaterControl : MonoBehaviour {
                             float angleValue = (90 / 2) / slopeValue;
                             // Same slope rule uphill; with a slope of -22.5 and x of 10, y becomes
                             // 5.
-                            float gravApply = upSlopeSpeedLoss * (slopeValue / 45.0f) * currentDelta;
-                            moveVector.x += gravApply;
+                            moveVector.x += upSlopeSpeedLoss * (slopeValue / 45.0f) * currentDelta;
                             moveVector.y = moveVector.x / -angleValue;
                         }
                         else

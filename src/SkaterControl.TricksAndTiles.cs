@@ -142,7 +142,7 @@ public partial class SkaterControl : MonoBehaviour {
 				cell.tilePos = new Vector3(tileWidth * currX, tileHeight * currY * -1.0f, tileZPos);
 				return cell;
 			}
-			return tileMappings[tileType] as Tile;
+			return tileMappings[tileType];
 		} else {
 			return null;	
 		}
@@ -702,13 +702,12 @@ public partial class SkaterControl : MonoBehaviour {
 		for(int i = 0; i < GlobalSettings.boulderStartPositions.Count; i++) {
 			Transform currItem = (Transform)GlobalSettings.boulderList[i];
 			currItem.position = (Vector3)GlobalSettings.boulderStartPositions[i];
-			Transform realBoulder = currItem;
 			
 			// Car components are reset only when locationNumberForObjects is 2 or 3, and only on
 			// items tagged "car".
 			if(locationNumberForObjects == 2 || locationNumberForObjects == 3) {
-				if(realBoulder.tag.Equals("car")) {
-					currentCar = (Car)realBoulder.GetComponent(typeof(Car));
+				if(currItem.tag.Equals("car")) {
+					currentCar = (Car)currItem.GetComponent(typeof(Car));
 					currentCar.ResetPosition();
 				}
 			}

@@ -308,7 +308,7 @@ public partial class SkaterControl : MonoBehaviour {
 				Vector2 facing = GetCurrentRotation();
 				UpdateRotation(facing.y, (int)facing.x);
 			} else if (currentMoveType == MOVE_SLAMMING) {
-				UpdateRotation(0, (int)0);
+				UpdateRotation(0, 0);
 			} else if (IsTricking()) {
 
 			}
