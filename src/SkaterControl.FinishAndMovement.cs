@@ -330,7 +330,7 @@ public partial class SkaterControl : MonoBehaviour {
         }
 
         // Credits follow level 15 of location 4, outside race mode.
-        if( !GlobalSettings.raceMode && levelNumberAtStart == 15 && locationNumberAtStart == 4 )
+        if( !GlobalSettings.raceMode && levelNumberAtStart == GlobalSettings.numberOfLevelsPerLocation && locationNumberAtStart == GlobalSettings.numberOfLocations )
         {
             showCredits = true;
         }

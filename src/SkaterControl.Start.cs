@@ -71,7 +71,7 @@ public partial class SkaterControl : MonoBehaviour {
         // it.
         if(GlobalSettings.raceMode && !GlobalSettings.liteMode)
         {
-          backToMenuPanel=5;
+          backToMenuPanel=GlobalSettings.racePanelNumber;
 		  GlobalSettings.SaveMenuCurrentPanel(backToMenuPanel);
         }
 		else if(GlobalSettings.raceMode && GlobalSettings.liteMode)

@@ -63,7 +63,7 @@ public partial class SkaterControl : MonoBehaviour {
 	}
 	
 	Vector2 GetCurrentTileIndex() {
-		return GetCurrentTileIndex(0);
+		return GetCurrentTileIndex(POINT_MID);
 	}
 	
 	Vector2 GetCurrentTileIndex(int pointID) {
@@ -76,10 +76,10 @@ public partial class SkaterControl : MonoBehaviour {
 			skaterRearPoint = theSkater.Find("LeftPoint");
 		}
 		Transform point = skaterMidPoint;
-		if(pointID == 0) {
+		if(pointID == POINT_MID) {
 			point = skaterMidPoint;
 		}
-		if(pointID == 1) {
+		if(pointID == POINT_REAR) {
 			point = skaterRearPoint;
 		}
 		// The half-tile shift rounds to the nearest tile, and y is negated because rows grow
@@ -583,7 +583,7 @@ public partial class SkaterControl : MonoBehaviour {
 			UpdatePushTrick(victoryFrames);
 		} else if(currentTrick == TRICK_RACE_LOST) {
 			UpdatePushTrick(raceLostFrames);
-		} else if(currentTrick != 0) {
+		} else if(currentTrick != TRICK_NONE) {
 			SetSkaterFrame(rollingFrame);
 		}
 	}

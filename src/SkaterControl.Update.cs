@@ -757,7 +757,7 @@ public partial class SkaterControl : MonoBehaviour {
 				GlobalSettings.SaveNumberOfRacesUnlocked(GlobalSettings.levelSelectCurrentLevelNumber);
 				if (levelNumberAtStart == GlobalSettings.numberOfRaces)
 				{
-					backToMenuPanel = 5;
+					backToMenuPanel = GlobalSettings.racePanelNumber;
 					nextBackToMenu = true;
 					showRaceCredits = true;
 				}
