@@ -110,19 +110,19 @@ public class LevelSetup : MonoBehaviour {
 		verts.Add(pos + new Vector3(0,-height,0));
 		debugVertCount += 4;
 		
-		float DIV_BY = (float)TILE_COUNT;
+		float DIV_BY = TILE_COUNT;
 		// Atlas cell of the tile, 11 per row. Tile 25 gives column 3, row 2, because the division
 		// is done on ints before the float conversion.
-		float xPos = (float)tileIndex%TILE_COUNT;
+		float xPos = tileIndex%TILE_COUNT;
 		float yPos = tileIndex/TILE_COUNT;
 
 		int xIndex = 0;
-		if(tileIndex>=11){
-			xIndex = tileIndex%11;
+		if(tileIndex>=TILE_COUNT){
+			xIndex = tileIndex%TILE_COUNT;
 		} else {
 			xIndex = tileIndex;
 		}
-		int yIndex = (tileIndex/11);
+		int yIndex = (tileIndex/TILE_COUNT);
 		float uvX = xIndex*(0.08984375f);
 		float uvY = yIndex*(0.08984375f);
 		float uvXPlus = (xIndex+1)*(0.08984375f);
