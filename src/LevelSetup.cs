@@ -343,13 +343,13 @@ public class LevelSetup : MonoBehaviour {
 						arrowPos.x += tileWidth/1.75f;
 						arrowPos.y -= tileWidth;
 						arrowPos.z = 0.01f;
-						Transform temp = (Instantiate(arrowMaster, arrowPos, arrowMaster.rotation));
+						Instantiate(arrowMaster, arrowPos, arrowMaster.rotation);
 					}
 					if(tileNum==GlobalSettings.starTokenID) {
 						obj = starMaster;
 						// Tokens are keyed by "x_y". Hashtable.Add throws on a duplicate key, so
 						// tokenHash has to be emptied before every load, as LoadMap does.
-						tokenHash.Add(x + "_" + y,(Transform)Instantiate(obj, posOut ,obj.rotation) );
+						tokenHash.Add(x + "_" + y,Instantiate(obj, posOut ,obj.rotation) );
 					}
 					if(tileNum==GlobalSettings.pitchForkID && locationInt==4) {
 						if(addMovingObjects) {
@@ -362,7 +362,7 @@ public class LevelSetup : MonoBehaviour {
 					}
 					if(tileNum==GlobalSettings.collectTokenID) {	// TOKEN
 						obj = tokenLIFE;
-						tokenHash.Add(x + "_" + y,(Transform)Instantiate(obj, posOut ,obj.rotation) );
+						tokenHash.Add(x + "_" + y,Instantiate(obj, posOut ,obj.rotation) );
 					} else if(tileNum==GlobalSettings.flamingBarrelID && locationInt==4) {
 						if(addMovingObjects) {
 							Vector3 barrelPos = pos;
@@ -404,7 +404,7 @@ public class LevelSetup : MonoBehaviour {
 							posOut.y += tileHeight/1.6f;
 						} 
 						if(addMovingObjects) {
-							Transform temp = (Transform)Instantiate(obj, obj.position ,obj.rotation);
+							Transform temp = Instantiate(obj, obj.position ,obj.rotation);
 							// z of -0.6 keeps obstacles off the terrain plane, which lies at z 0.
 							temp.position = new Vector3(posOut.x,posOut.y,-0.6f);
 							
@@ -413,11 +413,11 @@ public class LevelSetup : MonoBehaviour {
 							GlobalSettings.boulderList.Add(temp);
 							GlobalSettings.boulderStartPositions.Add(temp.position);
 							if(locationInt==1) {
-								((Transform)temp).tag = "bird";
+								temp.tag = "bird";
 							} else if(locationInt==2) {
-								((Transform)temp).tag = "bird";
+								temp.tag = "bird";
 							} else if(locationInt==3) {
-								((Transform)temp).tag = "bird";
+								temp.tag = "bird";
 							}
 						}
 					}
@@ -436,7 +436,7 @@ public class LevelSetup : MonoBehaviour {
 							posOut.y += tileHeight/1.6f;
 						}
 						if(addMovingObjects) {
-							Transform temp = (Transform)Instantiate(obj, obj.position ,obj.rotation);
+							Transform temp = Instantiate(obj, obj.position ,obj.rotation);
 							temp.position = new Vector3(posOut.x,posOut.y,-0.6f);
 							
 							GlobalSettings.boulderList.Add(temp);
@@ -444,16 +444,16 @@ public class LevelSetup : MonoBehaviour {
 							if(locationInt==1) {
 								// GetComponent returns null if the prefab lacks this component,
 								// and setting isSlow then throws NullReferenceException.
-								Boulder b = (Boulder)((Transform)temp).GetComponent(typeof(Boulder));
+								Boulder b = (Boulder)temp.GetComponent(typeof(Boulder));
 								b.isSlow = true;
 							} else if(locationInt==2) {
-								Scooter s = (Scooter)((Transform)temp).GetComponent(typeof(Scooter));
+								Scooter s = (Scooter)temp.GetComponent(typeof(Scooter));
 								s.isSlow = true;
 							} else if(locationInt==3) {
-								Buggy b = (Buggy)((Transform)temp).GetComponent(typeof(Buggy));
+								Buggy b = (Buggy)temp.GetComponent(typeof(Buggy));
 								b.isSlow = true;
 							} else if(locationInt==4) {
-								Boulder s = (Boulder)((Transform)temp).GetComponent(typeof(Boulder));
+								Boulder s = (Boulder)temp.GetComponent(typeof(Boulder));
 								s.isSlow = true;
 							}
 						}
@@ -476,7 +476,7 @@ public class LevelSetup : MonoBehaviour {
 							posOut.y += tileHeight/1.6f;
 						}
 						if(addMovingObjects) {
-							Transform temp = (Transform)Instantiate(obj, obj.position ,obj.rotation);
+							Transform temp = Instantiate(obj, obj.position ,obj.rotation);
 							temp.position = new Vector3(posOut.x,posOut.y,-0.6f);
 							
 							GlobalSettings.boulderList.Add(temp);
@@ -502,17 +502,17 @@ public class LevelSetup : MonoBehaviour {
 							posOut.y += tileHeight/1.6f;
 						}
 						if(addMovingObjects) {
-							Transform temp = (Transform)Instantiate(obj, obj.position ,obj.rotation);
+							Transform temp = Instantiate(obj, obj.position ,obj.rotation);
 							temp.position = new Vector3(posOut.x,posOut.y,-0.6f);
 							
 							if(locationInt==1) {
-								((Transform)temp).tag = "boulder";
+								temp.tag = "boulder";
 							} else if(locationInt==2) {
-								((Transform)temp).tag = "car";
+								temp.tag = "car";
 							} else if(locationInt==3) {
-								((Transform)temp).tag = "car";
+								temp.tag = "car";
 							} else if(locationInt==4) {
-								((Transform)temp).tag = "boulder";
+								temp.tag = "boulder";
 							}
 							
 							GlobalSettings.boulderList.Add(temp);
@@ -521,15 +521,15 @@ public class LevelSetup : MonoBehaviour {
 								// With carCount starting at 0, the first car is red, then blue,
 								// then black, repeating.
 								if(carCount % 3 == 0) {
-									((Transform)temp).GetComponent<Renderer>().material = carBlackMaterial;
+									temp.GetComponent<Renderer>().material = carBlackMaterial;
 								} else if(carCount % 3 == 1) {
-									((Transform)temp).GetComponent<Renderer>().material = carRedMaterial;
+									temp.GetComponent<Renderer>().material = carRedMaterial;
 								} else if(carCount % 3 == 2) {
-									((Transform)temp).GetComponent<Renderer>().material = carBlueMaterial;
+									temp.GetComponent<Renderer>().material = carBlueMaterial;
 								}
-								Transform wheelLHS = (Transform)Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
-								Transform wheelRHS = (Transform)Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
-								Car c = (Car)((Transform)temp).GetComponent(typeof(Car));
+								Transform wheelLHS = Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
+								Transform wheelRHS = Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
+								Car c = (Car)temp.GetComponent(typeof(Car));
 								c.lhsWheel = wheelLHS;
 								c.rhsWheel = wheelRHS;
 								// Wheel slots use the car's index in boulderList, which holds the
@@ -538,11 +538,11 @@ public class LevelSetup : MonoBehaviour {
 								GlobalSettings.lhsWheelList[GlobalSettings.boulderList.Count-1] = wheelLHS;
 								GlobalSettings.rhsWheelList[GlobalSettings.boulderList.Count-1] = wheelRHS;
 							} else if(locationInt==3) {
-								((Transform)temp).GetComponent<Renderer>().material = carBlackMaterial;
+								temp.GetComponent<Renderer>().material = carBlackMaterial;
 								// Location 3 cars are always black.
-								Transform wheelLHS = (Transform)Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
-								Transform wheelRHS = (Transform)Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
-								Car c = (Car)((Transform)temp).GetComponent(typeof(Car));
+								Transform wheelLHS = Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
+								Transform wheelRHS = Instantiate(wheelMaster, wheelMaster.position ,wheelMaster.rotation);
+								Car c = (Car)temp.GetComponent(typeof(Car));
 								c.lhsWheel = wheelLHS;
 								c.rhsWheel = wheelRHS;
 								GlobalSettings.lhsWheelList[GlobalSettings.boulderList.Count-1] = wheelLHS;
