@@ -310,21 +310,21 @@ public class LevelSetup : MonoBehaviour {
 					
 					if(tileNum==GlobalSettings.flamingPipeID && locationInt==3) {
 						if(addMovingObjects) {
-							Vector3 shroomPos = pos;
-							shroomPos.x += tileWidth/2;
-							shroomPos.y -= tileWidth/80;
-							shroomPos.z = -0.92f;
-							GlobalSettings.flamingBarrelList.Add(Instantiate(flamingBarrelMaster, shroomPos, flamingBarrelMaster.rotation));
+							Vector3 barrelPos = pos;
+							barrelPos.x += tileWidth/2;
+							barrelPos.y -= tileWidth/80;
+							barrelPos.z = -0.92f;
+							GlobalSettings.flamingBarrelList.Add(Instantiate(flamingBarrelMaster, barrelPos, flamingBarrelMaster.rotation));
 						}
 						AddTile(pos, tileWidth, tileHeight, tileNum);	// Make tile above the flaming barrel
 					}
 					else if(tileNum==GlobalSettings.campFireID && locationInt==1) {
 						if(addMovingObjects) {
-							Vector3 shroomPos = pos;
-							shroomPos.x += tileWidth/2;
-							shroomPos.y -= tileWidth/7;
-							shroomPos.z = 0.2f;
-							GlobalSettings.flamingBarrelList.Add(Instantiate(flamingBarrelMaster, shroomPos, flamingBarrelMaster.rotation));
+							Vector3 barrelPos = pos;
+							barrelPos.x += tileWidth/2;
+							barrelPos.y -= tileWidth/7;
+							barrelPos.z = 0.2f;
+							GlobalSettings.flamingBarrelList.Add(Instantiate(flamingBarrelMaster, barrelPos, flamingBarrelMaster.rotation));
 						}
 						AddTile(pos, tileWidth, tileHeight, tileNum);
 					}

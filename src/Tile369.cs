@@ -15,14 +15,12 @@ public class Tile369 : Tile {
 	public override bool CheckCollision (Transform skaterTransform, Transform collisionPoint, bool forceSnapTo) {
 		var tileX = this.tilePos.x - this.tileWidth / 2;
 		var tileY = this.tilePos.y + this.tileHeight / 2;
-		// collX holds the point's y and collY below holds its x; the names are swapped but the
-		// math uses them correctly.
-		var collX = collisionPoint.position.y;
-		var verticalDist = tileY-collX;
+		var collY = collisionPoint.position.y;
+		var verticalDist = tileY-collY;
 		var threshold = (this.tileWidth / 2) + Tile.collisionBuffer;
 	
-		var collY = collisionPoint.position.x;
-		var horizontalDist = collY - tileX;
+		var collX = collisionPoint.position.x;
+		var horizontalDist = collX - tileX;
 		if(verticalDist > threshold || forceSnapTo) {
 			// Snapping happens only past two thirds of the width, so the left two thirds never
 			// lift the skater.
