@@ -156,8 +156,6 @@ public class Tile {
 			float skaterRot = skaterTransform.rotation.eulerAngles.z;
 			
 			// Scales the z angle to a fraction of a turn, so 90 degrees gives 0.25.
-			float skaterRotMod = skaterRot / 360;
-			
-			return skaterRotMod;
+			return skaterRot / 360;
 	}
 }

@@ -18,8 +18,7 @@ public class Tile2 : Tile {
 		// 0.5 right of the left edge, 0.25 gives -11.25 degrees.
 		float difference = moddedDistanceFromBottom/tileWidth;
 
-		float angle = difference*-45;
-		return angle;
+		return difference*-45;
 	}
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{

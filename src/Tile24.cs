@@ -16,8 +16,7 @@ public class Tile24 : Tile {
 		float difference = moddedDistanceFromBottom/tileWidth;
 
 		// At the centre the fraction is 0.5, giving 22.5 degrees.
-		float angle = difference*45;
-		return angle;
+		return difference*45;
 	}
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{

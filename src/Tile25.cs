@@ -16,8 +16,7 @@ public class Tile25 : Tile {
 		float difference = moddedDistanceFromBottom/tileWidth;
 
 		// At the centre this is -45+22.5 = -22.5 degrees.
-		float angle = -45+difference*45;
-		return angle;
+		return -45+difference*45;
 	}
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{

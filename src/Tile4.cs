@@ -16,9 +16,7 @@ public class Tile4 : Tile {
 		var horiDistance = referencePoint.position.x - tileX;
 		var tileFactor = horiDistance / this.tileWidth;
 		// Example: halfway across gives tileFactor 0.5 and an angle of -22.5 degrees.
-		var calcAngle = -45 + (tileFactor * 45);
-		
-		return calcAngle;
+		return -45 + (tileFactor * 45);
 	}
 	
 	public override bool CheckCollision (Transform skaterTransform, Transform collisionPoint, bool forceSnapTo) {

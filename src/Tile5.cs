@@ -16,9 +16,7 @@ public class Tile5 : Tile {
 		var horiDistance = referencePoint.position.x - tileX;
 		var tileFactor = horiDistance / this.tileWidth;
 		// Example: three quarters across gives 0.75 * 45 = 33.75 degrees.
-		var calcAngle = tileFactor*45;
-		
-		return calcAngle;
+		return tileFactor*45;
 	}
 	
 	public override bool IsCurvedTile () {
