@@ -606,7 +606,7 @@ public class MenuScript_A : MonoBehaviour {
 				if(locationBackButtonPressed){
 
 				} else {
-					SwipeSus();
+					UpdateLocationSwipe();
 				}
 			} else {
 				if(CheckButtonDown()){
@@ -659,7 +659,7 @@ public class MenuScript_A : MonoBehaviour {
 	/// Populates the location panels text values.
 	/// </summary>
 	private void PopulateLocationPanelTexts(){
-		int numOfLevelsU1 = GlobalSettings.numberOfLevelsUnlocked[0];
+		int numOfLevelsUnlocked1 = GlobalSettings.numberOfLevelsUnlocked[0];
 		TextMesh textmeshLevelsUnlocked1 = locationMenuPanelLevelsUnlocked1.GetComponent("TextMesh") as TextMesh;
 		TextMesh textmeshLevelsUnlocked2 = locationMenuPanelLevelsUnlocked2.GetComponent("TextMesh") as TextMesh;
 		TextMesh textmeshLevelsUnlocked3 = locationMenuPanelLevelsUnlocked3.GetComponent("TextMesh") as TextMesh;
@@ -1046,13 +1046,13 @@ public class MenuScript_A : MonoBehaviour {
 	/// <summary>
 	/// Shows the GUI button.
 	/// </summary>
-	/// <param name="buttonToHide">Button to hide.</param>
-	private void ShowGUIButton(Transform buttonToHide){
-		if(buttonToHide == null){
+	/// <param name="buttonToShow">Button to show.</param>
+	private void ShowGUIButton(Transform buttonToShow){
+		if(buttonToShow == null){
 			return;
 		}
-		if(buttonToHide.position.x < -200.0f){
-			buttonToHide.position = new Vector3(buttonToHide.position.x + 99999.0f,buttonToHide.position.y,buttonToHide.position.z);				
+		if(buttonToShow.position.x < -200.0f){
+			buttonToShow.position = new Vector3(buttonToShow.position.x + 99999.0f,buttonToShow.position.y,buttonToShow.position.z);				
 		}	
 	}
 #endregion	
@@ -1574,9 +1574,9 @@ public class MenuScript_A : MonoBehaviour {
 #endregion	
 #region swipe 
 	/// <summary>
-	/// Swipes the sus.
+	/// Updates the location swipe.
 	/// </summary>
-	private void SwipeSus(){
+	private void UpdateLocationSwipe(){
 		for (int i = 0; i < Input.touchCount; i++) {
 			Touch touch = Input.GetTouch(i);
 			int currentFingerID = touch.fingerId;
@@ -1743,12 +1743,12 @@ public class MenuScript_A : MonoBehaviour {
 
 		meshfilter.mesh = m;
 		
-		Vector3 bottomLeft = new Vector3(-quadWidth / 2.0f,quadHeight / 2.0f,0);
+		Vector3 topLeft = new Vector3(-quadWidth / 2.0f,quadHeight / 2.0f,0);
 				
-		vertices[0] = bottomLeft;
-		vertices[1] = bottomLeft + new Vector3(quadWidth,0.0f,0.0f);
-		vertices[2] = bottomLeft + new Vector3(quadWidth,-quadHeight,0.0f);
-		vertices[3] = bottomLeft + new Vector3(0.0f,-quadHeight,0.0f);		
+		vertices[0] = topLeft;
+		vertices[1] = topLeft + new Vector3(quadWidth,0.0f,0.0f);
+		vertices[2] = topLeft + new Vector3(quadWidth,-quadHeight,0.0f);
+		vertices[3] = topLeft + new Vector3(0.0f,-quadHeight,0.0f);		
 		
 		float minUV_X = atlasCoords[0]/textureWidth;
 		float minUV_Y = 1.0f-atlasCoords[1]/textureHeight;		

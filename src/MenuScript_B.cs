@@ -747,40 +747,40 @@ public class MenuScript_B : MonoBehaviour {
 				trueRow = row + 1;
 				
 				//Lives
-				float tempLives = 999999; 
+				float zTrueLives = 999999; 
 				float xTrueLives = livesX + (col * buttonXStep);
 				float yTrueLives = livesY + (row * buttonYStep);
 				
 				if(GlobalSettings.HasAchievement(trueRow, trueColumn, GlobalSettings.ACHIEVE_TYPE_LIVES)){
 					
 					
-					tempLives = achievementLivesMaster.position.z;
-					achievementLivesList.Add((Transform)Instantiate(achievementLivesMaster, new Vector3(xTrueLives, yTrueLives, tempLives), achievementLivesMaster.rotation));
+					zTrueLives = achievementLivesMaster.position.z;
+					achievementLivesList.Add((Transform)Instantiate(achievementLivesMaster, new Vector3(xTrueLives, yTrueLives, zTrueLives), achievementLivesMaster.rotation));
 				}
 				
 				//Score
-				float tempScore = 999999; 
+				float zTrueScore = 999999; 
 				float xTrueScore = scoreX + (col * buttonXStep);
 				float yTrueScore = scoreY + (row * buttonYStep);
 
 				if(GlobalSettings.HasAchievement(trueRow, trueColumn, GlobalSettings.ACHIEVE_TYPE_SCORE)){
 					
 					
-					tempScore = achievementScoreMaster.position.z;
-					achievementScoreList.Add((Transform)Instantiate(achievementScoreMaster, new Vector3(xTrueScore, yTrueScore, tempScore), achievementScoreMaster.rotation));
+					zTrueScore = achievementScoreMaster.position.z;
+					achievementScoreList.Add((Transform)Instantiate(achievementScoreMaster, new Vector3(xTrueScore, yTrueScore, zTrueScore), achievementScoreMaster.rotation));
 				}
 				
 				//Token
 				
-				float tempToken = 999999; 
+				float zTrueToken = 999999; 
 				float xTrueToken = tokenX + (col * buttonXStep);
 				float yTrueToken = tokenY + (row * buttonYStep);
 
 				if(GlobalSettings.HasAchievement(trueRow, trueColumn, GlobalSettings.ACHIEVE_TYPE_TOKENS)){
 					
 					
-					tempToken = achievementTokenMaster.position.z;
-					achievementTokenList.Add((Transform)Instantiate(achievementTokenMaster, new Vector3(xTrueToken, yTrueToken, tempToken), achievementTokenMaster.rotation));
+					zTrueToken = achievementTokenMaster.position.z;
+					achievementTokenList.Add((Transform)Instantiate(achievementTokenMaster, new Vector3(xTrueToken, yTrueToken, zTrueToken), achievementTokenMaster.rotation));
 				}
 				
 			}
@@ -820,40 +820,40 @@ public class MenuScript_B : MonoBehaviour {
 				cardCount ++;
 				
 				//Lives
-				float tempLives = 999999; 
+				float zTrueLives = 999999; 
 				float xTrueLives = livesX + (col * buttonXStep);
 				float yTrueLives = livesY + (row * buttonYStep);
 				
 				if(GlobalSettings.HasAchievement(GlobalSettings.levelSelectCurrentLocationNumber, cardCount, GlobalSettings.ACHIEVE_TYPE_LIVES)){
 					
 					
-					tempLives = achievementLivesMaster.position.z;
-					achievementLivesList.Add((Transform)Instantiate(achievementLivesMaster, new Vector3(xTrueLives, yTrueLives, tempLives), achievementLivesMaster.rotation));
+					zTrueLives = achievementLivesMaster.position.z;
+					achievementLivesList.Add((Transform)Instantiate(achievementLivesMaster, new Vector3(xTrueLives, yTrueLives, zTrueLives), achievementLivesMaster.rotation));
 				}
 				
 				//Score
-				float tempScore = 999999; 
+				float zTrueScore = 999999; 
 				float xTrueScore = scoreX + (col * buttonXStep);
 				float yTrueScore = scoreY + (row * buttonYStep);
 
 				if(GlobalSettings.HasAchievement(GlobalSettings.levelSelectCurrentLocationNumber, cardCount, GlobalSettings.ACHIEVE_TYPE_SCORE)){
 					
 					
-					tempScore = achievementScoreMaster.position.z;
-					achievementScoreList.Add((Transform)Instantiate(achievementScoreMaster, new Vector3(xTrueScore, yTrueScore, tempScore), achievementScoreMaster.rotation));
+					zTrueScore = achievementScoreMaster.position.z;
+					achievementScoreList.Add((Transform)Instantiate(achievementScoreMaster, new Vector3(xTrueScore, yTrueScore, zTrueScore), achievementScoreMaster.rotation));
 				}
 				
 				//Token
 				
-				float tempToken = 999999; 
+				float zTrueToken = 999999; 
 				float xTrueToken = tokenX + (col * buttonXStep);
 				float yTrueToken = tokenY + (row * buttonYStep);
 
 				if(GlobalSettings.HasAchievement(GlobalSettings.levelSelectCurrentLocationNumber, cardCount, GlobalSettings.ACHIEVE_TYPE_TOKENS)){
 					
 					
-					tempToken = achievementTokenMaster.position.z;
-					achievementTokenList.Add((Transform)Instantiate(achievementTokenMaster, new Vector3(xTrueToken, yTrueToken, tempToken), achievementTokenMaster.rotation));
+					zTrueToken = achievementTokenMaster.position.z;
+					achievementTokenList.Add((Transform)Instantiate(achievementTokenMaster, new Vector3(xTrueToken, yTrueToken, zTrueToken), achievementTokenMaster.rotation));
 				}
 				
 			}
@@ -1087,12 +1087,12 @@ public class MenuScript_B : MonoBehaviour {
 	/// currently left of -200, so repeated calls do nothing. A null slot, such as a race button
 	/// that was never created, is ignored.
 	/// </summary>
-	private void ShowGUIButton(Transform buttonToHide){
-		if(buttonToHide == null){
+	private void ShowGUIButton(Transform buttonToShow){
+		if(buttonToShow == null){
 			return;
 		}
-		if(buttonToHide.position.x < -200){
-			buttonToHide.position = new Vector3(buttonToHide.position.x + 99999, buttonToHide.position.y, buttonToHide.position.z);
+		if(buttonToShow.position.x < -200){
+			buttonToShow.position = new Vector3(buttonToShow.position.x + 99999, buttonToShow.position.y, buttonToShow.position.z);
 		}
 	}
 	
