@@ -188,9 +188,9 @@ public class MenuScript_B : MonoBehaviour {
 
 		}
 
-		levelSelectButtons = new Transform[15];
-		levelSelectButtonsLocked = new Transform[15];
-		levelSelectNumbers = new Transform[15];
+		levelSelectButtons = new Transform[GlobalSettings.numberOfLevelsPerLocation];
+		levelSelectButtonsLocked = new Transform[GlobalSettings.numberOfLevelsPerLocation];
+		levelSelectNumbers = new Transform[GlobalSettings.numberOfLevelsPerLocation];
 		raceButtons = new Transform[15];
 		raceButtonsLocked = new Transform[15];
 		raceNumbers = new Transform[15];
@@ -238,14 +238,14 @@ public class MenuScript_B : MonoBehaviour {
 		// Panel 5 is the race menu; any other panel number is a location number. Only location
 		// panels update the current location, so leaving the race menu keeps the last location
 		// chosen.
-		if(GlobalSettings.menuCurrentPanelNumber != 5){
+		if(GlobalSettings.menuCurrentPanelNumber != GlobalSettings.racePanelNumber){
 			GlobalSettings.levelSelectCurrentLocationNumber = GlobalSettings.menuCurrentPanelNumber;
 		}
 		
 		DisableAllCameras();
 		
 		//Ok, lets Setup the menu mode here
-		if(GlobalSettings.menuCurrentPanelNumber == 5){
+		if(GlobalSettings.menuCurrentPanelNumber == GlobalSettings.racePanelNumber){
 			SetMenuMode(MENU_RACE);
 			// With 15 or fewer races unlocked, every slot on page 2 would be locked, so the menu
 			// always opens on page 1. Otherwise it returns to the page that was last shown.
