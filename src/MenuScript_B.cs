@@ -390,13 +390,13 @@ public class MenuScript_B : MonoBehaviour {
 				}
 				x = col * buttonXStep;
 				if(!levelLocked){
-					levelSelectButtons[cardCount] = (Transform)Instantiate(levelSelectButton_MASTER, new Vector3(levelSelectButton_MASTER.position.x + x, levelSelectButton_MASTER.position.y+y, levelSelectButton_MASTER.position.z), levelSelectButton_MASTER.rotation);
+					levelSelectButtons[cardCount] = Instantiate(levelSelectButton_MASTER, new Vector3(levelSelectButton_MASTER.position.x + x, levelSelectButton_MASTER.position.y+y, levelSelectButton_MASTER.position.z), levelSelectButton_MASTER.rotation);
 					levelSelectNumbers[cardCount] =
-					(Transform)Instantiate(levelSelectButtonNumber_MASTER, new Vector3(levelSelectButtonNumber_MASTER.position.x + x, levelSelectButtonNumber_MASTER.position.y+y, levelSelectButtonNumber_MASTER.position.z), levelSelectButtonNumber_MASTER.rotation);
+					Instantiate(levelSelectButtonNumber_MASTER, new Vector3(levelSelectButtonNumber_MASTER.position.x + x, levelSelectButtonNumber_MASTER.position.y+y, levelSelectButtonNumber_MASTER.position.z), levelSelectButtonNumber_MASTER.rotation);
 					TextMesh tm = (TextMesh)levelSelectNumbers[cardCount].GetComponent(typeof(TextMesh));
 					tm.text = "" + (cardCount+1);
 				}else{
-					levelSelectButtonsLocked[cardCount] = (Transform)Instantiate(levelSelectButtonLocked_MASTER, new Vector3(levelSelectButton_MASTER.position.x + x, levelSelectButton_MASTER.position.y+y, levelSelectButton_MASTER.position.z), levelSelectButton_MASTER.rotation);
+					levelSelectButtonsLocked[cardCount] = Instantiate(levelSelectButtonLocked_MASTER, new Vector3(levelSelectButton_MASTER.position.x + x, levelSelectButton_MASTER.position.y+y, levelSelectButton_MASTER.position.z), levelSelectButton_MASTER.rotation);
 				}
 				cardCount++;
 			}
@@ -435,12 +435,12 @@ public class MenuScript_B : MonoBehaviour {
 				}
 				x = col * buttonXStep;
 				if(!levelLocked){
-					levelSelectButtons[cardCount] = (Transform)Instantiate(levelSelectButton_MASTER, new Vector3(levelSelectButton_MASTER.position.x + x, levelSelectButton_MASTER.position.y+y, levelSelectButton_MASTER.position.z), levelSelectButton_MASTER.rotation);
-					levelSelectNumbers[cardCount] = (Transform)Instantiate(levelSelectButtonNumber_MASTER, new Vector3(levelSelectButtonNumber_MASTER.position.x + x, levelSelectButtonNumber_MASTER.position.y+y, levelSelectButtonNumber_MASTER.position.z), levelSelectButtonNumber_MASTER.rotation);
+					levelSelectButtons[cardCount] = Instantiate(levelSelectButton_MASTER, new Vector3(levelSelectButton_MASTER.position.x + x, levelSelectButton_MASTER.position.y+y, levelSelectButton_MASTER.position.z), levelSelectButton_MASTER.rotation);
+					levelSelectNumbers[cardCount] = Instantiate(levelSelectButtonNumber_MASTER, new Vector3(levelSelectButtonNumber_MASTER.position.x + x, levelSelectButtonNumber_MASTER.position.y+y, levelSelectButtonNumber_MASTER.position.z), levelSelectButtonNumber_MASTER.rotation);
 					TextMesh tm = (TextMesh)levelSelectNumbers[cardCount].GetComponent(typeof(TextMesh));
 					tm.text = "" + (cardCount+1);
 				}else{
-					levelSelectButtonsLocked[cardCount] = (Transform)Instantiate(levelSelectButtonLocked_MASTER, new Vector3(levelSelectButton_MASTER.position.x + x, levelSelectButton_MASTER.position.y+y, levelSelectButton_MASTER.position.z), levelSelectButton_MASTER.rotation);
+					levelSelectButtonsLocked[cardCount] = Instantiate(levelSelectButtonLocked_MASTER, new Vector3(levelSelectButton_MASTER.position.x + x, levelSelectButton_MASTER.position.y+y, levelSelectButton_MASTER.position.z), levelSelectButton_MASTER.rotation);
 				}
 				
 				cardCount++;
@@ -512,8 +512,8 @@ public class MenuScript_B : MonoBehaviour {
 						ShowGUIButton(raceButtons[cardCount]);
 						ShowGUIButton(raceNumbers[cardCount]);
 					}else{
-					raceButtons[cardCount] = (Transform)Instantiate(raceButton_MASTER, new Vector3(raceButton_MASTER.position.x + x, raceButton_MASTER.position.y+y, raceButton_MASTER.position.z), raceButton_MASTER.rotation);
-					raceNumbers[cardCount] = (Transform)Instantiate(raceButtonNumber_MASTER, new Vector3(raceButtonNumber_MASTER.position.x + x, raceButtonNumber_MASTER.position.y+y, raceButtonNumber_MASTER.position.z), raceButtonNumber_MASTER.rotation);
+					raceButtons[cardCount] = Instantiate(raceButton_MASTER, new Vector3(raceButton_MASTER.position.x + x, raceButton_MASTER.position.y+y, raceButton_MASTER.position.z), raceButton_MASTER.rotation);
+					raceNumbers[cardCount] = Instantiate(raceButtonNumber_MASTER, new Vector3(raceButtonNumber_MASTER.position.x + x, raceButtonNumber_MASTER.position.y+y, raceButtonNumber_MASTER.position.z), raceButtonNumber_MASTER.rotation);
 					Debug.Log ("BUG: levelCreatedNumber:" + levelCreatedNumber);
 					}
 					
@@ -534,7 +534,7 @@ public class MenuScript_B : MonoBehaviour {
 					if(raceButtonsLocked[cardCount] != null){
 						ShowGUIButton(raceButtonsLocked[cardCount]);
 					}else{
-					raceButtonsLocked[cardCount] = (Transform)Instantiate(raceButtonLocked_MASTER, new Vector3(raceButton_MASTER.position.x + x, raceButton_MASTER.position.y+y, raceButton_MASTER.position.z), raceButton_MASTER.rotation);
+					raceButtonsLocked[cardCount] = Instantiate(raceButtonLocked_MASTER, new Vector3(raceButton_MASTER.position.x + x, raceButton_MASTER.position.y+y, raceButton_MASTER.position.z), raceButton_MASTER.rotation);
 					}
 				}
 				
@@ -671,7 +671,7 @@ public class MenuScript_B : MonoBehaviour {
 				
 				if(GlobalSettings.raceFlags[levelCreatedNumber-1] >= 1){
 					if(achievementFlag1List[achievementCountNumber] == null){
-					achievementFlag1List[achievementCountNumber] = (Transform)Instantiate(achievementFlag1Master, achievementFlag1Master.position, achievementFlag1Master.rotation);
+					achievementFlag1List[achievementCountNumber] = Instantiate(achievementFlag1Master, achievementFlag1Master.position, achievementFlag1Master.rotation);
 					}
 					achievementFlag1List[achievementCountNumber].position = new Vector3(xTrue, yTrue, flagPos1);
 				}else if(achievementFlag1List[achievementCountNumber] != null){
@@ -680,7 +680,7 @@ public class MenuScript_B : MonoBehaviour {
 				
 				if(GlobalSettings.raceFlags[levelCreatedNumber-1] >= 2){
 					if(achievementFlag2List[achievementCountNumber] == null){
-					achievementFlag2List[achievementCountNumber] = (Transform)Instantiate(achievementFlag2Master, achievementFlag2Master.position, achievementFlag2Master.rotation);
+					achievementFlag2List[achievementCountNumber] = Instantiate(achievementFlag2Master, achievementFlag2Master.position, achievementFlag2Master.rotation);
 					}
 					achievementFlag2List[achievementCountNumber].position = new Vector3(xTrue2, yTrue2, flagPos2);
 				}else if(achievementFlag2List[achievementCountNumber] != null){
@@ -689,7 +689,7 @@ public class MenuScript_B : MonoBehaviour {
 				
 				if(GlobalSettings.raceFlags[levelCreatedNumber-1] >= 3){
 					if(achievementFlag3List[achievementCountNumber] == null){
-					achievementFlag3List[achievementCountNumber] = (Transform)Instantiate(achievementFlag3Master, achievementFlag3Master.position, achievementFlag3Master.rotation);
+					achievementFlag3List[achievementCountNumber] = Instantiate(achievementFlag3Master, achievementFlag3Master.position, achievementFlag3Master.rotation);
 					}
 					achievementFlag3List[achievementCountNumber].position = new Vector3(xTrue3, yTrue3, flagPos3);
 				}else if(achievementFlag3List[achievementCountNumber] != null){
@@ -755,7 +755,7 @@ public class MenuScript_B : MonoBehaviour {
 					
 					
 					zTrueLives = achievementLivesMaster.position.z;
-					achievementLivesList.Add((Transform)Instantiate(achievementLivesMaster, new Vector3(xTrueLives, yTrueLives, zTrueLives), achievementLivesMaster.rotation));
+					achievementLivesList.Add(Instantiate(achievementLivesMaster, new Vector3(xTrueLives, yTrueLives, zTrueLives), achievementLivesMaster.rotation));
 				}
 				
 				//Score
@@ -767,7 +767,7 @@ public class MenuScript_B : MonoBehaviour {
 					
 					
 					zTrueScore = achievementScoreMaster.position.z;
-					achievementScoreList.Add((Transform)Instantiate(achievementScoreMaster, new Vector3(xTrueScore, yTrueScore, zTrueScore), achievementScoreMaster.rotation));
+					achievementScoreList.Add(Instantiate(achievementScoreMaster, new Vector3(xTrueScore, yTrueScore, zTrueScore), achievementScoreMaster.rotation));
 				}
 				
 				//Token
@@ -780,7 +780,7 @@ public class MenuScript_B : MonoBehaviour {
 					
 					
 					zTrueToken = achievementTokenMaster.position.z;
-					achievementTokenList.Add((Transform)Instantiate(achievementTokenMaster, new Vector3(xTrueToken, yTrueToken, zTrueToken), achievementTokenMaster.rotation));
+					achievementTokenList.Add(Instantiate(achievementTokenMaster, new Vector3(xTrueToken, yTrueToken, zTrueToken), achievementTokenMaster.rotation));
 				}
 				
 			}
@@ -828,7 +828,7 @@ public class MenuScript_B : MonoBehaviour {
 					
 					
 					zTrueLives = achievementLivesMaster.position.z;
-					achievementLivesList.Add((Transform)Instantiate(achievementLivesMaster, new Vector3(xTrueLives, yTrueLives, zTrueLives), achievementLivesMaster.rotation));
+					achievementLivesList.Add(Instantiate(achievementLivesMaster, new Vector3(xTrueLives, yTrueLives, zTrueLives), achievementLivesMaster.rotation));
 				}
 				
 				//Score
@@ -840,7 +840,7 @@ public class MenuScript_B : MonoBehaviour {
 					
 					
 					zTrueScore = achievementScoreMaster.position.z;
-					achievementScoreList.Add((Transform)Instantiate(achievementScoreMaster, new Vector3(xTrueScore, yTrueScore, zTrueScore), achievementScoreMaster.rotation));
+					achievementScoreList.Add(Instantiate(achievementScoreMaster, new Vector3(xTrueScore, yTrueScore, zTrueScore), achievementScoreMaster.rotation));
 				}
 				
 				//Token
@@ -853,7 +853,7 @@ public class MenuScript_B : MonoBehaviour {
 					
 					
 					zTrueToken = achievementTokenMaster.position.z;
-					achievementTokenList.Add((Transform)Instantiate(achievementTokenMaster, new Vector3(xTrueToken, yTrueToken, zTrueToken), achievementTokenMaster.rotation));
+					achievementTokenList.Add(Instantiate(achievementTokenMaster, new Vector3(xTrueToken, yTrueToken, zTrueToken), achievementTokenMaster.rotation));
 				}
 				
 			}
