@@ -81,13 +81,13 @@ public class StartSceneScript : MonoBehaviour {
 		
 		// The screen is set only when the device reports a landscape orientation; other readings
 		// leave it unchanged.
-		DeviceOrientation test = Input.deviceOrientation;
-		if(test == DeviceOrientation.LandscapeLeft)
+		DeviceOrientation orientation = Input.deviceOrientation;
+		if(orientation == DeviceOrientation.LandscapeLeft)
 		{
 			Screen.orientation = ScreenOrientation.LandscapeLeft;
 		}
 		
-		else if(test == DeviceOrientation.LandscapeRight)
+		else if(orientation == DeviceOrientation.LandscapeRight)
 		{
 			Screen.orientation = ScreenOrientation.LandscapeRight;
 		}
