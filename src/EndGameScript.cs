@@ -134,11 +134,11 @@ public class EndGameScript : MonoBehaviour
 		}
 	}
 	
-	void ShowGUIButton(Transform buttonToHide)
+	void ShowGUIButton(Transform buttonToShow)
 	{
-		if(buttonToHide.position.x < -200.0f)
+		if(buttonToShow.position.x < -200.0f)
 		{
-			buttonToHide.position = new Vector3(buttonToHide.position.x + 99999.0f, buttonToHide.position.y, buttonToHide.position.z);
+			buttonToShow.position = new Vector3(buttonToShow.position.x + 99999.0f, buttonToShow.position.y, buttonToShow.position.z);
 		}
 	}
 	
