@@ -181,7 +181,7 @@ public partial class SkaterControl : MonoBehaviour
 		{
 			// Grind pitch rises 0.2 for every 25 units of speed above 25. For example,
 			// moveVector.x 50 gives pitch 1.2 and moveVector.x 0 gives 0.8.
-			float speed = ((moveVector.x - 25f) / 25f) * 0.2f;
+			float pitchOffset = ((moveVector.x - 25f) / 25f) * 0.2f;
 
 			if (currTile != null)
 			{
@@ -189,11 +189,11 @@ public partial class SkaterControl : MonoBehaviour
 				// Otherwise the rail grind source changes.
 				if (currTile.IsLedge(theSkater) || useLedgeSoundOnRails == true )
 				{
-					soundLedgeGrind.GetComponent<AudioSource>().pitch = 1f + speed;
+					soundLedgeGrind.GetComponent<AudioSource>().pitch = 1f + pitchOffset;
 				}
 				else
 				{
-					soundRailGrind.GetComponent<AudioSource>().pitch = 1f + speed;
+					soundRailGrind.GetComponent<AudioSource>().pitch = 1f + pitchOffset;
 				}
 			}
 		}
@@ -201,13 +201,13 @@ public partial class SkaterControl : MonoBehaviour
 		{
 			// Rolling pitch is twice as sensitive as grind pitch. moveVector.x 50 gives 1.4 and
 			// moveVector.x 0 gives 0.6.
-			float speed = ((moveVector.x - 25f) / 25f) * 0.4f;
+			float pitchOffset = ((moveVector.x - 25f) / 25f) * 0.4f;
 
-			soundRolling.GetComponent<AudioSource>().pitch = 1f + speed;
+			soundRolling.GetComponent<AudioSource>().pitch = 1f + pitchOffset;
 
 			if (currentMoveType == MOVE_ROLLING)
 			{
-				soundFreeHub.GetComponent<AudioSource>().pitch = 1f + speed;
+				soundFreeHub.GetComponent<AudioSource>().pitch = 1f + pitchOffset;
 			}
 			else
 			{
