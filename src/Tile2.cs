@@ -12,8 +12,8 @@ public class Tile2 : Tile {
 	}
 	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
 	{
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);		
-		float moddedDistanceFromBottom = referencePoint.position.x - originalDistanceFromBottom;
+		float tileLeft = (tilePos.x - tileWidth/2);		
+		float moddedDistanceFromBottom = referencePoint.position.x - tileLeft;
 		// Fraction across the tile: 0 at the left edge, 1 at the right. With width 2 and the point
 		// 0.5 right of the left edge, 0.25 gives -11.25 degrees.
 		float difference = moddedDistanceFromBottom/tileWidth;
@@ -23,14 +23,14 @@ public class Tile2 : Tile {
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{
 		
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - originaltileX);
-		float transformDistanceFromTop = originaltileY - moddedTileY;
+		float distanceFromBottom = (moddedTileX - tileLeft);
+		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		float difference = distanceFromBottom/tileWidth;
 		float modValue = difference*0.05f;

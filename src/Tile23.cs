@@ -13,13 +13,13 @@ public class Tile23 : Tile {
 	{
 		//possible slam
 		
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileWidth/2);
 
 		float moddedTileX = collisionPoint.position.x;
-		float distanceFromBottom = (moddedTileX - originaltileX);
+		float distanceFromBottom = (moddedTileX - tileLeft);
 		float moddedTileY = collisionPoint.position.y;
-		float transformDistanceFromTop = originaltileY - moddedTileY;
+		float transformDistanceFromTop = tileTop - moddedTileY;
 	
 		float shiftMark = tileWidth/6 + Tile.collisionBuffer + Tile.slamBuffer;		
 		

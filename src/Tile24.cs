@@ -11,8 +11,8 @@ public class Tile24 : Tile {
 	}
 	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
 	{
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);		
-		float moddedDistanceFromBottom = referencePoint.position.x - originalDistanceFromBottom;
+		float tileLeft = (tilePos.x - tileWidth/2);		
+		float moddedDistanceFromBottom = referencePoint.position.x - tileLeft;
 		float difference = moddedDistanceFromBottom/tileWidth;
 
 		// At the centre the fraction is 0.5, giving 22.5 degrees.
@@ -21,14 +21,14 @@ public class Tile24 : Tile {
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{
 		
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - originaltileX);
-		float transformDistanceFromTop = originaltileY - moddedTileY;
+		float distanceFromBottom = (moddedTileX - tileLeft);
+		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		float difference = distanceFromBottom/tileWidth;
 		float modValue = difference*0.05f;

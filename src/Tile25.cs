@@ -11,8 +11,8 @@ public class Tile25 : Tile {
 	}
 	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
 	{
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);		
-		float moddedDistanceFromBottom = referencePoint.position.x - originalDistanceFromBottom;
+		float tileLeft = (tilePos.x - tileWidth/2);		
+		float moddedDistanceFromBottom = referencePoint.position.x - tileLeft;
 		float difference = moddedDistanceFromBottom/tileWidth;
 
 		// At the centre this is -45+22.5 = -22.5 degrees.
@@ -22,14 +22,14 @@ public class Tile25 : Tile {
 	{
 		//this is a lot of repetitive code but its okay
 		//quarter pipe ramp: mofuggin complicated
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - originaltileX);
-		float transformDistanceFromTop = originaltileY - moddedTileY;
+		float distanceFromBottom = (moddedTileX - tileLeft);
+		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// The left 40% of the tile is a straight 45-degree face; the rest is flat at half height.
 		if(distanceFromBottom < tileWidth*0.4f)

@@ -42,14 +42,14 @@ public class Tile27 : Tile {
 	{
 		//possible slam
 		
-		float originaltileX = (tilePos.x - tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
 		// This uses the width, not the height, for the top; only x decides the result below.
-		float originaltileY = (tilePos.y + tileWidth/2);
+		float tileTop = (tilePos.y + tileWidth/2);
 
 		float moddedTileX = collisionPoint.position.x;
-		float distanceFromBottom = (moddedTileX - originaltileX);
+		float distanceFromBottom = (moddedTileX - tileLeft);
 		float moddedTileY = collisionPoint.position.y;
-		float transformDistanceFromTop = originaltileY - moddedTileY;
+		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// Slam is decided by x alone: any point right of the tile centre.
 		if(distanceFromBottom > tileWidth/2)

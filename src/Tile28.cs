@@ -16,15 +16,15 @@ public class Tile28 : Tile {
 	
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{	
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
 		// Measured from the right edge, so the depth grows toward the left.
-		float distanceFromBottom = tileWidth-(moddedTileX - originaltileX);
-		float transformDistanceFromTop = originaltileY - moddedTileY;
+		float distanceFromBottom = tileWidth-(moddedTileX - tileLeft);
+		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// Depth rises half a unit per unit of x, plus half the height. For width 2 and height 2 at
 		// the left edge it is 2.

@@ -16,14 +16,14 @@ public class Tile29 : Tile {
 	
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{	
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - originaltileX);
-		float transformDistanceFromTop = originaltileY - moddedTileY;
+		float distanceFromBottom = (moddedTileX - tileLeft);
+		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// Depth grows half a unit per unit of x from the left edge, plus half the height. At the
 		// right edge of a 2x2 tile it is 2.

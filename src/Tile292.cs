@@ -11,8 +11,8 @@ public class Tile292 : Tile {
 	}
 	public override bool IsGrind(Transform collisionPoint)
 	{
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);		
-		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;
+		float tileLeft = (tilePos.x - tileWidth/2);		
+		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
 	
 
 		// Near the left edge a contact is not a grind. On a width-7 tile it needs x beyond 1.
@@ -41,9 +41,9 @@ public class Tile292 : Tile {
 		// below the top.
 		float halfWidth =  0 + Tile.collisionBuffer + Tile.grindDepth;
 		
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;
+		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
 
 
 		if(offset > halfWidth || forceSnapTo == true)
@@ -67,9 +67,9 @@ public class Tile292 : Tile {
 		
 		float depthOffset = 0;
 		
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;
+		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
 
 		float halfWidth =  0 + Tile.slamBuffer+Tile.collisionBuffer;
 		

@@ -26,9 +26,9 @@ public class Tile293 : Tile72 {
 		// Depth below the top uses only the buffer and grind depth.
 		float halfWidth =  0 + Tile.collisionBuffer + Tile.grindDepth;
 		
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
 
 
 		if(offset > halfWidth || forceSnapTo == true)

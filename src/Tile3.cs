@@ -21,21 +21,21 @@ public class Tile3 : Tile {
 
 		//this is a lot of repetitive code but its okay
 		//quarter pipe ramp: mofuggin complicated
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - originaltileX);
-		float transformDistanceFromTop = originaltileY - moddedTileY;
+		float distanceFromBottom = (moddedTileX - tileLeft);
+		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		float yPadding = Tile.collisionBuffer+0.3f;
 		
-		float offset = yPadding-(moddedTileX-originaltileX);
+		float offset = yPadding-(moddedTileX-tileLeft);
 		
 		// Past the padding from the left edge, the skater is snapped level with the tile top.
-		if(collisionPoint.position.x > originaltileX+yPadding)
+		if(collisionPoint.position.x > tileLeft+yPadding)
 		{
 			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + transformDistanceFromTop, skaterTransform.position.z);
 		

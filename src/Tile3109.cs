@@ -18,9 +18,9 @@ public class Tile3109 : Tile {
 		
 		float depthOffset = tileWidth/2;
 		
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;			
+		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;			
 		
 		float halfWidth = tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
 		// Only x matters: for width 3 the slam band is between 1 and 2.

@@ -12,11 +12,11 @@ public class Tile3120 : Tile {
 	
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{	
-		float originaltileY = tilePos.y + tileHeight/2;
+		float tileTop = tilePos.y + tileHeight/2;
 		float yTransformTop = collisionPoint.position.y;
 		float xTransform = collisionPoint.position.x;
 		
-		float offset = (originaltileY-yTransformTop);
+		float offset = (tileTop-yTransformTop);
 		
 		float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
 		
@@ -44,9 +44,9 @@ public class Tile3120 : Tile {
 		
 		float halfWidth =   tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
 		
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
 		
 		// Any point in the middle third slams, at any height.
 		if(moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2)

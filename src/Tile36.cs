@@ -18,9 +18,9 @@ public class Tile36 : Tile {
 		
 		float depthOffset = tileWidth/5;
 		
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
 		
 		float halfWidth =  depthOffset+Tile.collisionBuffer;
 		if(offset > halfWidth)

@@ -11,15 +11,15 @@ public class Tile361 : Tile {
 	}
 		public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{
-		float originaltileY = tilePos.y + tileHeight/2;
+		float tileTop = tilePos.y + tileHeight/2;
 		float yTransformTop = collisionPoint.position.y;
-		float offset = (originaltileY-yTransformTop);
+		float offset = (tileTop-yTransformTop);
 		
 		float halfWidth =  tileWidth/2;
 		
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
 		
 		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		
@@ -47,15 +47,15 @@ public class Tile361 : Tile {
 	{
 		//possible slam
 		
-		float originaltileY = tilePos.y + tileHeight/2;
+		float tileTop = tilePos.y + tileHeight/2;
 		float yTransformTop = collisionPoint.position.y;
-		float offset = (originaltileY-yTransformTop);
+		float offset = (tileTop-yTransformTop);
 		
 		float halfWidth =  tileWidth/2;
 		
-		float originalDistanceFromBottom = (tilePos.x - tileWidth/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-originalDistanceFromBottom;	
+		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
 		
 		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		

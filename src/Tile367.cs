@@ -17,15 +17,15 @@ public class Tile367 : Tile {
 	
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{
-			float originaltileX = (tilePos.x - tileWidth/2);
-			float originaltileY = (tilePos.y + tileHeight/2);
+			float tileLeft = (tilePos.x - tileWidth/2);
+			float tileTop = (tilePos.y + tileHeight/2);
 		
 			float yTransformTop = collisionPoint.position.y;
-			float offset = (originaltileY-yTransformTop);
+			float offset = (tileTop-yTransformTop);
 		
 			float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
 			
-			float moddedDistanceFromBottom = collisionPoint.position.x-originaltileX;
+			float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
 			
 			if(offset > halfWidth || forceSnapTo == true)
 			{

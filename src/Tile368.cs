@@ -16,9 +16,9 @@ public class Tile368 : Tile {
 	
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{
-		float originaltileY = tilePos.y + tileHeight/2;
+		float tileTop = tilePos.y + tileHeight/2;
 		float yTransformTop = collisionPoint.position.y;
-		float offset = (originaltileY-yTransformTop);
+		float offset = (tileTop-yTransformTop);
 		
 		float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
 		

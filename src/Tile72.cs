@@ -22,11 +22,11 @@ public class Tile72 : Tile {
 	
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{	
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float distanceFromBottom = (collisionPoint.position.x - originaltileX);
-		float transformDistanceFromTop = originaltileY - collisionPoint.position.y;
+		float distanceFromBottom = (collisionPoint.position.x - tileLeft);
+		float transformDistanceFromTop = tileTop - collisionPoint.position.y;
 		
 		// At the tile top on the left edge, half a unit deeper per unit of x, plus the grind depth.
 		float offset = distanceFromBottom/2 + Tile.grindDepth;
@@ -45,11 +45,11 @@ public class Tile72 : Tile {
 	public override bool CheckSlam(Transform collisionPoint)
 	{
 		//possible slam
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float distanceFromBottom = (collisionPoint.position.x - originaltileX);
-		float transformDistanceFromTop = originaltileY - collisionPoint.position.y;
+		float distanceFromBottom = (collisionPoint.position.x - tileLeft);
+		float transformDistanceFromTop = tileTop - collisionPoint.position.y;
 		
 		// Slams deeper than the slam and collision buffers below the sloped line.
 		if(transformDistanceFromTop > distanceFromBottom/2 + Tile.slamBuffer + Tile.collisionBuffer)

@@ -22,12 +22,12 @@ public class Tile73 : Tile {
 	
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{	
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
 		// Measured from the right edge, so the depth grows toward the left.
-		float distanceFromBottom = tileWidth-(collisionPoint.position.x - originaltileX);
-		float transformDistanceFromTop = originaltileY - collisionPoint.position.y;
+		float distanceFromBottom = tileWidth-(collisionPoint.position.x - tileLeft);
+		float transformDistanceFromTop = tileTop - collisionPoint.position.y;
 		
 		float offset = distanceFromBottom/2 + Tile.grindDepth;
 		float offsetBuffer = Tile.collisionBuffer;
@@ -45,11 +45,11 @@ public class Tile73 : Tile {
 	public override bool CheckSlam(Transform collisionPoint)
 	{
 		//possible slam
-		float originaltileX = (tilePos.x - tileWidth/2);
-		float originaltileY = (tilePos.y + tileHeight/2);
+		float tileLeft = (tilePos.x - tileWidth/2);
+		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float distanceFromBottom = tileWidth-(collisionPoint.position.x - originaltileX);
-		float transformDistanceFromTop = originaltileY - collisionPoint.position.y;
+		float distanceFromBottom = tileWidth-(collisionPoint.position.x - tileLeft);
+		float transformDistanceFromTop = tileTop - collisionPoint.position.y;
 		
 		if(transformDistanceFromTop > distanceFromBottom/2 + Tile.slamBuffer + Tile.collisionBuffer)
 		{
