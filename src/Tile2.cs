@@ -13,10 +13,10 @@ public class Tile2 : Tile {
 	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
 	{
 		float tileLeft = (tilePos.x - tileWidth/2);		
-		float moddedDistanceFromBottom = referencePoint.position.x - tileLeft;
+		float distanceFromLeft = referencePoint.position.x - tileLeft;
 		// Fraction across the tile: 0 at the left edge, 1 at the right. With width 2 and the point
 		// 0.5 right of the left edge, 0.25 gives -11.25 degrees.
-		float difference = moddedDistanceFromBottom/tileWidth;
+		float difference = distanceFromLeft/tileWidth;
 
 		return difference*-45;
 	}
@@ -29,17 +29,17 @@ public class Tile2 : Tile {
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - tileLeft);
+		float distanceFromLeft = (moddedTileX - tileLeft);
 		float transformDistanceFromTop = tileTop - moddedTileY;
 		
-		float difference = distanceFromBottom/tileWidth;
+		float difference = distanceFromLeft/tileWidth;
 		float modValue = difference*0.05f;
 		// The arc radius shrinks slightly across the tile, from 1.5 widths at the left edge to
 		// 1.45 widths at the right.
 		float modR = (1.5f-modValue)*tileWidth;
 		// Depth of the surface below the tile top at this x. For width 1 at the left edge this is
 		// sqrt(2.25)-1 = 0.5.
-		float offset = Mathf.Sqrt(modR*modR-distanceFromBottom*distanceFromBottom)-tileWidth;
+		float offset = Mathf.Sqrt(modR*modR-distanceFromLeft*distanceFromLeft)-tileWidth;
 		
 		if(transformDistanceFromTop >= offset+Tile.collisionBuffer || forceSnapTo == true)
 		{

@@ -17,7 +17,7 @@ public class Tile23 : Tile {
 		float tileTop = (tilePos.y + tileWidth/2);
 
 		float moddedTileX = collisionPoint.position.x;
-		float distanceFromBottom = (moddedTileX - tileLeft);
+		float distanceFromLeft = (moddedTileX - tileLeft);
 		float moddedTileY = collisionPoint.position.y;
 		float transformDistanceFromTop = tileTop - moddedTileY;
 	
@@ -25,7 +25,7 @@ public class Tile23 : Tile {
 		
 		// Only x decides the slam: beyond five sixths of the width, e.g. beyond 5 on a width-6
 		// tile.
-		if(distanceFromBottom > tileWidth - tileWidth/6)
+		if(distanceFromLeft > tileWidth - tileWidth/6)
 		{
 			return true;	
 		}

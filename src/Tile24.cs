@@ -12,8 +12,8 @@ public class Tile24 : Tile {
 	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
 	{
 		float tileLeft = (tilePos.x - tileWidth/2);		
-		float moddedDistanceFromBottom = referencePoint.position.x - tileLeft;
-		float difference = moddedDistanceFromBottom/tileWidth;
+		float distanceFromLeft = referencePoint.position.x - tileLeft;
+		float difference = distanceFromLeft/tileWidth;
 
 		// At the centre the fraction is 0.5, giving 22.5 degrees.
 		return difference*45;
@@ -27,14 +27,14 @@ public class Tile24 : Tile {
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - tileLeft);
+		float distanceFromLeft = (moddedTileX - tileLeft);
 		float transformDistanceFromTop = tileTop - moddedTileY;
 		
-		float difference = distanceFromBottom/tileWidth;
+		float difference = distanceFromLeft/tileWidth;
 		float modValue = difference*0.05f;
 		float modR = (1.5f-modValue)*tileWidth;
 		// Same shrinking-radius arc as Tile2.
-		float offset = Mathf.Sqrt(modR*modR-distanceFromBottom*distanceFromBottom)-tileWidth;
+		float offset = Mathf.Sqrt(modR*modR-distanceFromLeft*distanceFromLeft)-tileWidth;
 		// Mirrored, so the depth becomes the width minus the arc depth: 1-0.5 = 0.5 at the left
 		// edge for width 1.
 		offset = tileWidth-offset;

@@ -12,8 +12,8 @@ public class Tile25 : Tile {
 	public override float GetSlopeAtCollisionPoint(Transform referencePoint)
 	{
 		float tileLeft = (tilePos.x - tileWidth/2);		
-		float moddedDistanceFromBottom = referencePoint.position.x - tileLeft;
-		float difference = moddedDistanceFromBottom/tileWidth;
+		float distanceFromLeft = referencePoint.position.x - tileLeft;
+		float difference = distanceFromLeft/tileWidth;
 
 		// At the centre this is -45+22.5 = -22.5 degrees.
 		return -45+difference*45;
@@ -28,14 +28,14 @@ public class Tile25 : Tile {
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - tileLeft);
+		float distanceFromLeft = (moddedTileX - tileLeft);
 		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// The left 40% of the tile is a straight 45-degree face; the rest is flat at half height.
-		if(distanceFromBottom < tileWidth*0.4f)
+		if(distanceFromLeft < tileWidth*0.4f)
 		{
 			// Surface depth drops one unit per unit of x. For width 1 at x 0.2 the depth is 0.8.
-			float offset = tileWidth - distanceFromBottom;
+			float offset = tileWidth - distanceFromLeft;
 			
 			// Extra 0.3 of padding is added on the steep face.
 			float yOffset = Tile.collisionBuffer+0.3f;

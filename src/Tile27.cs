@@ -47,12 +47,12 @@ public class Tile27 : Tile {
 		float tileTop = (tilePos.y + tileWidth/2);
 
 		float moddedTileX = collisionPoint.position.x;
-		float distanceFromBottom = (moddedTileX - tileLeft);
+		float distanceFromLeft = (moddedTileX - tileLeft);
 		float moddedTileY = collisionPoint.position.y;
 		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// Slam is decided by x alone: any point right of the tile centre.
-		if(distanceFromBottom > tileWidth/2)
+		if(distanceFromLeft > tileWidth/2)
 		{
 			return true;	
 		}

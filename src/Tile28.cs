@@ -23,12 +23,12 @@ public class Tile28 : Tile {
 		float moddedTileY = collisionPoint.position.y;
 		
 		// Measured from the right edge, so the depth grows toward the left.
-		float distanceFromBottom = tileWidth-(moddedTileX - tileLeft);
+		float distanceFromRight = tileWidth-(moddedTileX - tileLeft);
 		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// Depth rises half a unit per unit of x, plus half the height. For width 2 and height 2 at
 		// the left edge it is 2.
-		float offset = distanceFromBottom/2+tileHeight/2;
+		float offset = distanceFromRight/2+tileHeight/2;
 		float offsetBuffer = Tile.collisionBuffer;
 		if(transformDistanceFromTop >= offset+offsetBuffer || forceSnapTo == true)		
 		{

@@ -22,12 +22,12 @@ public class Tile29 : Tile {
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - tileLeft);
+		float distanceFromLeft = (moddedTileX - tileLeft);
 		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// Depth grows half a unit per unit of x from the left edge, plus half the height. At the
 		// right edge of a 2x2 tile it is 2.
-		float offset = distanceFromBottom/2+tileHeight/2;
+		float offset = distanceFromLeft/2+tileHeight/2;
 		float offsetBuffer = Tile.collisionBuffer;
 		if(transformDistanceFromTop >= offset+offsetBuffer || forceSnapTo == true)
 		{

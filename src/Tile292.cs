@@ -12,11 +12,11 @@ public class Tile292 : Tile {
 	public override bool IsGrind(Transform collisionPoint)
 	{
 		float tileLeft = (tilePos.x - tileWidth/2);		
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;
 	
 
 		// Near the left edge a contact is not a grind. On a width-7 tile it needs x beyond 1.
-		if(moddedDistanceFromBottom > tileWidth/7)
+		if(distanceFromLeft > tileWidth/7)
 		{
 			return true;
 		}
@@ -43,7 +43,7 @@ public class Tile292 : Tile {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;
 
 
 		if(offset > halfWidth || forceSnapTo == true)
@@ -69,7 +69,7 @@ public class Tile292 : Tile {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;
 
 		float halfWidth =  0 + Tile.slamBuffer+Tile.collisionBuffer;
 		

@@ -28,7 +28,7 @@ public class Tile293 : Tile72 {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 
 
 		if(offset > halfWidth || forceSnapTo == true)

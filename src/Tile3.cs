@@ -27,7 +27,7 @@ public class Tile3 : Tile {
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - tileLeft);
+		float distanceFromLeft = (moddedTileX - tileLeft);
 		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		float yPadding = Tile.collisionBuffer+0.3f;

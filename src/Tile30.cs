@@ -22,11 +22,11 @@ public class Tile30 : Tile {
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = tileWidth-(moddedTileX - tileLeft);
+		float distanceFromRight = tileWidth-(moddedTileX - tileLeft);
 		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// Depth is half the distance from the right edge. For width 2 at the left edge it is 1.
-		float offset = distanceFromBottom/2;
+		float offset = distanceFromRight/2;
 		float offsetBuffer = Tile.collisionBuffer;
 		if(transformDistanceFromTop >= offset+offsetBuffer || forceSnapTo == true)
 		{

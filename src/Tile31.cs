@@ -23,11 +23,11 @@ public class Tile31 : Tile {
 		float moddedTileX = collisionPoint.position.x;
 		float moddedTileY = collisionPoint.position.y;
 		
-		float distanceFromBottom = (moddedTileX - tileLeft);
+		float distanceFromLeft = (moddedTileX - tileLeft);
 		float transformDistanceFromTop = tileTop - moddedTileY;
 		
 		// For width 2 the depth at the right edge is 1.
-		float offset = distanceFromBottom/2;
+		float offset = distanceFromLeft/2;
 		float offsetBuffer = Tile.collisionBuffer;
 		if(transformDistanceFromTop >= offset+offsetBuffer || forceSnapTo == true)
 		{

@@ -20,11 +20,11 @@ public class Tile3109 : Tile {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;			
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;			
 		
 		float halfWidth = tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
 		// Only x matters: for width 3 the slam band is between 1 and 2.
-		if(moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2)
+		if(distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2)
 		{	
 			return true;	
 		}

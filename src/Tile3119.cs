@@ -22,13 +22,13 @@ public class Tile3119 : Tile {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
 		float halfWidth =  depthOffset+Tile.collisionBuffer;
 		if(offset > halfWidth)
 		{
 			// For width 5 the band is between 1 and 4.
-			if(moddedDistanceFromBottom > tileWidth/5 && moddedDistanceFromBottom < tileWidth/5*4)
+			if(distanceFromLeft > tileWidth/5 && distanceFromLeft < tileWidth/5*4)
 			{	
 					return true;
 			}

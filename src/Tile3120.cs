@@ -46,17 +46,17 @@ public class Tile3120 : Tile {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
 		// Any point in the middle third slams, at any height.
-		if(moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2)
+		if(distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2)
 		{	
 				return true;
 		}
 		
 		// Otherwise a depth within the middle third also slams, but only left of two thirds of the
 		// width.
-		if(offset > tileWidth/3 && offset < tileWidth/3*2 && moddedDistanceFromBottom < tileWidth/3*2)
+		if(offset > tileWidth/3 && offset < tileWidth/3*2 && distanceFromLeft < tileWidth/3*2)
 		{
 			return true;	
 		}

@@ -19,12 +19,12 @@ public class Tile361 : Tile {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
 		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		
 		// Outside the left third there is no landing, even when the snap is forced.
-		if(moddedDistanceFromBottom < tileWidth/3)
+		if(distanceFromLeft < tileWidth/3)
 		{
 			if(offset > halfWidth+Tile.collisionBuffer || forceSnapTo == true)
 			{
@@ -55,13 +55,13 @@ public class Tile361 : Tile {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
 		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		
 		
 		// Complements the landing range: any point past the left third slams, at any height.
-		if(moddedDistanceFromBottom > tileWidth/3)
+		if(distanceFromLeft > tileWidth/3)
 		{	
 			return true;	
 		}

@@ -41,13 +41,13 @@ public class Tile364 : Tile {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
 		// Slam depth uses the height, while landing depth uses the width.
 		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		
 		//make sure that shift is kosher
-			if(moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2 && offset > shiftMark)
+			if(distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2 && offset > shiftMark)
 			{	
 				return true;	
 			}

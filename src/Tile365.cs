@@ -42,12 +42,12 @@ public class Tile365 : Tile {
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
-		float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;	
+		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
 		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		
 			// Any x in the middle third slams, even above the surface.
-			if(moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2)
+			if(distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2)
 			{	
 				return true;	
 			}

@@ -25,12 +25,12 @@ public class Tile366 : Tile {
 		
 			float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
 			
-			float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
+			float distanceFromLeft = collisionPoint.position.x-tileLeft;
 			
 			if(offset > halfWidth || forceSnapTo == true)
 			{
 				// A forced snap still needs x past two thirds; otherwise the result is false.
-				if(moddedDistanceFromBottom > tileWidth/3*2)
+				if(distanceFromLeft > tileWidth/3*2)
 				{
 					skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
 					return true;
@@ -51,11 +51,11 @@ public class Tile366 : Tile {
 		
 			float halfWidth =  tileWidth/2 + Tile.collisionBuffer + Tile.slamBuffer;
 			
-			float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
+			float distanceFromLeft = collisionPoint.position.x-tileLeft;
 			
 			// Slams need extra depth (the slam buffer) beyond the landing depth, inside the middle
 			// third.
-			if(offset > halfWidth && (moddedDistanceFromBottom > tileWidth/3 && moddedDistanceFromBottom < tileWidth/3*2))
+			if(offset > halfWidth && (distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2))
 			{
 				return true;
 			}

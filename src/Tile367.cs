@@ -25,12 +25,12 @@ public class Tile367 : Tile {
 		
 			float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
 			
-			float moddedDistanceFromBottom = collisionPoint.position.x-tileLeft;
+			float distanceFromLeft = collisionPoint.position.x-tileLeft;
 			
 			if(offset > halfWidth || forceSnapTo == true)
 			{
 				// For width 3 landing needs x below 2.
-				if(moddedDistanceFromBottom < tileWidth/3*2)
+				if(distanceFromLeft < tileWidth/3*2)
 				{
 					skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
 					return true;

@@ -25,11 +25,11 @@ public class Tile72 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float distanceFromBottom = (collisionPoint.position.x - tileLeft);
+		float distanceFromLeft = (collisionPoint.position.x - tileLeft);
 		float transformDistanceFromTop = tileTop - collisionPoint.position.y;
 		
 		// At the tile top on the left edge, half a unit deeper per unit of x, plus the grind depth.
-		float offset = distanceFromBottom/2 + Tile.grindDepth;
+		float offset = distanceFromLeft/2 + Tile.grindDepth;
 		float offsetBuffer = Tile.collisionBuffer;
 		if(transformDistanceFromTop >= offset+offsetBuffer || forceSnapTo == true)
 		{
@@ -48,11 +48,11 @@ public class Tile72 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float distanceFromBottom = (collisionPoint.position.x - tileLeft);
+		float distanceFromLeft = (collisionPoint.position.x - tileLeft);
 		float transformDistanceFromTop = tileTop - collisionPoint.position.y;
 		
 		// Slams deeper than the slam and collision buffers below the sloped line.
-		if(transformDistanceFromTop > distanceFromBottom/2 + Tile.slamBuffer + Tile.collisionBuffer)
+		if(transformDistanceFromTop > distanceFromLeft/2 + Tile.slamBuffer + Tile.collisionBuffer)
 		{
 			return true;
 		}

@@ -26,10 +26,10 @@ public class Tile73 : Tile {
 		float tileTop = (tilePos.y + tileHeight/2);
 		
 		// Measured from the right edge, so the depth grows toward the left.
-		float distanceFromBottom = tileWidth-(collisionPoint.position.x - tileLeft);
+		float distanceFromRight = tileWidth-(collisionPoint.position.x - tileLeft);
 		float transformDistanceFromTop = tileTop - collisionPoint.position.y;
 		
-		float offset = distanceFromBottom/2 + Tile.grindDepth;
+		float offset = distanceFromRight/2 + Tile.grindDepth;
 		float offsetBuffer = Tile.collisionBuffer;
 		if(transformDistanceFromTop >= offset+offsetBuffer || forceSnapTo == true)
 		{
@@ -48,10 +48,10 @@ public class Tile73 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float distanceFromBottom = tileWidth-(collisionPoint.position.x - tileLeft);
+		float distanceFromRight = tileWidth-(collisionPoint.position.x - tileLeft);
 		float transformDistanceFromTop = tileTop - collisionPoint.position.y;
 		
-		if(transformDistanceFromTop > distanceFromBottom/2 + Tile.slamBuffer + Tile.collisionBuffer)
+		if(transformDistanceFromTop > distanceFromRight/2 + Tile.slamBuffer + Tile.collisionBuffer)
 		{
 			return true;
 		}
