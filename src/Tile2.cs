@@ -26,11 +26,11 @@ public class Tile2 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float moddedTileX = collisionPoint.position.x;
-		float moddedTileY = collisionPoint.position.y;
+		float pointX = collisionPoint.position.x;
+		float pointY = collisionPoint.position.y;
 		
-		float distanceFromLeft = (moddedTileX - tileLeft);
-		float transformDistanceFromTop = tileTop - moddedTileY;
+		float distanceFromLeft = (pointX - tileLeft);
+		float transformDistanceFromTop = tileTop - pointY;
 		
 		float difference = distanceFromLeft/tileWidth;
 		float modValue = difference*0.05f;

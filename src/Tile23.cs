@@ -16,10 +16,10 @@ public class Tile23 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileWidth/2);
 
-		float moddedTileX = collisionPoint.position.x;
-		float distanceFromLeft = (moddedTileX - tileLeft);
-		float moddedTileY = collisionPoint.position.y;
-		float transformDistanceFromTop = tileTop - moddedTileY;
+		float pointX = collisionPoint.position.x;
+		float distanceFromLeft = (pointX - tileLeft);
+		float pointY = collisionPoint.position.y;
+		float transformDistanceFromTop = tileTop - pointY;
 	
 		float shiftMark = tileWidth/6 + Tile.collisionBuffer + Tile.slamBuffer;		
 		

@@ -25,11 +25,11 @@ public class Tile25 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float moddedTileX = collisionPoint.position.x;
-		float moddedTileY = collisionPoint.position.y;
+		float pointX = collisionPoint.position.x;
+		float pointY = collisionPoint.position.y;
 		
-		float distanceFromLeft = (moddedTileX - tileLeft);
-		float transformDistanceFromTop = tileTop - moddedTileY;
+		float distanceFromLeft = (pointX - tileLeft);
+		float transformDistanceFromTop = tileTop - pointY;
 		
 		// The left 40% of the tile is a straight 45-degree face; the rest is flat at half height.
 		if(distanceFromLeft < tileWidth*0.4f)

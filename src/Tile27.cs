@@ -46,10 +46,10 @@ public class Tile27 : Tile {
 		// This uses the width, not the height, for the top; only x decides the result below.
 		float tileTop = (tilePos.y + tileWidth/2);
 
-		float moddedTileX = collisionPoint.position.x;
-		float distanceFromLeft = (moddedTileX - tileLeft);
-		float moddedTileY = collisionPoint.position.y;
-		float transformDistanceFromTop = tileTop - moddedTileY;
+		float pointX = collisionPoint.position.x;
+		float distanceFromLeft = (pointX - tileLeft);
+		float pointY = collisionPoint.position.y;
+		float transformDistanceFromTop = tileTop - pointY;
 		
 		// Slam is decided by x alone: any point right of the tile centre.
 		if(distanceFromLeft > tileWidth/2)

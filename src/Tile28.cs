@@ -19,12 +19,12 @@ public class Tile28 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float moddedTileX = collisionPoint.position.x;
-		float moddedTileY = collisionPoint.position.y;
+		float pointX = collisionPoint.position.x;
+		float pointY = collisionPoint.position.y;
 		
 		// Measured from the right edge, so the depth grows toward the left.
-		float distanceFromRight = tileWidth-(moddedTileX - tileLeft);
-		float transformDistanceFromTop = tileTop - moddedTileY;
+		float distanceFromRight = tileWidth-(pointX - tileLeft);
+		float transformDistanceFromTop = tileTop - pointY;
 		
 		// Depth rises half a unit per unit of x, plus half the height. For width 2 and height 2 at
 		// the left edge it is 2.

@@ -19,11 +19,11 @@ public class Tile29 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float moddedTileX = collisionPoint.position.x;
-		float moddedTileY = collisionPoint.position.y;
+		float pointX = collisionPoint.position.x;
+		float pointY = collisionPoint.position.y;
 		
-		float distanceFromLeft = (moddedTileX - tileLeft);
-		float transformDistanceFromTop = tileTop - moddedTileY;
+		float distanceFromLeft = (pointX - tileLeft);
+		float transformDistanceFromTop = tileTop - pointY;
 		
 		// Depth grows half a unit per unit of x from the left edge, plus half the height. At the
 		// right edge of a 2x2 tile it is 2.

@@ -24,15 +24,15 @@ public class Tile3 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float moddedTileX = collisionPoint.position.x;
-		float moddedTileY = collisionPoint.position.y;
+		float pointX = collisionPoint.position.x;
+		float pointY = collisionPoint.position.y;
 		
-		float distanceFromLeft = (moddedTileX - tileLeft);
-		float transformDistanceFromTop = tileTop - moddedTileY;
+		float distanceFromLeft = (pointX - tileLeft);
+		float transformDistanceFromTop = tileTop - pointY;
 		
 		float yPadding = Tile.collisionBuffer+0.3f;
 		
-		float offset = yPadding-(moddedTileX-tileLeft);
+		float offset = yPadding-(pointX-tileLeft);
 		
 		// Past the padding from the left edge, the skater is snapped level with the tile top.
 		if(collisionPoint.position.x > tileLeft+yPadding)

@@ -19,11 +19,11 @@ public class Tile30 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float moddedTileX = collisionPoint.position.x;
-		float moddedTileY = collisionPoint.position.y;
+		float pointX = collisionPoint.position.x;
+		float pointY = collisionPoint.position.y;
 		
-		float distanceFromRight = tileWidth-(moddedTileX - tileLeft);
-		float transformDistanceFromTop = tileTop - moddedTileY;
+		float distanceFromRight = tileWidth-(pointX - tileLeft);
+		float transformDistanceFromTop = tileTop - pointY;
 		
 		// Depth is half the distance from the right edge. For width 2 at the left edge it is 1.
 		float offset = distanceFromRight/2;

@@ -20,11 +20,11 @@ public class Tile31 : Tile {
 		float tileLeft = (tilePos.x - tileWidth/2);
 		float tileTop = (tilePos.y + tileHeight/2);
 		
-		float moddedTileX = collisionPoint.position.x;
-		float moddedTileY = collisionPoint.position.y;
+		float pointX = collisionPoint.position.x;
+		float pointY = collisionPoint.position.y;
 		
-		float distanceFromLeft = (moddedTileX - tileLeft);
-		float transformDistanceFromTop = tileTop - moddedTileY;
+		float distanceFromLeft = (pointX - tileLeft);
+		float transformDistanceFromTop = tileTop - pointY;
 		
 		// For width 2 the depth at the right edge is 1.
 		float offset = distanceFromLeft/2;
