@@ -23,12 +23,12 @@ public class Tile10 : Tile
 		float skaterY = collisionPoint.position.y; 
 		float heightDiff = tileTop - skaterY;
 		
-		// Here the buffer is already included in the half width, so the snap below subtracts it
+		// Here the buffer is already included in the snap depth, so the snap below subtracts it
 		// only once.
-		float halfTileWidth = (tileWidth / 2) + Tile.collisionBuffer;
-		if(heightDiff > (halfTileWidth) || forceSnapTo)
+		float snapDepth = (tileWidth / 2) + Tile.collisionBuffer;
+		if(heightDiff > (snapDepth) || forceSnapTo)
 		{
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - halfTileWidth), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - snapDepth), skaterTransform.position.z);
 			return true;
 		}
 		

@@ -38,7 +38,7 @@ public class Tile11 : Tile
 		float skaterY = collisionPoint.position.y; 
 		float heightDiffY = tileTop - skaterY;
 		
-		float halfTileWidth = (tileWidth / 2) + Tile.collisionBuffer;
+		float snapDepth = (tileWidth / 2) + Tile.collisionBuffer;
 		
 		float skaterX = collisionPoint.position.x;
 		float heightDiffX = skaterX - tileLeft;

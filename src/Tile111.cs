@@ -25,12 +25,12 @@ public class Tile111 : Tile
 		float skaterY = collisionPoint.position.y; 
 		float heightDiff = tileTop - skaterY;
 		
-		float halfTileWidth = (tileWidth / 2) + Tile.collisionBuffer;
+		float snapDepth = (tileWidth / 2) + Tile.collisionBuffer;
 		
 		// Snaps the point to half the width plus the buffer below the top, the same as Tile10.
-		if(heightDiff > halfTileWidth || forceSnapTo)
+		if(heightDiff > snapDepth || forceSnapTo)
 		{
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - halfTileWidth), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - snapDepth), skaterTransform.position.z);
 			return true;
 		}
 		return false;

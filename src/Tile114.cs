@@ -24,12 +24,12 @@ public class Tile114 : Tile
 		float skaterY = collisionPoint.position.y; 
 		float heightDiff = tileTop - skaterY;
 		
-		float halfTileWidth = (tileWidth / 2) + Tile.collisionBuffer;
+		float snapDepth = (tileWidth / 2) + Tile.collisionBuffer;
 		
 		// Uses the same snap rule as the other flat tiles.
-		if(heightDiff > halfTileWidth || forceSnapTo)
+		if(heightDiff > snapDepth || forceSnapTo)
 		{
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - halfTileWidth), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - snapDepth), skaterTransform.position.z);
 			return true;
 		}
 		return false;

@@ -42,13 +42,13 @@ public class Tile116 : Tile
 		float heightDiffX = tileWidth - (skaterX - tileLeft);
 		float heightDiffY = tileTop - skaterY;
 		
-		float halfTileWidth = (heightDiffX) / 2;
+		float surfaceDepth = (heightDiffX) / 2;
 		float localCollisionBuffer = Tile.collisionBuffer;
 		
 		// Uses >= here, unlike the strict > on the flat tiles.
-		if(heightDiffY >= (halfTileWidth + localCollisionBuffer) || forceSnapTo)
+		if(heightDiffY >= (surfaceDepth + localCollisionBuffer) || forceSnapTo)
 		{
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiffY - (halfTileWidth + localCollisionBuffer)), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiffY - (surfaceDepth + localCollisionBuffer)), skaterTransform.position.z);
 			return true;
 		}
 		return false;

@@ -24,11 +24,11 @@ public class Tile119 : Tile
 		float skaterY = collisionPoint.position.y; 
 		float heightDiff = tileTop - skaterY;
 		
-		float halfTileWidth = (tileWidth / 2) + Tile.collisionBuffer;
+		float snapDepth = (tileWidth / 2) + Tile.collisionBuffer;
 		
-		if(heightDiff > halfTileWidth || forceSnapTo)
+		if(heightDiff > snapDepth || forceSnapTo)
 		{
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - halfTileWidth), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y + (heightDiff - snapDepth), skaterTransform.position.z);
 			return true;
 		}
 		return false;

@@ -30,9 +30,9 @@ public class Tile12 : Tile
 		
 		// The slam zone is the rightmost sixth of the width, with its depth threshold built from
 		// the buffer and the slam buffer.
-		float halfTileWidth = (tileWidth / 6) + Tile.collisionBuffer + Tile.slamBuffer;
+		float slamDepth = (tileWidth / 6) + Tile.collisionBuffer + Tile.slamBuffer;
 		if(heightDiffX > (tileWidth - (tileWidth / 6))
-		&& heightDiffY > halfTileWidth)
+		&& heightDiffY > slamDepth)
 		{
 			return true;
 		}

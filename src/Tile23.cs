@@ -21,7 +21,7 @@ public class Tile23 : Tile {
 		float pointY = collisionPoint.position.y;
 		float transformDistanceFromTop = tileTop - pointY;
 	
-		float shiftMark = tileWidth/6 + Tile.collisionBuffer + Tile.slamBuffer;		
+		float slamDepth = tileWidth/6 + Tile.collisionBuffer + Tile.slamBuffer;		
 		
 		// Only x decides the slam: beyond five sixths of the width, e.g. beyond 5 on a width-6
 		// tile.

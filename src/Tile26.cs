@@ -23,12 +23,12 @@ public class Tile26 : Tile {
 		float offset = (originaltileTop-yTransformTop);
 		
 		// Landing depth is half the width plus the buffer, so the tile height takes no part in it.
-		float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+		float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 		
-		if(offset > halfWidth || forceSnapTo == true)
+		if(offset > snapDepth || forceSnapTo == true)
 		{
 			// Snap lifts or lowers the skater to sit exactly at that depth.
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-snapDepth), skaterTransform.position.z);
 			return true;
 		}
 		else

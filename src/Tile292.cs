@@ -39,16 +39,16 @@ public class Tile292 : Tile {
 		
 		// Landing depth is independent of width and height: just the buffer plus the grind depth
 		// below the top.
-		float halfWidth =  0 + Tile.collisionBuffer + Tile.grindDepth;
+		float snapDepth =  0 + Tile.collisionBuffer + Tile.grindDepth;
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
 		float distanceFromLeft = collisionPoint.position.x-tileLeft;
 
 
-		if(offset > halfWidth || forceSnapTo == true)
+		if(offset > snapDepth || forceSnapTo == true)
 		{
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-snapDepth), skaterTransform.position.z);
 			return true;
 		}
 		else
@@ -71,10 +71,10 @@ public class Tile292 : Tile {
 		  
 		float distanceFromLeft = collisionPoint.position.x-tileLeft;
 
-		float halfWidth =  0 + Tile.slamBuffer+Tile.collisionBuffer;
+		float slamDepth =  0 + Tile.slamBuffer+Tile.collisionBuffer;
 		
 		// Any point deeper than the slam and collision buffers below the top slams, at any x.
-		if(offset > halfWidth)
+		if(offset > slamDepth)
 		{
 			return true;	
 		}

@@ -24,16 +24,16 @@ public class Tile293 : Tile72 {
 		float offset = (originaltileTop-yTransformTop);
 		
 		// Depth below the top uses only the buffer and grind depth.
-		float halfWidth =  0 + Tile.collisionBuffer + Tile.grindDepth;
+		float snapDepth =  0 + Tile.collisionBuffer + Tile.grindDepth;
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  
 		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 
 
-		if(offset > halfWidth || forceSnapTo == true)
+		if(offset > snapDepth || forceSnapTo == true)
 		{
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-snapDepth), skaterTransform.position.z);
 			return true;
 		}
 		else

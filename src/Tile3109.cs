@@ -22,7 +22,7 @@ public class Tile3109 : Tile {
 		  
 		float distanceFromLeft = collisionPoint.position.x-tileLeft;			
 		
-		float halfWidth = tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
+		float slamDepth = tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
 		// Only x matters: for width 3 the slam band is between 1 and 2.
 		if(distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2)
 		{	

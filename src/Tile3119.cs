@@ -24,8 +24,8 @@ public class Tile3119 : Tile {
 		  
 		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
-		float halfWidth =  depthOffset+Tile.collisionBuffer;
-		if(offset > halfWidth)
+		float slamDepth =  depthOffset+Tile.collisionBuffer;
+		if(offset > slamDepth)
 		{
 			// For width 5 the band is between 1 and 4.
 			if(distanceFromLeft > tileWidth/5 && distanceFromLeft < tileWidth/5*4)

@@ -18,15 +18,15 @@ public class Tile3120 : Tile {
 		
 		float offset = (tileTop-yTransformTop);
 		
-		float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+		float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 		
 		// A forced snap still needs the x test below; right of the centre this returns false even
 		// when forced.
-		if(offset > halfWidth || forceSnapTo == true)
+		if(offset > snapDepth || forceSnapTo == true)
 		{
 			if(xTransform < tilePos.x)
 			{
-				skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+				skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-snapDepth), skaterTransform.position.z);
 				return true;
 			}
 		}	
@@ -42,7 +42,7 @@ public class Tile3120 : Tile {
 		float yTransformTop = collisionPoint.position.y;
 		float offset = (originaltileTop-yTransformTop);
 		
-		float halfWidth =   tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
+		float slamDepth =   tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
 		
 		float tileLeft = (tilePos.x - tileWidth/2);
 		  

@@ -16,11 +16,11 @@ public class Tile32 : Tile {
 		float yTransformTop = collisionPoint.position.y;
 		float offset = (originaltileTop-yTransformTop);
 		
-		float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+		float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 		
-		if(offset > halfWidth || forceSnapTo == true)
+		if(offset > snapDepth || forceSnapTo == true)
 		{
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-snapDepth), skaterTransform.position.z);
 			return true;
 		}
 		else

@@ -21,7 +21,7 @@ public class Tile361 : Tile {
 		  
 		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
-		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
+		float slamDepth = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		
 		// Outside the left third there is no landing, even when the snap is forced.
 		if(distanceFromLeft < tileWidth/3)
@@ -57,7 +57,7 @@ public class Tile361 : Tile {
 		  
 		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
-		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
+		float slamDepth = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		
 		
 		// Complements the landing range: any point past the left third slams, at any height.

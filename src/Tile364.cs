@@ -44,10 +44,10 @@ public class Tile364 : Tile {
 		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
 		// Slam depth uses the height, while landing depth uses the width.
-		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
+		float slamDepth = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		
 		//make sure that shift is kosher
-			if(distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2 && offset > shiftMark)
+			if(distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2 && offset > slamDepth)
 			{	
 				return true;	
 			}

@@ -44,7 +44,7 @@ public class Tile365 : Tile {
 		  
 		float distanceFromLeft = collisionPoint.position.x-tileLeft;	
 		
-		float shiftMark = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
+		float slamDepth = tileHeight/2 + Tile.collisionBuffer + Tile.slamBuffer;
 		
 			// Any x in the middle third slams, even above the surface.
 			if(distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2)

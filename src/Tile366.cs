@@ -23,16 +23,16 @@ public class Tile366 : Tile {
 			float yTransformTop = collisionPoint.position.y;
 			float offset = (tileTop-yTransformTop);
 		
-			float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+			float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 			
 			float distanceFromLeft = collisionPoint.position.x-tileLeft;
 			
-			if(offset > halfWidth || forceSnapTo == true)
+			if(offset > snapDepth || forceSnapTo == true)
 			{
 				// A forced snap still needs x past two thirds; otherwise the result is false.
 				if(distanceFromLeft > tileWidth/3*2)
 				{
-					skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+					skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-snapDepth), skaterTransform.position.z);
 					return true;
 				}
 			}
@@ -49,13 +49,13 @@ public class Tile366 : Tile {
 			float yTransformTop = collisionPoint.position.y;
 			float offset = (tileTop-yTransformTop);
 		
-			float halfWidth =  tileWidth/2 + Tile.collisionBuffer + Tile.slamBuffer;
+			float slamDepth =  tileWidth/2 + Tile.collisionBuffer + Tile.slamBuffer;
 			
 			float distanceFromLeft = collisionPoint.position.x-tileLeft;
 			
 			// Slams need extra depth (the slam buffer) beyond the landing depth, inside the middle
 			// third.
-			if(offset > halfWidth && (distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2))
+			if(offset > slamDepth && (distanceFromLeft > tileWidth/3 && distanceFromLeft < tileWidth/3*2))
 			{
 				return true;
 			}

@@ -23,16 +23,16 @@ public class Tile367 : Tile {
 			float yTransformTop = collisionPoint.position.y;
 			float offset = (tileTop-yTransformTop);
 		
-			float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+			float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 			
 			float distanceFromLeft = collisionPoint.position.x-tileLeft;
 			
-			if(offset > halfWidth || forceSnapTo == true)
+			if(offset > snapDepth || forceSnapTo == true)
 			{
 				// For width 3 landing needs x below 2.
 				if(distanceFromLeft < tileWidth/3*2)
 				{
-					skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+					skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-snapDepth), skaterTransform.position.z);
 					return true;
 				}
 			}

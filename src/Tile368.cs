@@ -20,13 +20,13 @@ public class Tile368 : Tile {
 		float yTransformTop = collisionPoint.position.y;
 		float offset = (tileTop-yTransformTop);
 		
-		float halfWidth =  tileWidth/2 + Tile.collisionBuffer;
+		float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 		
 		// Lands when the point is deeper than half the width plus the buffer, or when the snap is
 		// forced.
-		if(offset > halfWidth || forceSnapTo == true)
+		if(offset > snapDepth || forceSnapTo == true)
 		{
-			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-halfWidth), skaterTransform.position.z);
+			skaterTransform.position = new Vector3(skaterTransform.position.x, skaterTransform.position.y+( offset-snapDepth), skaterTransform.position.z);
 			return true;
 		}
 		else

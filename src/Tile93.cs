@@ -31,8 +31,8 @@ public class Tile93 : Tile
 		float yDiff = y - skaterY;
 		// The skater is left alone unless it sits more than half a tile width plus the buffer
 		// below the top edge; forceSnapTo skips this check.
-		float yStuff = tileWidth / 2.0f + collisionBuffer;
-		if ( ( yDiff <= yStuff) && !forceSnapTo )
+		float snapDepth = tileWidth / 2.0f + collisionBuffer;
+		if ( ( yDiff <= snapDepth) && !forceSnapTo )
 		{
 			return false;
 		}
@@ -43,16 +43,16 @@ public class Tile93 : Tile
 		// them in the desired range)
 		float xDiff = skaterX - x;
 		// Skaters three quarters of a tile width or more right of the left edge are not snapped.
-		float xStuff = tileWidth*0.75f;
+		float xCutoff = tileWidth*0.75f;
 		
-		if ( xDiff >= xStuff )
+		if ( xDiff >= xCutoff )
 		{
 			return false;
 		}
 			// Moves the skater up by the excess depth, so it ends exactly half a width plus buffer
 			// below the top.
 			skaterTransform.position =
-				new Vector3( skaterTransform.position.x, skaterTransform.position.y + ( yDiff - yStuff ), skaterTransform.position.z );
+				new Vector3( skaterTransform.position.x, skaterTransform.position.y + ( yDiff - snapDepth ), skaterTransform.position.z );
 			return true;
 	}
 	
