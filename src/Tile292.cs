@@ -33,9 +33,9 @@ public class Tile292 : Tile {
 	
 		
 		
-		float originaltileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
-		float offset = (originaltileTop-yTransformTop);
+		float tileTop = tilePos.y + tileHeight/2;
+		float pointY = collisionPoint.position.y;
+		float offset = (tileTop-pointY);
 		
 		// Landing depth is independent of width and height: just the buffer plus the grind depth
 		// below the top.
@@ -61,9 +61,9 @@ public class Tile292 : Tile {
 	public override bool CheckSlam(Transform collisionPoint)
 	{
 		//possible slam
-		float originaltileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
-		float offset = (originaltileTop-yTransformTop);
+		float tileTop = tilePos.y + tileHeight/2;
+		float pointY = collisionPoint.position.y;
+		float offset = (tileTop-pointY);
 		
 		float depthOffset = 0;
 		

@@ -19,9 +19,9 @@ public class Tile293 : Tile72 {
 	
 		
 		
-		float originaltileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
-		float offset = (originaltileTop-yTransformTop);
+		float tileTop = tilePos.y + tileHeight/2;
+		float pointY = collisionPoint.position.y;
+		float offset = (tileTop-pointY);
 		
 		// Depth below the top uses only the buffer and grind depth.
 		float snapDepth =  0 + Tile.collisionBuffer + Tile.grindDepth;

@@ -12,9 +12,9 @@ public class Tile3109 : Tile {
 	public override bool CheckSlam(Transform collisionPoint)
 	{
 		//possible slam
-		float originaltileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
-		float offset = (originaltileTop-yTransformTop);
+		float tileTop = tilePos.y + tileHeight/2;
+		float pointY = collisionPoint.position.y;
+		float offset = (tileTop-pointY);
 		
 		float depthOffset = tileWidth/2;
 		

@@ -13,10 +13,10 @@ public class Tile3120 : Tile {
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{	
 		float tileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
+		float pointY = collisionPoint.position.y;
 		float xTransform = collisionPoint.position.x;
 		
-		float offset = (tileTop-yTransformTop);
+		float offset = (tileTop-pointY);
 		
 		float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 		
@@ -38,9 +38,9 @@ public class Tile3120 : Tile {
 	
 	public override bool CheckSlam(Transform collisionPoint)
 	{
-		float originaltileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
-		float offset = (originaltileTop-yTransformTop);
+		float tileTop = tilePos.y + tileHeight/2;
+		float pointY = collisionPoint.position.y;
+		float offset = (tileTop-pointY);
 		
 		float slamDepth =   tileHeight/2+Tile.collisionBuffer+Tile.slamBuffer;
 		

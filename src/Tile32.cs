@@ -12,9 +12,9 @@ public class Tile32 : Tile {
 	
 		public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{
-		float originaltileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
-		float offset = (originaltileTop-yTransformTop);
+		float tileTop = tilePos.y + tileHeight/2;
+		float pointY = collisionPoint.position.y;
+		float offset = (tileTop-pointY);
 		
 		float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 		

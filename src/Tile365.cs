@@ -12,8 +12,8 @@ public class Tile365 : Tile {
 		public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{
 		float tileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
-		float offset = (tileTop-yTransformTop);
+		float pointY = collisionPoint.position.y;
+		float offset = (tileTop-pointY);
 		
 		float halfWidth =  tileWidth/2;
 		
@@ -35,8 +35,8 @@ public class Tile365 : Tile {
 		//possible slam
 		
 		float tileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
-		float offset = (tileTop-yTransformTop);
+		float pointY = collisionPoint.position.y;
+		float offset = (tileTop-pointY);
 		
 		float halfWidth =  tileWidth/2;
 		

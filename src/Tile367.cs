@@ -20,8 +20,8 @@ public class Tile367 : Tile {
 			float tileLeft = (tilePos.x - tileWidth/2);
 			float tileTop = (tilePos.y + tileHeight/2);
 		
-			float yTransformTop = collisionPoint.position.y;
-			float offset = (tileTop-yTransformTop);
+			float pointY = collisionPoint.position.y;
+			float offset = (tileTop-pointY);
 		
 			float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 			

@@ -17,8 +17,8 @@ public class Tile368 : Tile {
 	public override bool CheckCollision(Transform skaterTransform, Transform collisionPoint, bool forceSnapTo)
 	{
 		float tileTop = tilePos.y + tileHeight/2;
-		float yTransformTop = collisionPoint.position.y;
-		float offset = (tileTop-yTransformTop);
+		float pointY = collisionPoint.position.y;
+		float offset = (tileTop-pointY);
 		
 		float snapDepth =  tileWidth/2 + Tile.collisionBuffer;
 		

@@ -19,8 +19,8 @@ public class Tile93 : Tile
 	public override bool CheckCollision( Transform skaterTransform, Transform collisionPoint, bool forceSnapTo )
 	{
 		// Input data
-		float x = tilePos.x - tileWidth / 2.0f;
-		float y = tilePos.y + tileHeight / 2.0f;
+		float tileLeft = tilePos.x - tileWidth / 2.0f;
+		float tileTop = tilePos.y + tileHeight / 2.0f;
 		
 		float skaterY = collisionPoint.position.y;
 		float skaterX = collisionPoint.position.x;
@@ -28,7 +28,7 @@ public class Tile93 : Tile
 		
 		// Step 1: finding vertex Y difference
 		// (Applies to skater entirely)
-		float yDiff = y - skaterY;
+		float yDiff = tileTop - skaterY;
 		// The skater is left alone unless it sits more than half a tile width plus the buffer
 		// below the top edge; forceSnapTo skips this check.
 		float snapDepth = tileWidth / 2.0f + collisionBuffer;
@@ -41,7 +41,7 @@ public class Tile93 : Tile
 		// Step 2: finding vertex X difference
 		// (Applies to skaters whose vertical lands
 		// them in the desired range)
-		float xDiff = skaterX - x;
+		float xDiff = skaterX - tileLeft;
 		// Skaters three quarters of a tile width or more right of the left edge are not snapped.
 		float xCutoff = tileWidth*0.75f;
 		
